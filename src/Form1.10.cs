@@ -1,11 +1,8 @@
 using AxHWPCONTROLLib;
-using g_siilsu_get;
 using HWPCONTROLLib;
-using kjuclass;
 using System.Data.OleDb;
 using System.IO;
 using System.Windows.Forms;
-using weekmain_com;
 
 namespace dravalio.schoolmaster.hmake_week
 {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using HWPCONTROLLib;
-using inicls;
+using dravalio.schoolmaster.inicls;
 
 namespace dravalio.schoolmaster.hmake_week
 {
@@ -342,7 +342,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 fixYunchasi = true;
             }
-            string[][] yunchasiSet = null;
+            List<string>[] yunchasiSet = null;
             // When the correction is on, each distinct subject table is gathered once, and the
             // correction sets for all of them are loaded in a single call (for example "국,수").
             if (fixYunchasi)
@@ -908,11 +908,11 @@ namespace dravalio.schoolmaster.hmake_week
                                                     // Lesson cells in the content group take the next
                                                     // group's size. Sizes are stored in points, so "00"
                                                     // is appended, for example "9" becomes 900.
-                                                    set_fieldsell_fontsize(fieldName, int.Parse(sizes[g + 1] + "00"), check_pyo: false, axHwpCtrl1);
+                                                    set_fieldsell_fontsize(fieldName, int.Parse(sizes[g + 1] + "00"), oneime: false, axHwpCtrl1);
                                                 }
                                                 else
                                                 {
-                                                    set_fieldsell_fontsize(fieldName, int.Parse(sizes[g] + "00"), check_pyo: false, axHwpCtrl1);
+                                                    set_fieldsell_fontsize(fieldName, int.Parse(sizes[g] + "00"), oneime: false, axHwpCtrl1);
                                                 }
                                             }
                                         }

@@ -3,16 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using AxHWPCONTROLLib;
 using HWPCONTROLLib;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using System.IO;
 using System.Data.OleDb;
-using g_siilsu_get;
-using hmake_hamsu;
-using hmake_simple;
-using dravalio.schoolmaster.healthdb.db_out_in;
-using dravalio.schoolmaster.healthdb.HitWare;
-using web_hamsu;
-using weekmain_com;
 
 namespace dravalio.schoolmaster.hmake_week
 {

@@ -10,30 +10,15 @@ using dravalio.schoolmaster.kjuclass;
 
 using Microsoft.Win32;
 using dravalio.schoolmaster.g_siilsu_get;
-using dravalio.schoolmaster.hmake_hamsu;
-using dravalio.schoolmaster.hmake_simple;
 using dravalio.schoolmaster.web_hamsu;
-using dravalio.schoolmaster.weekmain_com;
-using dravalio.schoolmaster.sm_hml_maker;
 using dravalio.schoolmaster.inicls;
-using dravalio.University.SMHamsu;
 using dravalio.schoolmaster.db_out_in;
 
 namespace dravalio.schoolmaster.hmake_week
 {
     public sealed partial class Form1 : Form
     {
-        private bool week_button_visual;
-        private bool page_margin_edit;
 
-        private AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl1;
-        private System.Windows.Forms.Button button3;
-        private System.Windows.Forms.Button button_cloudweek;
-
-        private string gat_nae;
-        private string tonghap_bookname;	//통합교과 주제함량 : 국어, 수학, 창체
-        private List<string> tonghapsubjname;
-       
         private void set_paper_margin_ini()
         {
             // Runs once per edit request; the flag is cleared at the end so margins are not reset

@@ -4,10 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using HWPCONTROLLib;
 using AxHWPCONTROLLib;
-using g_siilsu_get;
-using smhamsu;
-using weekmain_com;
-using kjuclass;
 
 
 namespace dravalio.schoolmaster.hmake_week

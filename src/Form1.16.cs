@@ -7,16 +7,10 @@ using System.Runtime.InteropServices;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 
-using dravalio.web_hamsu;
 using HWPCONTROLLib;
 
-using dravalio.schoolmaster.hmake_simple;
 using dravalio.schoolmaster.inicls;
-using dravalio.g_siilsu_get;
 using dravalio.schoolmaster.smhamsu;
-using dravalio.schoolmaster.hmake_hamsu;
-using dravalio.schoolmaster.weekmain_com;
-using dravalio.schoolmaster.sm_hml_maker;
 namespace dravalio.schoolmaster.hmake_week
 {
     public sealed partial class Form1 : System.Windows.Forms.Form

@@ -6,12 +6,10 @@ using System.IO;
 using System.Threading;
 using System.Media;
 using System.Xml;
-using inicls;
-using kjuclass;
+using dravalio.schoolmaster.inicls;
 using AxHWPCONTROLLib;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.db_out_in;
-using dravalio.web_hamsu;
 
 namespace dravalio.schoolmaster.hmake_week
 {
@@ -84,7 +82,7 @@ namespace dravalio.schoolmaster.hmake_week
             string path2 = "jugan/" + week_hakgi + "/ga" + ayear + "/";
             string filename2 = "gy_" + week_hakgi + "_" + week_weekt; 
  
-            dravalio.web_hamsu.Form1 fm = new dravalio.web_hamsu.Form1(1);
+            dravalio.schoolmaster.web_hamsu.Form1 fm = new dravalio.schoolmaster.web_hamsu.Form1(1);
             string strx = "00";
             // One flag character is expected for each path, the class file first and the grade
             // file second.

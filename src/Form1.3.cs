@@ -7,9 +7,6 @@ using System.Runtime.InteropServices;
 using System.IO;
 
 
-using KJjava1;
-using hmake_hamsu;
-using hmake_simple;
 
 namespace dravalio.schoolmaster.hmake_week
 {

@@ -3,7 +3,7 @@ using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 using HWPCONTROLLib;
-using inicls;
+using dravalio.schoolmaster.inicls;
 using System.Collections.Generic;
 using System.Data.OleDb;
 

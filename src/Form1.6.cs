@@ -1,10 +1,5 @@
-using kjuclass.Etc;
-using kjuclass.HChart;
-using kjuclass.School;
-using kjuclass.StringUsing;
 using System.IO;
 using System.Windows.Forms;
-using dravalio.schoolmaster.hmake_hamsu;
 using dravalio.schoolmaster.smhamsu;
 using dravalio.schoolmaster.web_hamsu;
 namespace dravalio.schoolmaster.hmake_week

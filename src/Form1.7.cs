@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using dravalio.schoolmaster.g_siilsu_get;
-using dravalio.schoolmaster.hmake_hamsu;
-using dravalio.schoolmaster.hmake_simple;
-using dravalio.schoolmaster.main;
-using dravalio.schoolmaster.sm_hml_maker;
 
 namespace dravalio.schoolmaster.hmake_week
 {

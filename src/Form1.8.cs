@@ -1,7 +1,5 @@
 using System.IO;
 using System.Windows.Forms;
-using dravalio.schoolmaster.hmake;
-using dravalio.schoolmaster.kjclass;
 using dravalio.schoolmaster;
 using System.Data.OleDb;
 

@@ -5,8 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using kjuclass;
-using dravalio.schoolmaster.sm_hml_maker;
 using dravalio.schoolmaster.web_hamsu;
 
 namespace dravalio.schoolmaster.hmake_week
