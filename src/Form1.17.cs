@@ -17,9 +17,25 @@ namespace dravalio.schoolmaster.hmake_week
     {
         private delegate void event_webthred(string strx);
 
+        /// <summary>
+        /// weektable2 와 같이 학기, 연간시간표, 주 자료 DB를 열어 양식1을 작성하는 쪽으로 넘긴다.
+        /// </summary>
         public void weektable1(string syear, string aban, string hakgi, string weekt, string gigan, bool adjust_height, string dbpath, string savefilename, bool yangsicmy)
         {
-            throw new NotImplementedException("issue #3");
+            if (!System.IO.File.Exists(dbpath + "sm_md.mdb"))
+            {
+                return;
+            }
+            OleDbConnection Connsj = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb");
+            OleDbConnection Conny = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb");
+            OleDbConnection Connsmmd = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb");
+            Conny.Open();
+            Connsmmd.Open();
+            Connsj.Open();
+            weektable1(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, Connsj, Conny, Connsmmd);
+            Connsj.Close();
+            Conny.Close();
+            Connsmmd.Close();
         }
 
         private bool applyset_yangsic(string dbpath, bool yangsicmy)

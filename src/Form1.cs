@@ -942,14 +942,14 @@ namespace dravalio.schoolmaster.hmake_week
 
         private void set_image()
         {
-            button_save.Image = Image.FromFile(@"imag\hwp0");
+            button_save.Image = Image.FromFile(@"imag/hwp0");
 
-            button_pdf.Image = Image.FromFile(@"imag\pdf");
+            button_pdf.Image = Image.FromFile(@"imag/pdf");
 
-            올리기ToolStripMenuItem.Image = 주간학습올리기ToolStripMenuItem.Image = Image.FromFile(@"imag\web_up_arrow");
-            내려받기ToolStripMenuItem.Image = 주간학습내려받기ToolStripMenuItem.Image = Image.FromFile(@"imag\web_down_arrow");
-            삭제ToolStripMenuItem.Image = 삭제ToolStripMenuItem1.Image = Image.FromFile(@"imag\Remove");
-            미리보기ToolStripMenuItem.Image = 미리보기ToolStripMenuItem1.Image = Image.FromFile(@"imag\ActualSizeHS");
+            올리기ToolStripMenuItem.Image = 주간학습올리기ToolStripMenuItem.Image = Image.FromFile(@"imag/web_up_arrow");
+            내려받기ToolStripMenuItem.Image = 주간학습내려받기ToolStripMenuItem.Image = Image.FromFile(@"imag/web_down_arrow");
+            삭제ToolStripMenuItem.Image = 삭제ToolStripMenuItem1.Image = Image.FromFile(@"imag/Remove");
+            미리보기ToolStripMenuItem.Image = 미리보기ToolStripMenuItem1.Image = Image.FromFile(@"imag/ActualSizeHS");
         }
 
         public void clear_hwp()

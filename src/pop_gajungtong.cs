@@ -220,7 +220,7 @@ namespace dravalio.schoolmaster.hmake_week
             load_regi();
             // This is a relative path from the working directory. If the image is missing,
             // FromFile throws and the rest of Load does not run.
-            button1.Image = Image.FromFile("imag\\web_up_arrow");
+            button1.Image = Image.FromFile("imag/web_up_arrow");
             // An upload file takes precedence. Preview mode is skipped entirely when Upfile is
             // set.
             if (upfile != "")
