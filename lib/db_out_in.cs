@@ -9,9 +9,27 @@ namespace dravalio.schoolmaster.db_out_in
         {
         }
 
+        /// <summary>
+        /// 저장 대화상자: 고른 경로, 취소하면 "". 대화상자가 바꾼 현재 폴더는 되돌린다.
+        /// </summary>
         public string save_file_dialoguebox_fix_64hangul(string filename, string filter, string title)
         {
-            throw new NotImplementedException("issue #6");
+            string curDir = Environment.CurrentDirectory;
+            try
+            {
+                using (SaveFileDialog saveFileDialog1 = new SaveFileDialog())
+                {
+                    saveFileDialog1.Title = title;
+                    saveFileDialog1.Filter = filter;
+                    saveFileDialog1.FileName = filename;
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                    {
+                        return saveFileDialog1.FileName;
+                    }
+                    return "";
+                }
+            }
+            finally { Environment.CurrentDirectory = curDir; }
         }
     }
 }
