@@ -341,7 +341,7 @@ namespace dravalio.schoolmaster.hmake_week
                             // here.
                             if (adjust_paperblank != "")
                             {
-                                set_tablewidth_to_pagewidth_allcell_usingxml(false, open_filename, open_filename, true);
+                                set_tablewidth_to_pagewidth_allcell_usingxml(false, open_filename, open_filename, true, axHwpCtrl);
                             }
                             else
                             {
@@ -355,7 +355,7 @@ namespace dravalio.schoolmaster.hmake_week
                             open_filename = open_file;
                             if (adjust_paperblank != "")
                             {
-                                set_tablewidth_to_pagewidth_allcell_usingxml(false, "", open_filename, true);
+                                set_tablewidth_to_pagewidth_allcell_usingxml(false, "", open_filename, true, axHwpCtrl);
                             }
                         }
                     }

@@ -25,9 +25,9 @@ namespace dravalio.schoolmaster.hmake_week
                 ff.Dispose();
                 if (gfile != "")
                 {
-                    set_page_blank_from_file(gfile);
+                    set_page_blank_from_file(axHwpCtrl, gfile);
                 }
-                set_tablewidth_to_pagewidth_allcell_usingxml(false, "", savefile, true);
+                set_tablewidth_to_pagewidth_allcell_usingxml(false, "", savefile, true, axHwpCtrl);
                 paste_clipboard_top("", axHwpCtrl); //데이터 넣고
                 int hnumber = 1;
                 // Counts the cells in the row of field "0_0". TableRightCell is run until
