@@ -310,7 +310,8 @@ namespace dravalio.schoolmaster.hmake_week
         {
             try
             {
-                if (System.IO.File.Exists(fname) == false)
+                // Mono 의 File.Exists 는 상대경로의 \ 를 풀지 않으므로 전체경로로 묻는다.
+                if (System.IO.File.Exists(System.IO.Path.GetFullPath(fname)) == false)
                 {
                     return false;
                 }

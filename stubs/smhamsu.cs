@@ -1,5 +1,6 @@
 // Stand-in for the program's sign-in and registration service (smhamsu.Class1).
-// Sign-in lets the code run; the registration check always answers "not registered". See README.
+// Sign-in lets the code run (a test may set refuse_login to have it refused); the registration
+// check always answers "not registered". See README.
 namespace dravalio.schoolmaster.smhamsu
 {
     public class Class1
@@ -13,11 +14,16 @@ namespace dravalio.schoolmaster.smhamsu
         }
 
         /// <summary>
+        /// 시험에서만 켠다: 로그인이 거절된다.
+        /// </summary>
+        public static bool refuse_login = false;
+
+        /// <summary>
         /// 로그인 확인
         /// </summary>
         public bool loginuserok(bool showmessage = true)
         {
-            return true;
+            return !refuse_login;
         }
     }
 }
