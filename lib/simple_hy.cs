@@ -11,7 +11,59 @@ namespace dravalio.schoolmaster.simple_hy
         {
         }
 
-        public List<string>[] get_yunchasiset(string tables, OleDbConnection Connsj) { throw new NotImplementedException("issue #3"); }
-        public List<string>[] get_yunchasiset_jd(string tables, string hakgi) { throw new NotImplementedException("issue #5"); }
+        /// <summary>
+        /// 연차시 표: 과목표마다(tables 는 ',' 로 이은 이름) 같은 단원, 같은 내용이 이어지는 차시 묶음.
+        /// [0] 과목표 [1] 단원(sdan) [2] 내용(ssub) [3] "첫 차시~끝 차시"(scs). 과목표는 차시 차례로 적혀 있다.
+        /// </summary>
+        public List<string>[] get_yunchasiset(string tables, OleDbConnection Connsj)
+        {
+            List<string>[] yy = new List<string>[] { new List<string>(), new List<string>(), new List<string>(), new List<string>() };
+            foreach (string t in tables.Split(','))
+            {
+                if (t == "") continue;
+                OleDbCommand comd = new OleDbCommand("Select sdan, ssub, scs From " + t, Connsj);
+                OleDbDataReader odr = comd.ExecuteReader();
+                string dan = null, nae = null, c1 = "", c2 = "";
+                int n = 0;
+                while (true)
+                {
+                    bool rd = odr.Read();
+                    if (rd && odr[0].ToString() == dan && odr[1].ToString() == nae)
+                    {
+                        c2 = odr[2].ToString();
+                        n++;
+                        continue;
+                    }
+                    if (n > 1)
+                    {
+                        yy[0].Add(t);
+                        yy[1].Add(dan);
+                        yy[2].Add(nae);
+                        yy[3].Add(c1 + "~" + c2);
+                    }
+                    if (!rd) break;
+                    dan = odr[0].ToString();
+                    nae = odr[1].ToString();
+                    c1 = c2 = odr[2].ToString();
+                    n = 1;
+                }
+                odr.Close();
+            }
+            return yy;
+        }
+
+        /// <summary>
+        /// 전담교사의 연차시 표: 작업 폴더의 sj{hakgi}.mdb 에 있는 반별 과목표(예: 3영_1)에서 get_yunchasiset 과 같이 읽는다.
+        /// </summary>
+        public List<string>[] get_yunchasiset_jd(string tables, string hakgi)
+        {
+            OleDbConnection Connsj = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=.\\sj" + hakgi + ".mdb");
+            Connsj.Open();
+            // 반별 과목표 이름은 학년 숫자로 시작하므로 [] 로 싸서 읽고, 찾을 때 쓰는 이름에서는 다시 뗀다.
+            List<string>[] yy = get_yunchasiset(tables == "" ? "" : "[" + tables.Replace(",", "],[") + "]", Connsj);
+            Connsj.Close();
+            for (int i = 0; i < yy[0].Count; i++) yy[0][i] = yy[0][i].Trim('[', ']');
+            return yy;
+        }
     }
 }

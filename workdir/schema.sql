@@ -25,3 +25,11 @@ CREATE TABLE 미 (sdan TEXT, ssub TEXT, scs TEXT, sct TEXT, sgs TEXT, sgt TEXT, 
 CREATE TABLE 영 (sdan TEXT, ssub TEXT, scs TEXT, sct TEXT, sgs TEXT, sgt TEXT, sjun TEXT, stjun TEXT, sp_i TEXT, sp_t TEXT, ayoung TEXT, sp3 TEXT, sgno TEXT);
 CREATE TABLE 창 (sdan TEXT, ssub TEXT, scs TEXT, sct TEXT, sgs TEXT, sgt TEXT, sjun TEXT, stjun TEXT, sp_i TEXT, sp_t TEXT, ayoung TEXT, sp3 TEXT, sgno TEXT);
 CREATE TABLE 통 (sdan TEXT, ssub TEXT, scs TEXT, sct TEXT, sgs TEXT, sgt TEXT, sjun TEXT, stjun TEXT, sp_i TEXT, sp_t TEXT, ayoung TEXT, sp3 TEXT, sgno TEXT);
+
+-- issue 3 (layout 1's missing members): year_table.mdb
+CREATE TABLE gajung (hakgi TEXT, weekt TEXT, nae TEXT);
+CREATE TABLE suhang (weekt TEXT, subj TEXT, dan TEXT, nae TEXT, bang TEXT);
+
+-- issue 5 (the specialist-teacher plan): sm_md.mdb, the subjects and classes the teacher takes;
+-- each class's lessons sit in sjN.mdb under "grade + first letter of the subject + _ + class" (3영_1)
+CREATE TABLE jundam (jsubj TEXT, jyear TEXT, jban TEXT);
