@@ -1,6 +1,6 @@
 // 주간학습 창을 띄우는 예. 이 창을 띄우는 본 프로그램이 없으므로 그 몫만 한다:
 // Form1 을 만들고 인자로 Week_* 를 정한 뒤 실행한다. 작업 폴더(workdir)에서 MONO_IOMAP=all 로 실행.
-// 인자: 양식번호(0~4) 학년 반 DB폴더 학기 주 [기간]
+// 인자: 양식번호(0~4) 학년 반 DB폴더 학기 주 [기간]. 여러 반을 한 문서로: DB폴더를 , 로 잇는다 (학년, 반은 각 폴더의 usd.ini)
 using System;
 using System.Windows.Forms;
 
@@ -13,7 +13,8 @@ namespace example
         {
             Application.EnableVisualStyles();
             var f = new dravalio.schoolmaster.hmake_week.Form1();
-            f.Week_mainform = true;
+            f.Week_mainform = !args[3].Contains(",");
+            f.Week_dblist.AddRange(args[3].Split(','));
             f.Week_jj = int.Parse(args[0]);
             f.Week_syear = args[1];
             f.Week_aban = args[2];

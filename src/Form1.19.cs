@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Data.OleDb;
+using System.IO;
 using System.Windows.Forms;
 using AxHWPCONTROLLib;
 using HWPCONTROLLib;
@@ -10,29 +10,100 @@ namespace dravalio.schoolmaster.hmake_week
 {
     public sealed partial class Form1 : Form
     {
+        /// <summary>
+        /// 여러 반을 한 문서로: dblist 의 반 DB 폴더마다 jj 양식(0~4 = 1, 2, 3, 3t, 3d)을 bin2 에 만들어
+        /// alllist 에 담고, 반마다 쪽을 나누어 합친다. 학년과 반은 각 폴더의 usd.ini 에서 읽는다.
+        /// </summary>
         public void weektable(List<string> dblist, List<string> alllist, int jj, string hakgi, string weekt, string gigan, bool adjust_height, string savefilename, bool yangsicmy)
         {
-            throw new NotImplementedException("issue #5");
+            week_all = dblist.Count;
+            if (edit_filename != "") FormSendEvent_max(week_all);
+            // 저장 대화상자에 줄 이름. 양식마다 학년, 반으로 짓는 이름은 쓰지 않는다.
+            if (savefilename_many == "") savefilename_many = "주간학습_" + hakgi + "학기_" + weekt + "주";
+
+            alllist.Clear();
+            for (int i = 0; i < dblist.Count; i++)
+            {
+                week_now = i + 1;
+                // 양식 안에서 이 반 폴더를 week_dbpath 로 읽는 곳(set_dban_timetable)을 위해
+                week_dbpath = dblist[i];
+                string fname = @".\bin2\weektable_many" + i.ToString();
+                if (jj == 0) weektable1("", "", hakgi, weekt, gigan, adjust_height, dblist[i], fname, yangsicmy);
+                else if (jj == 1) weektable2("", "", hakgi, weekt, gigan, adjust_height, dblist[i], fname, yangsicmy);
+                else if (jj == 2) weektable3("", "", hakgi, weekt, gigan, adjust_height, dblist[i], fname, yangsicmy);
+                else if (jj == 3) weektable3t("", "", hakgi, weekt, gigan, adjust_height, dblist[i], fname, yangsicmy);
+                else if (jj == 4) weektable3d("", "", hakgi, weekt, gigan, adjust_height, dblist[i], fname, yangsicmy);
+                // sm_md.mdb 가 없는 폴더는 양식이 만들어지지 않으므로 빠진다.
+                if (File.Exists(fname)) alllist.Add(fname);
+                add_dbnum_num_progress();
+            }
+            hapchigi_hfile(alllist, savefilename, "HWP", true, false, true);
         }
 
+        /// <summary>
+        /// 양식3 에 요일마다 동아리 시간 줄(#$0s6, set_dban_timetable)을 더한 양식 3d.
+        /// weektable3d 양식의 복사본에 시간표를 먼저 채우고, 그 파일을 testfile 로 하여 양식3 을 작성한다.
+        /// </summary>
         public void weektable3d(string syear, string aban, string hakgi, string weekt, string gigan, bool adjust_height, string dbpath, string savefilename, bool yangsicmy, OleDbConnection Connsj, OleDbConnection Conny, OleDbConnection Connsmmd)
         {
-            throw new NotImplementedException("issue #5");
+            if (!File.Exists(dbpath + "sm_md.mdb")) return;
+
+            string tfile = testfile;
+            string dfile = tfile;
+            if (dfile == "")
+            {
+                dfile = "hdb\\weektable3d";
+                if (!File.Exists(dfile)) File.Copy("hdb2\\weektable3d", dfile, true);
+            }
+            string fname = "";
+            for (int i = 0; i < 200; i++)
+            {
+                fname = "bin2\\weektable3d" + i.ToString();
+                if (!File.Exists(fname))
+                {
+                    File.Copy(dfile, fname, true);
+                    break;
+                }
+            }
+
+            if (syear == "") syear = inicls.IniControl.getIni(".\\" + dbpath + "usd.ini", "login", "ayear");
+            this.axHwpCtrl1.RegisterModule("FilePathCheckDLL", modulename);
+            this.axHwpCtrl1.Open(fname);
+            if (this.axHwpCtrl1.FieldExist("#$0s6")) set_dban_timetable(syear, weekt, hakgi, this.axHwpCtrl1);
+            this.axHwpCtrl1.Save();
+
+            testfile = fname;
+            weektable3(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, Connsj, Conny, Connsmmd);
+            testfile = tfile;
         }
 
+        /// <summary>
+        /// 선택한 셀(블록)에 num 줄을 더해 num + 1 줄로 나눈다 (시간표의 요일 줄, 교시 줄).
+        /// </summary>
         private void seperate_cellline(AxHwpCtrl axHwpCtrl, int num)
         {
-            throw new NotImplementedException("issue #5");
+            seperate_col_row(0, num + 1, axHwpCtrl);
         }
 
+        /// <summary>
+        /// 필드 셀(""이면 현재 셀)의 글자를 굵게 한다.
+        /// </summary>
         private void set_fieldsell_bold(string field, AxHwpCtrl axHwpCtrl)
         {
-            throw new NotImplementedException("issue #5");
+            if (field != "") axHwpCtrl.MoveToField(field);
+            axHwpCtrl.Run("TableCellBlockExtendAbs");
+            DHwpParameterSet pset = (DHwpParameterSet)axHwpCtrl.CharShape;
+            pset.SetItem("Bold", 1);
+            axHwpCtrl.CharShape = pset;
+            axHwpCtrl.Run("Cancel");
         }
 
+        /// <summary>
+        /// 필드 셀(""이면 현재 셀)의 글꼴과 크기(1/100 pt, "1000")를 set_font, set_size 에 따라 바꾼다.
+        /// </summary>
         private void set_field_font(string field, string font, string size, bool set_font, bool set_size, AxHwpCtrl axHwpCtrl)
         {
-            throw new NotImplementedException("issue #5");
+            ff_font_and_size(field, set_font, set_size, 1, false, font, size, false, "", false, "", 0, axHwpCtrl);
         }
     }
 }
