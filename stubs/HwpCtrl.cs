@@ -176,6 +176,7 @@ namespace AxHWPCONTROLLib
 
         public bool Open(string path)
         {
+            Invalidate();
             var d = load_doc(path);
             if (d == null)
             {
@@ -211,6 +212,7 @@ namespace AxHWPCONTROLLib
         public bool Save(bool saveIfDirty = true) { return path != "" && SaveAs(path); }
         public void Clear(object option)
         {
+            Invalidate();
             doc = new_doc();
             path = "";
             set_cur(null);
@@ -318,6 +320,7 @@ namespace AxHWPCONTROLLib
         /// <summary>이름들과 글자들은 \x02 로 구분. 같은 이름이 여럿이면 모두 채운다.</summary>
         public void PutFieldText(string fields, string text)
         {
+            Invalidate();
             string[] ns = fields.Split('\x02');
             string[] ts = text.Split('\x02');
             for (int i = 0; i < ns.Length; i++)
@@ -502,17 +505,9 @@ namespace AxHWPCONTROLLib
             {
                 using (var bmp = new Bitmap(w, h))
                 using (var g = Graphics.FromImage(bmp))
-                using (var font = new Font(FontFamily.GenericSansSerif, 10))
                 using (var fs = new FileStream(fname, FileMode.Create))
                 {
-                    g.Clear(Color.White);
-                    float y = 40;
-                    foreach (XmlElement e in doc.SelectNodes("//FIELD[@Name!=''] | //CELL[@Name!='']"))
-                    {
-                        if (e.InnerText == "" || y >= h) continue;
-                        g.DrawString(e.InnerText, font, Brushes.Black, new RectangleF(40, y, w - 80, h - y));
-                        y += g.MeasureString(e.InnerText, font, w - 80).Height + 4;
-                    }
+                    draw_fields(g, w, h);
                     bmp.Save(fs, ImageFormat.Png);
                 }
                 return true;
@@ -521,6 +516,24 @@ namespace AxHWPCONTROLLib
             {
                 return false;
             }
+        }
+
+        /// <summary>흰 바탕에 필드 글자들을 차례로 쓴다 (그림 저장과 화면).</summary>
+        void draw_fields(Graphics g, int w, int h)
+        {
+            g.Clear(Color.White);
+            float y = 40;
+            using (var font = new Font(FontFamily.GenericSansSerif, 10))
+                foreach (XmlElement e in doc.SelectNodes("//FIELD[@Name!=''] | //CELL[@Name!='']"))
+                {
+                    if (e.InnerText == "" || y >= h) continue;
+                    g.DrawString(e.InnerText, font, Brushes.Black, new RectangleF(40, y, w - 80, h - y));
+                    y += g.MeasureString(e.InnerText, font, w - 80).Height + 4;
+                }
+        }
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            draw_fields(e.Graphics, Width, Height);
         }
 
         public int PageCount { get { return 1; } }   // 쪽 나눔을 하지 않으므로 늘 한 쪽
