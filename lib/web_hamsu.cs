@@ -40,8 +40,9 @@ namespace dravalio.schoolmaster.web_hamsu
         }
 
         /// <summary>
-        /// 내려받아 unzip 이면 localdir 에 압축을 푼다(올린 파일의 이름으로), 아니면 localdir + localname 에 그대로 둔다
+        /// 내려받아 localdir 에 압축을 푼다(올린 파일의 이름으로)
         /// </summary>
+        /// <param name="unzip">늘 true</param>
         /// <param name="s">늘 "0"</param>
         public bool down_one_file_fromweb(string folder, string localdir, string filename, string localname, bool unzip, string s)
         {
@@ -51,11 +52,6 @@ namespace dravalio.schoolmaster.web_hamsu
                 WebClient wc = new WebClient();
                 wc.Proxy = null;
                 byte[] data = wc.DownloadData(url + folder + filename);
-                if (!unzip)
-                {
-                    File.WriteAllBytes(localdir + localname, data);
-                    return true;
-                }
                 using (ZipArchive zip = new ZipArchive(new MemoryStream(data)))
                 {
                     foreach (ZipArchiveEntry en in zip.Entries)
