@@ -84,7 +84,7 @@ namespace dravalio.schoolmaster.hmake_week
             string templatePath = "hdb\\" + templateName;
             // The working template is restored from the hdb2 copy when it is missing from hdb, so
             // the open step below always has a source file.
-            if (!File.Exists(templatePath))
+            if (!File.Exists(Path.GetFullPath(templatePath)))
             {
                 File.Copy("hdb2\\" + templateName, templatePath, overwrite: true);
             }
@@ -693,7 +693,7 @@ namespace dravalio.schoolmaster.hmake_week
                 for (int n = 0; n < 200; n++)
                 {
                     workFile = workFolder + fileName + n;
-                    if (!File.Exists(workFile))
+                    if (!File.Exists(Path.GetFullPath(workFile)))
                     {
                         File.Copy(sourceFolder + templateName, workFile, overwrite: true);
                         break;

@@ -55,7 +55,7 @@ namespace dravalio.schoolmaster.hmake_week
             string dfilename;
             dfilename = @"hdb\" + form_name_download;
             // If the template is missing under hdb, it is restored from hdb2 first.
-            if (!File.Exists(dfilename))
+            if (!File.Exists(Path.GetFullPath(dfilename)))
             {
                 File.Copy(@"hdb2\" + form_name_download, dfilename, true); //없으면 2번에서 복사
             }
@@ -157,7 +157,7 @@ namespace dravalio.schoolmaster.hmake_week
                 for (int i = 0; i < 200; i++)
                 {
                     fname = artificial_folder + hfilename + i.ToString();
-                    if (!File.Exists(fname))
+                    if (!File.Exists(Path.GetFullPath(fname)))
                     {
                         File.Copy(orgfolder + form_name_download, fname, true);
 

@@ -48,7 +48,7 @@ namespace dravalio.schoolmaster.hmake_week
 
             // The previous local copy is removed so a file from another week is not left at the
             // returned path.
-            if (File.Exists(fname))
+            if (File.Exists(Path.GetFullPath(fname)))
             {
                 File.Delete(fname);
             }
@@ -120,7 +120,7 @@ namespace dravalio.schoolmaster.hmake_week
             string fromwebfolder = "jugan/" + week_hakgi + "/";
             string fname = "bin\\" + ayear + "_" + aban;
 
-            if (File.Exists(fname))
+            if (File.Exists(Path.GetFullPath(fname)))
             {
                 File.Delete(fname);
             }
@@ -386,7 +386,7 @@ namespace dravalio.schoolmaster.hmake_week
 
             // The local file carries the year suffix (gy_hakgi_week_year). It is removed first so
             // an older copy cannot be merged if the download goes wrong.
-            if (File.Exists(@"webdown\" + localfn))
+            if (File.Exists(Path.GetFullPath(@"webdown\" + localfn)))
             {
                 File.Delete(@"webdown\" + localfn);
             }
@@ -474,7 +474,7 @@ namespace dravalio.schoolmaster.hmake_week
             // contacts the cloud, and it returns silently if that file is absent.
             string gajungtong = @"webdown\gy_" + hakgi + "_" + weekt + "_" + syear;
 
-            if (!File.Exists(gajungtong))
+            if (!File.Exists(Path.GetFullPath(gajungtong)))
             {
                 return;
             }
@@ -532,7 +532,7 @@ namespace dravalio.schoolmaster.hmake_week
                 return;
             }
 
-            if (File.Exists(@"webdown\" + localfn))
+            if (File.Exists(Path.GetFullPath(@"webdown\" + localfn)))
             {
                 File.Delete(@"webdown\" + localfn);
             }

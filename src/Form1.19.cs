@@ -53,13 +53,13 @@ namespace dravalio.schoolmaster.hmake_week
             if (dfile == "")
             {
                 dfile = "hdb\\weektable3d";
-                if (!File.Exists(dfile)) File.Copy("hdb2\\weektable3d", dfile, true);
+                if (!File.Exists(Path.GetFullPath(dfile))) File.Copy("hdb2\\weektable3d", dfile, true);
             }
             string fname = "";
             for (int i = 0; i < 200; i++)
             {
                 fname = "bin2\\weektable3d" + i.ToString();
-                if (!File.Exists(fname))
+                if (!File.Exists(Path.GetFullPath(fname)))
                 {
                     File.Copy(dfile, fname, true);
                     break;

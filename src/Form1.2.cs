@@ -485,7 +485,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 Directory.CreateDirectory(dir);
             }
-            if (File.Exists(dir + "\\" + fromfile) == false)
+            if (File.Exists(Path.GetFullPath(dir + "\\" + fromfile)) == false)
             {
                 return dir + "\\" + fromfile;
             }
@@ -495,7 +495,7 @@ namespace dravalio.schoolmaster.hmake_week
             for (int i = 0; i < 9000; i++)
             {
                 rr = dir + "\\" + fromfile + i.ToString();
-                if (File.Exists(rr) == false)
+                if (File.Exists(Path.GetFullPath(rr)) == false)
                 {
                     return rr;
                 }
@@ -508,7 +508,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 Directory.CreateDirectory(dir);
             }
-            if (File.Exists(dir + "\\" + fromfile) == false)
+            if (File.Exists(Path.GetFullPath(dir + "\\" + fromfile)) == false)
             {
                 return dir + "\\" + fromfile;
             }
@@ -520,7 +520,7 @@ namespace dravalio.schoolmaster.hmake_week
                 // Puts the counter before the extension, for example name0.hml; otherwise the same
                 // as get_copyfilename.
                 rr = dir + "\\" + fromfile_na + i.ToString() + fromfile_ex;
-                if (File.Exists(rr) == false)
+                if (File.Exists(Path.GetFullPath(rr)) == false)
                 {
                     return rr;
                 }

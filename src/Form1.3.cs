@@ -321,7 +321,7 @@ namespace dravalio.schoolmaster.hmake_week
                                 {
                                     //2014/08/04
                                     open_filename = worksoutokdir + orignamegettemp_ + kkj.ToString();
-                                    if (File.Exists(open_filename) == false)
+                                    if (File.Exists(Path.GetFullPath(open_filename)) == false)
                                     {
                                         File.Copy(dirtemp_ + hwpfile, open_filename, true);
                                         break;

@@ -192,7 +192,7 @@ namespace dravalio.schoolmaster.hmake_week
                 for (int i = 0; i < 200; i++)
                 {
                     ttt = "bin2\\" + fname + i.ToString();
-                    if (!System.IO.File.Exists(ttt))
+                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(ttt)))
                     {
                         System.IO.File.Copy("hdb\\" + fname, ttt, true);
                         break;
@@ -244,7 +244,7 @@ namespace dravalio.schoolmaster.hmake_week
                 for (int i = 0; i < 200; i++)
                 {
                     ttt = todir + "\\" + fname + i.ToString();
-                    if (!System.IO.File.Exists(ttt))
+                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(ttt)))
                     {
                         System.IO.File.Copy(hwpfile, ttt, true);
                         break;
@@ -317,7 +317,7 @@ namespace dravalio.schoolmaster.hmake_week
                                         string hfile = dirr + strBookmarkName.Substring(3);
                                         // A "#ba" bookmark whose file is missing is still deleted,
                                         // and the scan goes on to the next control.
-                                        if (System.IO.File.Exists(hfile))
+                                        if (System.IO.File.Exists(System.IO.Path.GetFullPath(hfile)))
                                         {
                                             axHwpCtrl.Insert(hfile);
                                             bCheckParagraph = true;

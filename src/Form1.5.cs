@@ -83,7 +83,7 @@ namespace dravalio.schoolmaster.hmake_week
             bsj = IniControl.getIni(@".\smm.ini", "jugan", "bsj");
 
             string file_abs = "hdb\\" + file;
-            if (!File.Exists(file_abs)) File.Copy("hdb2\\" + file, file_abs, true);
+            if (!File.Exists(Path.GetFullPath(file_abs))) File.Copy("hdb2\\" + file, file_abs, true);
             string[] t32 = { "월", "화", "수", "목", "금" };
             if (IniControl.getIni(@".\weektable.ini", "weektable", "toyoil") == "6") t32 = new string[] { "월", "화", "수", "목", "금", "토" };
             else gigan = fix_gigan(gigan, weekt, Conny);
@@ -532,7 +532,7 @@ namespace dravalio.schoolmaster.hmake_week
                 for (int p = 0; p < 200; p++)
                 {
                     path = ddd + fname + p.ToString();
-                    if (!File.Exists(path))
+                    if (!File.Exists(Path.GetFullPath(path)))
                     {
                         System.IO.File.Copy(yhdb + file, path, true);
                         break;

@@ -102,7 +102,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
             string ini = inicls.IniControl.getIni(".\\smm.ini", "jugan", "bsj");
             string text5 = "hdb\\" + text3;
-            if (!System.IO.File.Exists(text5))
+            if (!System.IO.File.Exists(System.IO.Path.GetFullPath(text5)))
             {
                 System.IO.File.Copy("hdb2\\" + text3, text5, overwrite: true);
             }
@@ -690,7 +690,7 @@ namespace dravalio.schoolmaster.hmake_week
                 for (int num14 = 0; num14 < 200; num14++)
                 {
                     text18 = text20 + fileName + num14.ToString();
-                    if (!System.IO.File.Exists(text18))
+                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(text18)))
                     {
                         System.IO.File.Copy(text19 + text5, text18, overwrite: true);
                         break;

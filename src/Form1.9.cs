@@ -97,7 +97,7 @@ namespace dravalio.schoolmaster.hmake_week
 			// The template is copied from hdb2 into hdb only when hdb has no copy, so a copy
 			// already in hdb is never overwritten.
 			string text3 = "hdb\\" + text;
-			if (!File.Exists(text3))
+			if (!File.Exists(Path.GetFullPath(text3)))
 			{
 				File.Copy("hdb2\\" + text, text3, true);
 			}
@@ -887,7 +887,7 @@ namespace dravalio.schoolmaster.hmake_week
 				for (int num9 = 0; num9 < 200; num9++)
 				{
 					text27 = text29 + fileName + num9.ToString();
-					if (!File.Exists(text27))
+					if (!File.Exists(Path.GetFullPath(text27)))
 					{
 						File.Copy(text28 + text, text27, true);
 						break;

@@ -514,7 +514,7 @@ namespace dravalio.schoolmaster.hmake_week
             for (int k = 0; k < 200; k++)
             {
                 string f3 = f2 + k.ToString();
-                if (File.Exists(f3) == false)
+                if (File.Exists(Path.GetFullPath(f3)) == false)
                 {
                     File.Copy(f1, f3, true);
                     str_result = f3;

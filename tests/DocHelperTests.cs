@@ -114,20 +114,22 @@ namespace Tests
         {
             TestEnv.make_workdir();
             Directory.CreateDirectory("bin2");
-            File.WriteAllText(Path.Combine("hdb", "letter"), "<HWPDOC><FIELD Name='t'>{이름} 님</FIELD><BOOKMARK Name='#bapart'/><FIELD Name='e'/><BOOKMARK Name='끝'/></HWPDOC>");
+            File.WriteAllText(Path.Combine("hdb", "letter"), "<HWPDOC><FIELD Name='t'>{이름} 님</FIELD><BOOKMARK Name='#bapart'/><FIELD Name='e'/><BOOKMARK Name='#banote'/><BOOKMARK Name='끝'/></HWPDOC>");
             Directory.CreateDirectory("book");
             File.WriteAllText(Path.Combine("book", "part"), "<HWPDOC><FIELD Name='p'>붙임</FIELD></HWPDOC>");
+            File.WriteAllText(Path.Combine("book", "note"), "<HWPDOC><FIELD Name='n'>알림</FIELD></HWPDOC>");
             var fm = new Form1(1);
             var ax = new AxHwpCtrl();
             Assert.Equal("bin2\\letter0", fm.open_hfilecopy("letter", ax));
+            Assert.Equal("bin2\\letter1", fm.open_hfilecopy("letter", ax));
             Assert.True(fm.replaceall_string(new List<string> { "{이름}" }, new List<string> { "홍길동" }, ax));
-            Assert.True(fm.insert_file_to_bookmark("#bapart", "part", "book", ax));
+            Assert.True(fm.insert_file_to_bookmark("book", ax));
             Assert.True(fm.delete_bookmark("끝", true, ax));
             ax.Save(false);
-            var saved = open(Path.Combine("bin2", "letter0"));
-            Assert.Equal("t\u0002p\u0002e", saved.GetFieldList());
-            Assert.Equal("홍길동 님\u0002붙임", saved.GetFieldText("t\u0002p"));
-            Assert.DoesNotContain("BOOKMARK", File.ReadAllText(Path.Combine("bin2", "letter0")));
+            var saved = open(Path.Combine("bin2", "letter1"));
+            Assert.Equal("t\u0002p\u0002e\u0002n", saved.GetFieldList());
+            Assert.Equal("홍길동 님\u0002붙임\u0002알림", saved.GetFieldText("t\u0002p\u0002n"));
+            Assert.DoesNotContain("BOOKMARK", File.ReadAllText(Path.Combine("bin2", "letter1")));
         }
 
         [Fact]
