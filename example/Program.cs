@@ -22,6 +22,8 @@ namespace example
             f.Week_hakgi = args[4];
             f.Week_weekt = args[5];
             f.Week_gigan = args.Length > 6 ? args[6] : "";
+            // 본 프로그램이 학급 주간학습 창에 켜는 것: 높이맞춤·클라우드 단추, 닫을 때 가정통신 복사, 학년공유 자동 받기와 붙이기
+            f.Week_button_visual = f.Week_copy_clipboard_gajungtong = f.Week_autodownga = f.Week_add_gajungtong = true;
             Application.Run(f);
         }
     }

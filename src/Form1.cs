@@ -1004,6 +1004,7 @@ namespace dravalio.schoolmaster.hmake_week
             catch { }
 
             do_print();
+            add__down_gajungtong(week_syear, week_hakgi, week_weekt, week_add_gajungtong_overwrite);
             ((Control)axHwpCtrl1).Focus();
         }
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)

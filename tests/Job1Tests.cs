@@ -1,5 +1,6 @@
 using System.IO;
 using AxHWPCONTROLLib;
+using Mono.Data.Sqlite;
 using Xunit;
 
 namespace Tests
@@ -72,6 +73,28 @@ namespace Tests
         {
             var ax = show("1");
             Assert.Equal("2. 덧셈(1/8)\r\n☞받아올림\x02빈 교시 메모\x02독서 시간", ax.GetFieldText("##2_01n\x02##2_21n\x02##2_12n"));
+        }
+
+        // 작업 14: 내려받아 둔 학년공유 가정통신은 그린 주간학습의 빈 #$g3 에만 붙는다 (덮어쓰기가 꺼져 있으면).
+        [Theory]
+        [InlineData("", "학년 공유 알림")]
+        [InlineData("우리 반 알림", "우리 반 알림")]
+        public void downloaded_grade_notice_is_pasted_into_an_empty_notice_when_shown(string own, string notice)
+        {
+            make_week_db();
+            using (var c = new SqliteConnection("Data Source=db/year_table.mdb"))
+            {
+                c.Open();
+                if (own != "") new SqliteCommand("insert into gajung values ('1', '5', '" + own + "')", c).ExecuteNonQuery();
+            }
+            File.WriteAllText("webdown/gy_1_5_3", "<HWPDOC><FIELD Name=\"#$g3\">학년 공유 알림</FIELD></HWPDOC>");
+            var f = new dravalio.schoolmaster.hmake_week.Form1
+            {
+                Week_mainform = true, Week_syear = "3", Week_aban = "2", Week_dbpath = "db/", Week_hakgi = "1", Week_weekt = "5", Week_add_gajungtong = true
+            };
+            f.Show();
+            Assert.Equal(notice, TestEnv.get<AxHwpCtrl>(f, "axHwpCtrl1").GetFieldText("#$g3"));
+            f.Close();
         }
 
         [Fact]
