@@ -19,7 +19,9 @@
 // - Missing PAGEDEF attributes are A4 portrait with the control's default margins (values above);
 //   missing TABLE margins are 283; CharHeight (character height, default 1000) is optional.
 // - The caret is the current field; TableRightCell / TableLowerCell move it between CELLs of its TABLE,
-//   every other Run action except Copy / Paste / Delete / DeleteLine changes nothing.
+//   TableAppendRow adds an empty row below the caret's row and moves the caret into it, TableDeleteRow
+//   removes the caret's row; every other Run action except Copy / Paste / Delete / DeleteLine changes nothing.
+// - Texts are kept as saved, blanks included.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -155,10 +157,15 @@ namespace AxHWPCONTROLLib
         {
             try
             {
-                var d = new XmlDocument();
+                var d = new XmlDocument { PreserveWhitespace = true };
                 using (var f = File.OpenRead(p))
                 {
                     d.Load(f);
+                }
+                // 요소 사이의 들여쓰기만 버린다 (빈칸뿐인 셀 글자는 남는다)
+                foreach (XmlNode n in d.SelectNodes("//*[*]/text()[normalize-space()='']"))
+                {
+                    n.ParentNode.RemoveChild(n);
                 }
                 return d.DocumentElement == null ? null : d;
             }
@@ -242,8 +249,68 @@ namespace AxHWPCONTROLLib
                     var c = next_cell(actionId == "TableLowerCell");
                     if (c != null) set_cur(c);
                     break;
+                case "TableAppendRow":
+                    if (cur != null && cur.Name == "CELL") append_row();
+                    break;
+                case "TableDeleteRow":
+                    if (cur != null && cur.Name == "CELL") delete_row();
+                    break;
             }
             return true;
+        }
+        /// <summary>표의 셀들 (문서 순서).</summary>
+        static List<XmlElement> cells_of(XmlNode table)
+        {
+            var l = new List<XmlElement>();
+            foreach (XmlNode n in table.ChildNodes)
+            {
+                if (n.Name == "CELL") l.Add((XmlElement)n);
+            }
+            return l;
+        }
+        /// <summary>현재 셀의 줄과 같은 모양의 빈 줄을 그 아래에 넣고, 같은 열의 새 셀로 간다. 아래 줄들은 한 줄씩 내려간다.</summary>
+        void append_row()
+        {
+            int r = num(cur, "RowAddr");
+            XmlElement last = null, to = null;
+            var row = new List<XmlElement>();
+            foreach (var c in cells_of(cur.ParentNode))
+            {
+                if (num(c, "RowAddr") > r) c.SetAttribute("RowAddr", (num(c, "RowAddr") + 1).ToString());
+                else if (num(c, "RowAddr") == r) row.Add(last = c);
+                else if (num(c, "RowAddr") + num(c, "RowSpan", 1) > r) c.SetAttribute("RowSpan", (num(c, "RowSpan", 1) + 1).ToString());
+            }
+            foreach (var c in row)
+            {
+                var e = doc.CreateElement("CELL");
+                foreach (string a in new[] { "ColAddr", "ColSpan", "Width", "Height" })
+                {
+                    if (c.HasAttribute(a)) e.SetAttribute(a, c.GetAttribute(a));
+                }
+                e.SetAttribute("RowAddr", (r + 1).ToString());
+                e.SetAttribute("RowSpan", "1");
+                last = (XmlElement)cur.ParentNode.InsertAfter(e, last);
+                if (c == cur) to = e;
+            }
+            set_cur(to);
+        }
+        /// <summary>현재 셀이 걸친 줄들을 지운다. 아래 줄들은 올라오고, 그 줄들에 걸친 셀은 줄어든다. 현재 셀은 없어진다.</summary>
+        void delete_row()
+        {
+            int r = num(cur, "RowAddr"), n = num(cur, "RowSpan", 1);
+            var table = cur.ParentNode;
+            foreach (var c in cells_of(table))
+            {
+                int a = num(c, "RowAddr"), end = a + num(c, "RowSpan", 1);
+                if (a >= r + n) c.SetAttribute("RowAddr", (a - n).ToString());
+                else if (a >= r && end <= r + n) table.RemoveChild(c);
+                else if (end > r)
+                {
+                    c.SetAttribute("RowAddr", Math.Min(a, r).ToString());
+                    c.SetAttribute("RowSpan", (end - a - (Math.Min(end, r + n) - Math.Max(a, r))).ToString());
+                }
+            }
+            set_cur(null);
         }
         /// <summary>오른쪽 셀은 표의 다음 CELL (마지막이면 첫 셀), 아래 셀은 같은 열 다음 행의 CELL.</summary>
         XmlElement next_cell(bool lower)
@@ -352,14 +419,14 @@ namespace AxHWPCONTROLLib
             return string.Join("\x02", ns);
         }
         public string GetCurFieldName(uint option = 0) { return cur == null ? "" : cur.GetAttribute("Name"); }
-        /// <summary>현재 자리에 이름이 없으면 그 이름을 붙이고, 다른 이름이 있으면 그 뒤에 새 필드를 만들어 현재 필드로 한다.</summary>
+        /// <summary>셀이나 필드 안이면 그 이름을 바꾸고, 어느 것 안도 아니면 그 자리에 새 필드를 만들어 현재 필드로 한다.</summary>
         public bool SetCurFieldName(string field, uint option = 0, string direction = "", uint memo = 0)
         {
-            if (cur != null && cur.GetAttribute("Name") == "")
+            if (cur != null)
             {
                 cur.SetAttribute("Name", field);
             }
-            else if (cur == null || cur.GetAttribute("Name") != field)
+            else
             {
                 var e = doc.CreateElement("FIELD");
                 e.SetAttribute("Name", field);

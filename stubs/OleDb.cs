@@ -61,14 +61,25 @@ namespace System.Data.OleDb
     public class OleDbDataReader
     {
         SqliteDataReader reader;
+        bool onrow;
 
         internal OleDbDataReader(SqliteDataReader reader) { this.reader = reader; }
 
         public bool HasRows { get { return reader.HasRows; } }
 
-        public object this[int i] { get { return reader[i]; } }
+        /// <summary>
+        /// Jet처럼 Read()가 행을 찾지 못했으면 던진다.
+        /// </summary>
+        public object this[int i]
+        {
+            get
+            {
+                if (!onrow) throw new InvalidOperationException("No data exists for the row/column.");
+                return reader[i];
+            }
+        }
 
-        public bool Read() { return reader.Read(); }
+        public bool Read() { return onrow = reader.Read(); }
 
         public void Close() { reader.Close(); }
     }
