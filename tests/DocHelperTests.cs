@@ -102,9 +102,11 @@ namespace Tests
                 true, 1, "", "", "", "out.hwp", false, false, "", false, "명단", null, null, 0, new AxHwpCtrl()));
             var ax = open("out.hwp");
             Assert.Equal("3학년 명단", ax.GetFieldText("##00"));
+            // 레코드마다 한 줄, 차례대로. 왼쪽 위 셀(0_0)은 명단으로 이름이 바뀐다
+            Assert.Equal(new[] { "반|이름|비고", "1|가|", "1|나|", "2|다|", "" }, TestEnv.rows("out.hwp", 0));
             Assert.Equal(new[] { "1", "가", "나", "다", "", "", "" },
-                new[] { "0_0", "1_0", "1_1", "1_2", "2_0", "2_1", "합" }.Select(ax.GetFieldText));
-            Assert.True(ax.FieldExist("명단"));
+                new[] { "명단", "1_0", "1_1", "1_2", "2_0", "2_1", "합" }.Select(ax.GetFieldText));
+            Assert.False(ax.FieldExist("0_0"));
             Assert.False(ax.FieldExist("0_1"));
             Assert.Contains("<BOOKMARK Name=\"명단\"", File.ReadAllText("out.hwp"));
         }

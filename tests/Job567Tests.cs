@@ -49,7 +49,8 @@ namespace Tests
             f.Close();
             var ax = open("out");
             Assert.Equal("\x02\x02" + "5교시\x02\x02", ax.GetFieldText("##d_0\x02##d_1\x02##d_2\x02##d_3\x02##d_4"));
-            Assert.Equal("☞비유 찾기\x02☞보드게임", ax.GetFieldText("##2_0000n\x02##2_0100n"));
+            Assert.Equal("1. 비유\x02☞비유 찾기\x02" + "1/10\x02" + "12(15)", ax.GetFieldText("##2_0000nd\x02##2_0000n\x02##2_0000c\x02##2_0000p"));
+            Assert.Equal(new[] { "☞비유 찾기", "☞보드게임" }, TestEnv.lessons(ax));
             Assert.Equal("동아리", ax.GetFieldText("#$0s6"));
         }
 
@@ -96,13 +97,15 @@ namespace Tests
             System.Windows.Forms.Application.DoEvents();
             string row = "3/2(월)も1も영어(3-1)も1. Helloも인사하기も1/34も10も11もも색연필もももももも1";
             string hangsa = "3/4(수)も1ももも현장체험학습" + new string('も', 11) + "6";
+            string row3 = "3/5(목)も2も영어(3-2)も1. Helloも노래하기も3/34も12" + new string('も', 9) + "1";
             f.weektable_jd(new List<string> { "영어-3-1", "영어-3-2" }, new List<string>(), new List<int> { 34, 34 }, new List<int> { 1, 2 }, new List<int> { 5, 6 },
-                new List<string>(), new List<string> { row, hangsa }, "1", "3.2~3.6", "김영희", false, "jd", true);
+                new List<string>(), new List<string> { row, hangsa, row3 }, "1", "3.2~3.6", "김영희", false, "jd", true);
             f.Close();
             var ax = open("jd");
             Assert.Equal("3.2~3.6\x02김영희", ax.GetFieldText("##10\x02##11"));
-            Assert.Equal("3/2\r\n(월)\x02영어(3-1)\x02인사하기(1~2차시)\x02" + "10\r\n(11)\x02색연필", ax.GetFieldText("0_0\x02" + "2_0\x02" + "4_0\x02" + "6_0\x02" + "7_0"));
-            Assert.Equal("현 장 체 험 학 습", ax.GetFieldText("1_1"));
+            // 기록마다 한 줄, 차례대로 (준비물, 가정통신, 알림 줄은 지워진다)
+            Assert.Equal(new[] { "날짜|교시|과목|단원|학습내용|차시|쪽수|비고", "3/2\r\n(월)|1|영어(3-1)|1. Hello|인사하기(1~2차시)|1/34|10\r\n(11)|색연필",
+                "3/4\r\n(수)|현 장 체 험 학 습||||||", "3/5\r\n(목)|2|영어(3-2)|1. Hello|노래하기|3/34|12|" }, TestEnv.rows("jd", 2));
             Assert.Equal("영어\r\n(3-1)\x02영어\r\n(3-2)\x02" + "34\x02" + "2\x02" + "6\x02" + "68\x02" + "3\x02" + "11", ax.GetFieldText("#$s00\x02#$s01\x02#$si00\x02#$si11\x02#$si21\x02#$s_t1\x02#$s_t2\x02#$s_t3"));
         }
     }

@@ -30,6 +30,9 @@ namespace Tests
                 "insert into 행 values ('3','자율활동','학급 규칙 정하기','자','','','','','','','1','34'), ('9','봉사활동','교실 정리하기','봉','','','','','','12','2','10')");
         }
 
+        /// <summary>양식 3, 3t 의 수업 글: 과목 차례로 한 번씩</summary>
+        static readonly string[] by_subject = { "☞감각적 표현 알기", "☞비유 찾기", "☞시 쓰기", "☞고장의 모습", "☞세 자리 수의 덧셈", "☞받아올림", "☞관찰하기", "☞바른 자세", "☞학급 규칙 정하기", "☞교실 정리하기" };
+
         /// <summary>창을 띄운 뒤 저장 파일 이름을 주고 do_print 를 다시 불러 저장된 문서를 연다.</summary>
         static AxHwpCtrl print_saved(int jj)
         {
@@ -54,6 +57,10 @@ namespace Tests
             Assert.Equal("☞받아올림\x02☞관찰하기", ax.GetFieldText("##2_11n\x02##2_13n"));
             Assert.Equal("현 장 체 험 학 습", ax.GetFieldText("##2_20"));
             Assert.Equal("☞교실 정리하기\x02봉사(12)", ax.GetFieldText("##2_32n\x02##2_32p"));
+            Assert.Equal("월요일\x02금요일\x02◈3.4(수) 현장체험학습, ◈3.2(월) 안전교육(3교시)", ax.GetFieldText("##b_y0\x02##b_y4\x02#$0s71"));
+            // 수업 글은 문서에 한 번씩
+            Assert.Equal(new[] { "☞감각적 표현 알기", "☞세 자리 수의 덧셈", "☞학급 규칙 정하기", "☞받아올림", "☞비유 찾기", "☞관찰하기", "☞시 쓰기", "☞교실 정리하기", "☞고장의 모습", "☞바른 자세" },
+                TestEnv.lessons(ax));
         }
 
         [Fact]
@@ -65,17 +72,20 @@ namespace Tests
                 ax.GetFieldText("##2_0000n\x02##2_0001n\x02##2_0002nd\x02##2_0002n\x02##2_0002c\x02##2_0002p"));
             Assert.Equal("☞학급 규칙 정하기\x02자율활동\x02☞교실 정리하기\x02봉사(12)", ax.GetFieldText("##2_0500n\x02##2_0500p\x02##2_0501n\x02##2_0501p"));
             Assert.Equal("◈3.4(수) 현장체험학습, ◈3.2(월) 안전교육(3교시)", ax.GetFieldText("#$g1"));
+            Assert.Equal(by_subject, TestEnv.lessons(ax));
         }
 
         [Fact]
         public void layout3t_adds_the_week_timetable_with_the_whole_day_event_in_one_merged_cell()
         {
             var ax = print_saved(3);
-            Assert.Equal("월\x02금", ax.GetFieldText("##t0_0월\x02##t0_0금"));
+            // 요일 칸은 ##t0_0월 로 이름 짓고 글자를 쓴 뒤, ##t0월 로 이름을 바꾼다 (set_wtime_table)
+            Assert.Equal("월\x02금", ax.GetFieldText("##t0월\x02##t0금"));
             Assert.Equal("1\x02" + "4", ax.GetFieldText("##t0time_0\x02##t0time_3"));
             Assert.Equal("국어\x02수학\x02창체\x02", ax.GetFieldText("##t0_1_0\x02##t0_1_1\x02##t0_1_2\x02##t0_1_3"));
             Assert.Equal("과학\x02현장체험학습\x02창체", ax.GetFieldText("##t0_2_2\x02##t0_3\x02##t0_4_1"));
             Assert.Equal("사회\x02☞고장의 모습\x02" + "10(13)", ax.GetFieldText("#$01\x02##2_0100n\x02##2_0100p"));
+            Assert.Equal(by_subject, TestEnv.lessons(ax));
         }
 
         [Fact]

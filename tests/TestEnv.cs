@@ -62,6 +62,27 @@ namespace Tests
             return f;
         }
 
+        /// <summary>
+        /// 저장된 문서의 table 번째 표를 줄마다 "셀|셀|…" 로 (RowAddr 차례).
+        /// </summary>
+        public static string[] rows(string file, int table)
+        {
+            var d = new System.Xml.XmlDocument();
+            d.Load(file);
+            return d.SelectNodes("//TABLE")[table].SelectNodes("CELL").Cast<System.Xml.XmlElement>()
+                .GroupBy(c => int.Parse(c.GetAttribute("RowAddr"))).OrderBy(g => g.Key)
+                .Select(g => string.Join("|", g.Select(c => c.InnerText))).ToArray();
+        }
+
+        /// <summary>
+        /// 문서의 수업 내용(☞) 글들을 필드 차례로. 같은 이름의 필드는 "이름{{n}}" 으로 하나씩 읽는다.
+        /// </summary>
+        public static string[] lessons(AxHWPCONTROLLib.AxHwpCtrl ax)
+        {
+            string[] names = ax.GetFieldList().Split('\x02');
+            return names.Select((n, i) => ax.GetFieldText(n + "{{" + names.Take(i).Count(x => x == n) + "}}")).Where(t => t.StartsWith("☞")).ToArray();
+        }
+
         public static T get<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
