@@ -301,13 +301,14 @@ namespace AxHWPCONTROLLib
             var table = cur.ParentNode;
             foreach (var c in cells_of(table))
             {
-                int a = num(c, "RowAddr"), end = a + num(c, "RowSpan", 1);
+                int a = num(c, "RowAddr"), span = num(c, "RowSpan", 1), end = a + span;
                 if (a >= r + n) c.SetAttribute("RowAddr", (a - n).ToString());
                 else if (a >= r && end <= r + n) table.RemoveChild(c);
                 else if (end > r)
                 {
+                    // 지운 줄에 걸친 만큼 줄인다
                     c.SetAttribute("RowAddr", Math.Min(a, r).ToString());
-                    c.SetAttribute("RowSpan", (end - a - (Math.Min(end, r + n) - Math.Max(a, r))).ToString());
+                    c.SetAttribute("RowSpan", (span - (Math.Min(end, r + n) - Math.Max(a, r))).ToString());
                 }
             }
             set_cur(null);

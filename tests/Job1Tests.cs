@@ -82,11 +82,12 @@ namespace Tests
         public void downloaded_grade_notice_is_pasted_into_an_empty_notice_when_shown(string own, string notice)
         {
             make_week_db();
-            using (var c = new SqliteConnection("Data Source=db/year_table.mdb"))
-            {
-                c.Open();
-                if (own != "") new SqliteCommand("insert into gajung values ('1', '5', '" + own + "')", c).ExecuteNonQuery();
-            }
+            if (own != "")
+                using (var c = new SqliteConnection("Data Source=db/year_table.mdb"))
+                {
+                    c.Open();
+                    new SqliteCommand("insert into gajung values ('1', '5', '" + own + "')", c).ExecuteNonQuery();
+                }
             File.WriteAllText("webdown/gy_1_5_3", "<HWPDOC><FIELD Name=\"#$g3\">학년 공유 알림</FIELD></HWPDOC>");
             var f = new dravalio.schoolmaster.hmake_week.Form1
             {
