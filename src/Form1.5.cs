@@ -224,10 +224,11 @@ namespace dravalio.schoolmaster.hmake_week
             if (byungjul_view) gsg.hangsa_jujaeyonghap_setting(Connsj);
 
             // st2_2 is the ano at which the second term starts. First-term queries take rows below
-            // it and second-term queries take rows from it on. If st2_2 is empty the SQL ends with
-            // "ano < " and is malformed.
+            // it and second-term queries take rows from it on. If st2_2 is empty the terms are not
+            // split and every row is taken.
             string cd = " and ano < "+st2_2;
             if (hakgi == "2") cd = " and ano >= " + st2_2;
+            if (st2_2 == "") cd = "";
             foreach (string t31 in t32)
             {
                 OleDbCommand comd11= new OleDbCommand("Select adate, ailsu, anow From year_table Where aweekt = ? and aday = ?" + cd + " order by ano", Conny);
@@ -528,7 +529,8 @@ namespace dravalio.schoolmaster.hmake_week
                 if (fname == file) yhdb = "hdb\\";
                 string ddd = "bin2\\";
                 // The template is copied to the first free name from bin2\weektable10 to 199 and
-                // opened there. The file in hdb is never edited.
+                // opened there. The file in hdb is never edited. If all 200 names exist, path is
+                // left empty and nothing is opened.
                 for (int p = 0; p < 200; p++)
                 {
                     path = ddd + fname + p.ToString();
@@ -537,6 +539,7 @@ namespace dravalio.schoolmaster.hmake_week
                         System.IO.File.Copy(yhdb + file, path, true);
                         break;
                     }
+                    path = "";
                 }
                 if (path == "") return;
                 axHwpCtrl1.RegisterModule("FilePathCheckDLL", modulename);
@@ -1019,7 +1022,7 @@ namespace dravalio.schoolmaster.hmake_week
             List<string> grer7 = new List<string>();
             List<string> baebun1 = new List<string>();
             // These rows are ordered by yuil, and fre7, grer7 and baebun1 are indexed by weekday
-            // below. There must be one row per shown weekday.
+            // below. A weekday without a row gets an empty cell.
             string qd43 = "Select naeyoung, hang, bang From junbimul where aweekt= ? and hakgi = ? order by yuil";
             OleDbCommand comd14 = new OleDbCommand(qd43, Conny);
             comd14.Parameters.AddWithValue("@aweekt", wk);
@@ -1046,7 +1049,7 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         axHwpCtrl1.Run("TableRightCell");
                         axHwpCtrl1.SetCurFieldName("##m_" + i);
-                        axHwpCtrl1.PutFieldText("##m_" + i, fre7[i]);
+                        axHwpCtrl1.PutFieldText("##m_" + i, i < fre7.Count ? fre7[i] : "");
                     }
                 }
                 else
@@ -1067,7 +1070,7 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         axHwpCtrl1.Run("TableRightCell");
                         axHwpCtrl1.SetCurFieldName("##j_" + i);
-                        axHwpCtrl1.PutFieldText("##j_" + i, grer7[i]);
+                        axHwpCtrl1.PutFieldText("##j_" + i, i < grer7.Count ? grer7[i] : "");
                     }
                     haa1.Add(macroField);
                 }
@@ -1088,7 +1091,7 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         axHwpCtrl1.Run("TableRightCell");
                         axHwpCtrl1.SetCurFieldName("##b_" + i);
-                        axHwpCtrl1.PutFieldText("##b_" + i, baebun1[i]);
+                        axHwpCtrl1.PutFieldText("##b_" + i, i < baebun1.Count ? baebun1[i] : "");
                     }
                     haa1.Add(macroField);
                 }
@@ -1439,10 +1442,18 @@ namespace dravalio.schoolmaster.hmake_week
                     }
                     else if (ss == "")
                     {
-                        // A day with no calendar row is not moved to. The colour and the field
-                        // name apply to the cell the cursor is in after the previous day.
+                        // A day with no calendar row is merged like the others and left blank.
+                        fields = fields + i.ToString();
+                        axHwpCtrl1.MoveToField(fields);
+                        if (junbimulm) axHwpCtrl1.Run("TableLowerCell");
+                        for (int j = 0; j < maxrow; j++)
+                        {
+                            axHwpCtrl1.Run("TableLowerCell");
+                            axHwpCtrl1.Run("TableCellBlockExtendAbs");
+                        }
+                        axHwpCtrl1.Run("TableMergeCell");
                         set_field_backcolor("", Color.WhiteSmoke, 0, axHwpCtrl1);
-                        fields = fields + i.ToString() + "hap";
+                        fields = "##2_" + i.ToString() + "hap";
                         axHwpCtrl1.SetCurFieldName(fields);
                         axHwpCtrl1.PutFieldText(fields, " ");
                     }

@@ -75,6 +75,37 @@ namespace Tests
             Assert.Equal("2. 덧셈(1/8)\r\n☞받아올림\x02빈 교시 메모\x02독서 시간", ax.GetFieldText("##2_01n\x02##2_21n\x02##2_12n"));
         }
 
+        // 아직 채우지 않은 주: 준비물이 요일보다 적거나, 2학기 시작(st2)이 비어 있어도 주간학습은 그려진다
+        [Theory]
+        [InlineData("delete from junbimul where yuil <> '1'")]
+        [InlineData("update time_table set st2 = '' where u1 = '2'")]
+        public void week_is_drawn_with_fewer_supply_rows_or_an_empty_second_term_start(string sql)
+        {
+            make_week_db();
+            using (var c = new SqliteConnection("Data Source=db/year_table.mdb"))
+            {
+                c.Open();
+                new SqliteCommand(sql, c).ExecuteNonQuery();
+            }
+            var ax = TestEnv.get<AxHwpCtrl>(TestEnv.show_form(0, "db/", "1", "5"), "axHwpCtrl1");
+            Assert.Equal("국어\x02색연필\x02", ax.GetFieldText("##2_00\x02##j_0\x02##j_4"));
+        }
+
+        // 화요일이 휴업일이고 목요일은 달력에 없으면: 목요일 칸을 합쳐 이름 짓고, 화요일 칸은 그대로
+        [Fact]
+        public void day_without_calendar_row_is_merged_in_its_own_column()
+        {
+            make_week_db();
+            using (var c = new SqliteConnection("Data Source=db/year_table.mdb"))
+            {
+                c.Open();
+                new SqliteCommand("insert into year_table values (9,'','5','화','3.31','0','','')", c).ExecuteNonQuery();
+            }
+            var ax = TestEnv.get<AxHwpCtrl>(TestEnv.show_form(0, "db/", "1", "5"), "axHwpCtrl1");
+            Assert.True(ax.FieldExist("##2_1hap"));
+            Assert.Equal(" ", ax.GetFieldText("##2_3hap"));
+        }
+
         // 작업 14: 내려받아 둔 학년공유 가정통신은 그린 주간학습의 빈 #$g3 에만 붙는다 (덮어쓰기가 꺼져 있으면).
         [Theory]
         [InlineData("", "학년 공유 알림")]
