@@ -29,13 +29,19 @@ namespace dravalio.schoolmaster.hmake_week
             OleDbConnection Connsj = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb");
             OleDbConnection Conny = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb");
             OleDbConnection Connsmmd = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb");
-            Conny.Open();
-            Connsmmd.Open();
-            Connsj.Open();
-            weektable1(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, Connsj, Conny, Connsmmd);
-            Connsj.Close();
-            Conny.Close();
-            Connsmmd.Close();
+            try
+            {
+                Conny.Open();
+                Connsmmd.Open();
+                Connsj.Open();
+                weektable1(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, Connsj, Conny, Connsmmd);
+            }
+            finally
+            {
+                Connsj.Close();
+                Conny.Close();
+                Connsmmd.Close();
+            }
         }
 
         /// <summary>

@@ -24,16 +24,22 @@ namespace dravalio.schoolmaster.hmake_week
             string yearTableConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb";
             string mdConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb";
             System.Data.OleDb.OleDbConnection yearTableConnection = new System.Data.OleDb.OleDbConnection(yearTableConnectionString);
-            yearTableConnection.Open();
             System.Data.OleDb.OleDbConnection mdb_connection = new System.Data.OleDb.OleDbConnection(mdConnectionString);
-            mdb_connection.Open();
             System.Data.OleDb.OleDbConnection sjConnection = new System.Data.OleDb.OleDbConnection(sjConnectionString);
-            sjConnection.Open();
-            this.weektable2(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, sjConnection, yearTableConnection, mdb_connection);
-            // These closes are skipped if the overload throws, leaving the connections open.
-            sjConnection.Close();
-            yearTableConnection.Close();
-            mdb_connection.Close();
+            try
+            {
+                yearTableConnection.Open();
+                mdb_connection.Open();
+                sjConnection.Open();
+                this.weektable2(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, sjConnection, yearTableConnection, mdb_connection);
+            }
+            finally
+            {
+                // The connections are closed even if an Open or the overload throws.
+                sjConnection.Close();
+                yearTableConnection.Close();
+                mdb_connection.Close();
+            }
         }
     }
 }

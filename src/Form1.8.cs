@@ -24,19 +24,21 @@ namespace dravalio.schoolmaster.hmake_week
             string conStrYt = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb";
             string conStrSm = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb";
             OleDbConnection conYt = new OleDbConnection(conStrYt);
-            conYt.Open();
             OleDbConnection conSm = new OleDbConnection(conStrSm);
-            conSm.Open();
             OleDbConnection conSj = new OleDbConnection(conStrDbSj);
-            conSj.Open();
-            weektable3(syear, aban, hakgi, weekt, gigan,
-                adjust_height, dbpath, savefilename, yangsicmy, 
-                    conSj, conYt, conSm);
-            // If any open or generation step throws, these closes are skipped and the connections
-            // stay open.
-            conSj.Close();
-            conYt.Close();
-            conSm.Close();
+            try {
+                conYt.Open();
+                conSm.Open();
+                conSj.Open();
+                weektable3(syear, aban, hakgi, weekt, gigan,
+                    adjust_height, dbpath, savefilename, yangsicmy, 
+                        conSj, conYt, conSm);
+            } finally {
+                // If any open or generation step throws, the connections are still closed.
+                conSj.Close();
+                conYt.Close();
+                conSm.Close();
+            }
         } //function 주간창_학급 = weektable3
 	}
 }
