@@ -185,7 +185,8 @@ namespace dravalio.schoolmaster.hmake_week
             OleDbCommand comd = new OleDbCommand("Select st2 From time_table Where u1 = '2'", Conny);
             OleDbDataReader odr = comd.ExecuteReader();
             odr.Read();
-            int st2 = int.Parse(odr[0].ToString());
+            string st2s = odr[0].ToString();
+            int st2 = st2s == "" ? 0 : int.Parse(st2s);
             odr.Close();
             string hsisu = inicls.IniControl.getIni(".\\smm.ini", "jugan", "hsisu");
             bool hakgiman = hsisu == "1" || hsisu == "2";
@@ -201,6 +202,8 @@ namespace dravalio.schoolmaster.hmake_week
                 int ano = int.Parse(odr[2].ToString());
                 bool inhakgi = ano < st2;
                 if (hakgi == "2") inhakgi = ano >= st2;
+                // 2학기 시작(st2)이 비어 있으면 학기를 나누지 않는다
+                if (st2s == "") inhakgi = true;
                 if (hakgiman && !inhakgi) continue;
                 string sj = ch2(fixsj_subj(odr[0].ToString()));
                 if (!subj.Contains(sj))

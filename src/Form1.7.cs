@@ -327,6 +327,11 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 sselect = " and ano >= " + text;
             }
+            // With an empty term-2 start the terms are not split.
+            if (text == "")
+            {
+                sselect = "";
+            }
             string[] array9 = array;
             // Adds exactly one entry per weekday, using empty date and type and a counter of "0"
             // when the day is missing. This keeps list, list2 and list3 aligned with array9.
@@ -409,8 +414,8 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     // Type "4" rows are read from table 행; other subjects are read from a table
                     // named after the normalized subject. Only the first matching row is used.
-                    // When nothing is found, only array5 gets the "not found" text, so array6 and
-                    // array7 can end up shorter for that day.
+                    // When nothing is found, array5 gets the "not found" text and array6 and
+                    // array7 get empty entries, so the lists stay aligned.
                     bool flag13 = false;
                     if (array4[l][m] == "4")
                     {
@@ -612,6 +617,8 @@ namespace dravalio.schoolmaster.hmake_week
                     if (!flag13)
                     {
                         array5[l].Add("못찾음");
+                        array6[l].Add("");
+                        array7[l].Add("");
                     }
                 }
             }
@@ -685,8 +692,8 @@ namespace dravalio.schoolmaster.hmake_week
                 }
                 string text20 = "bin2\\";
                 // Works on a numbered copy in bin2, using the first unused name among 0 to 199, so
-                // the template itself is never changed. If all 200 names exist, text18 is left at
-                // the last candidate and that existing file is opened instead.
+                // the template itself is never changed. If all 200 names exist, text18 is left
+                // empty and nothing is opened.
                 for (int num14 = 0; num14 < 200; num14++)
                 {
                     text18 = text20 + fileName + num14.ToString();
@@ -695,6 +702,7 @@ namespace dravalio.schoolmaster.hmake_week
                         System.IO.File.Copy(text19 + text5, text18, overwrite: true);
                         break;
                     }
+                    text18 = "";
                 }
                 if (text18 == "")
                 {
@@ -1168,9 +1176,8 @@ namespace dravalio.schoolmaster.hmake_week
                     if (axHwpCtrl1.FieldExist(text30))
                     {
                         axHwpCtrl1.MoveToField(text30);
-                        // Assumes one supplies row for each weekday; having fewer rows throws an
-                        // exception here.
-                        axHwpCtrl1.PutFieldText(text30, list61[num34]);
+                        // A weekday without a supplies row gets an empty cell.
+                        axHwpCtrl1.PutFieldText(text30, num34 < list61.Count ? list61[num34] : "");
                     }
                 }
             }
@@ -1199,7 +1206,7 @@ namespace dravalio.schoolmaster.hmake_week
                         }
                         string text32 = "##b_" + num36;
                         axHwpCtrl1.SetCurFieldName(text32);
-                        axHwpCtrl1.PutFieldText(text32, list62[num36]);
+                        axHwpCtrl1.PutFieldText(text32, num36 < list62.Count ? list62[num36] : "");
                     }
                     haa1.Add("##b_0");
                 }
@@ -1452,7 +1459,7 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         axHwpCtrl1.PutFieldText(text44, "아침활동");
                         set_fieldsell_fontsize(text44, 700, oneime: false, axHwpCtrl1);
-                        axHwpCtrl1.PutFieldText(text44 + "n", list60[num37]);
+                        axHwpCtrl1.PutFieldText(text44 + "n", num37 < list60.Count ? list60[num37] : "");
                         num38++;
                         if (flag10)
                         {

@@ -403,11 +403,16 @@ namespace dravalio.schoolmaster.hmake_week
 			string text7 = oleDbDataReader[0].ToString();
 			oleDbDataReader.Close();
 			// The boundary value is concatenated into the SQL, not passed as a parameter. The
-			// first term takes ano below it, the second takes ano at or above it.
+			// first term takes ano below it, the second takes ano at or above it. An empty
+			// boundary does not split the terms.
 			string text8 = " and ano < " + text6;
 			if (hakgi == "2")
 			{
 				text8 = " and ano >= " + text6;
+			}
+			if (text6 == "")
+			{
+				text8 = "";
 			}
 			for (int j = 0; j < array.Length; j++)
 			{
@@ -883,7 +888,8 @@ namespace dravalio.schoolmaster.hmake_week
 				}
 				string text29 = "bin2\\";
 				// The template is copied to the first unused name among up to 200 numbered files
-				// in bin2, so several documents can be open at once.
+				// in bin2, so several documents can be open at once. If all 200 names exist,
+				// text27 is left empty and nothing is opened.
 				for (int num9 = 0; num9 < 200; num9++)
 				{
 					text27 = text29 + fileName + num9.ToString();
@@ -892,6 +898,7 @@ namespace dravalio.schoolmaster.hmake_week
 						File.Copy(text28 + text, text27, true);
 						break;
 					}
+					text27 = "";
 				}
 				if (text27 == "")
 				{
@@ -1499,8 +1506,8 @@ namespace dravalio.schoolmaster.hmake_week
 			oleDbCommand8.Parameters.AddWithValue("?", num);
 			oleDbCommand8.Parameters.AddWithValue("?", hakgi);
 			oleDbDataReader = oleDbCommand8.ExecuteReader();
-			// The supply lists are read in weekday order. list84 is indexed by day below, so fewer
-			// rows than days throws.
+			// The supply lists are read in weekday order. list84 is indexed by day below; a day
+			// without a row gets an empty cell.
 			while (oleDbDataReader.Read())
 			{
 				list83.Add(oleDbDataReader[0].ToString());
@@ -1535,7 +1542,7 @@ namespace dravalio.schoolmaster.hmake_week
 						}
 						string text36 = "##b_" + num31.ToString();
 						this.axHwpCtrl1.SetCurFieldName(text36);
-						this.axHwpCtrl1.PutFieldText(text36, list84[num31]);
+						this.axHwpCtrl1.PutFieldText(text36, num31 < list84.Count ? list84[num31] : "");
 					}
 					// haa1 lists the rows allowed to grow in the first height pass. haa lists the
 					// rows for the later passes.
@@ -1722,15 +1729,15 @@ namespace dravalio.schoolmaster.hmake_week
 					if (flag3)
 					{
 						string[] array26 = new string[2];
-						// In flag3 mode the text must contain 'ノ'. Part 0 goes to the unit cell
-						// and part 1 to the content cell. If part 1 is empty, the content cell
-						// falls back to the unit without ◈.
+						// In flag3 mode the text is split on 'ノ'. Part 0 goes to the unit cell
+						// and part 1 to the content cell. If part 1 is empty or missing (the
+						// 못찾음 text has no 'ノ'), the content cell falls back to the unit without ◈.
 						string[] array27 = array25[3].Split(new char[]
 						{
 							'ノ'
 						});
 						array26[0] = array27[0].Trim();
-						if (array27[1] != "")
+						if (array27.Length > 1 && array27[1] != "")
 						{
 							array26[1] = this.weekc + array27[1].Trim();
 						}

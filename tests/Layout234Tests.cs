@@ -75,6 +75,41 @@ namespace Tests
             Assert.Equal(by_subject, TestEnv.lessons(ax));
         }
 
+        /// <summary>make_week_db 뒤 db 의 file 에 sql 을 하고 양식 jj 를 띄운 컨트롤. 뜨는 메시지 상자는 닫는다.</summary>
+        static AxHwpCtrl show_after(int jj, string file, string sql)
+        {
+            make_week_db();
+            using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=db/" + file))
+            {
+                c.Open();
+                new Mono.Data.Sqlite.SqliteCommand(sql, c).ExecuteNonQuery();
+            }
+            var t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += (s, e) => { foreach (System.Windows.Forms.Form f in new System.Collections.ArrayList(System.Windows.Forms.Application.OpenForms)) if (f.Modal) f.Close(); };
+            t.Start();
+            var ax = TestEnv.get<AxHwpCtrl>(TestEnv.show_form(jj, "db/", "1", "1"), "axHwpCtrl1");
+            t.Dispose();
+            return ax;
+        }
+
+        // 과목 표에 없는 차시(월 1교시 국어): 그 칸들만 비고, 그날 나머지 차시는 제자리에 채워진다
+        [Fact]
+        public void layout2_lesson_missing_from_its_subject_table_leaves_only_its_own_cells_empty()
+        {
+            var ax = show_after(1, "sj1.mdb", "delete from 국 where sgno = '1'");
+            Assert.Equal("\x02" + "1/12\x02" + "8(9)\x02자율활동", ax.GetFieldText("##2_01c\x02##2_02c\x02##2_02p\x02##2_03p"));
+        }
+
+        // 찾지 못한 차시는 단원 칸에 못찾음으로, 준비물이 요일보다 적은 주(아직 채우지 않은 주)도 끝까지 쓴다
+        [Theory]
+        [InlineData("sj1.mdb", "delete from 국 where sgno = '1'", "못찾음\x02☞못찾음")]
+        [InlineData("year_table.mdb", "delete from junbimul where yuil <> '1'", "1. 비유\x02☞감각적 표현 알기")]
+        public void layout3_is_written_with_a_lesson_not_found_or_fewer_supply_rows_than_days(string file, string sql, string first)
+        {
+            var ax = show_after(2, file, sql);
+            Assert.Equal(first + "\x02☞교실 정리하기\x02", ax.GetFieldText("##2_0000nd\x02##2_0000n\x02##2_0501n\x02##b_4"));
+        }
+
         [Fact]
         public void layout3t_adds_the_week_timetable_with_the_whole_day_event_in_one_merged_cell()
         {
