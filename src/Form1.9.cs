@@ -723,6 +723,11 @@ namespace dravalio.schoolmaster.hmake_week
 				{
 					cmdText = "Select shmd, nayoung, yuil, huyear, huha, huchasi From huhangsa Where huno >= " + text7 + " and huweek = ? and huha in ('4', '6', '3', '0', '50', '31') order by huno";
 				}
+				// An empty boundary does not split the terms.
+				if (text7 == "")
+				{
+					cmdText = "Select shmd, nayoung, yuil, huyear, huha, huchasi From huhangsa Where huweek = ? and huha in ('4', '6', '3', '0', '50', '31') order by huno";
+				}
 				OleDbCommand oleDbCommand7 = new OleDbCommand(cmdText, Connsmmd);
 				oleDbCommand7.Parameters.AddWithValue("?", weekt);
 				OleDbDataReader oleDbDataReader2 = oleDbCommand7.ExecuteReader();
