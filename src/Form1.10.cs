@@ -26,17 +26,23 @@ namespace dravalio.schoolmaster.hmake_week
             string text2 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb";
             string text3 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb";
             OleDbConnection oleDbConnection = new OleDbConnection(text2);
-            oleDbConnection.Open();
             OleDbConnection oleDbConnection2 = new OleDbConnection(text3);
-            oleDbConnection2.Open();
             OleDbConnection oleDbConnection3 = new OleDbConnection(text);
-            oleDbConnection3.Open();
-            weektable3t(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, oleDbConnection3, oleDbConnection, oleDbConnection2);
-            // Closes run only when the overload returns normally; an exception leaves all three
-            // connections open.
-            oleDbConnection3.Close();
-            oleDbConnection.Close();
-            oleDbConnection2.Close();
+            try
+            {
+                oleDbConnection.Open();
+                oleDbConnection2.Open();
+                oleDbConnection3.Open();
+                weektable3t(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, oleDbConnection3, oleDbConnection, oleDbConnection2);
+            }
+            finally
+            {
+                // The closes also run when an Open or the overload throws, so no connection is
+                // left open.
+                oleDbConnection3.Close();
+                oleDbConnection.Close();
+                oleDbConnection2.Close();
+            }
         }
     }
 }

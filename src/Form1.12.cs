@@ -619,14 +619,21 @@ namespace dravalio.schoolmaster.hmake_week
             var oleDbConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb");
             var oleDbConnection2 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb");
             var oleDbConnection3 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb");
-            oleDbConnection2.Open();
-            oleDbConnection3.Open();
-            oleDbConnection.Open();
-            // All three connections are open before the overload runs and closed after it returns.
-            weektable3d(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, oleDbConnection, oleDbConnection2, oleDbConnection3);
-            oleDbConnection.Close();
-            oleDbConnection2.Close();
-            oleDbConnection3.Close();
+            try
+            {
+                oleDbConnection2.Open();
+                oleDbConnection3.Open();
+                oleDbConnection.Open();
+                // All three connections are open before the overload runs and closed after it
+                // returns or throws.
+                weektable3d(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, oleDbConnection, oleDbConnection2, oleDbConnection3);
+            }
+            finally
+            {
+                oleDbConnection.Close();
+                oleDbConnection2.Close();
+                oleDbConnection3.Close();
+            }
         }
     }
 
