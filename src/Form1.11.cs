@@ -419,8 +419,8 @@ namespace dravalio.schoolmaster.hmake_week
                                     unit = "◈" + reader[0].ToString();
                                 }
                                 // The unit and content are joined around weekc2. When units are
-                                // shown, later code splits the content on 'ノ' and expects a second
-                                // part, so weekc2 must contain that separator.
+                                // shown, later code splits the content on weekc2 ('ノ') into unit
+                                // and text.
                                 content = unit + " " + weekc2 + content;
                             }
                             if (sungchiMode != "")
@@ -1159,8 +1159,8 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     axHwpCtrl1.MoveToField("#$g2");
                     // The prep row is split into one column per day, with the day names on top and
-                    // the bang text below. prepBang needs at least one entry per day, ordered by
-                    // yuil, or the index throws.
+                    // the bang text below, ordered by yuil. A day past the last prep row gets an
+                    // empty cell.
                     seperate_col_row(days.Length, 2, axHwpCtrl1);
                     axHwpCtrl1.MoveToField(field);
                     for (int n = 0; n < days.Length; n++)
@@ -1180,7 +1180,7 @@ namespace dravalio.schoolmaster.hmake_week
                         }
                         string prepField = "##b_" + n;
                         axHwpCtrl1.SetCurFieldName(prepField);
-                        axHwpCtrl1.PutFieldText(prepField, prepBang[n]);
+                        axHwpCtrl1.PutFieldText(prepField, n < prepBang.Count ? prepBang[n] : "");
                     }
                     haa1.Add("##b_0");
                 }
@@ -1356,10 +1356,11 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         string[] unitAndContent = new string[2] { "", "" };
                         // With units shown, the content is "unit ノ text". When the text part is
-                        // empty, the unit without its ◈ marker is used as the text.
+                        // empty or missing (the 못찾음 placeholder has no separator), the unit
+                        // without its ◈ marker is used as the text.
                         string[] contentParts = rowParts[3].Split('ノ');
                         unitAndContent[0] = contentParts[0].Trim();
-                        if (contentParts[1] != "")
+                        if (contentParts.Length > 1 && contentParts[1] != "")
                         {
                             unitAndContent[1] = weekc + contentParts[1].Trim();
                         }

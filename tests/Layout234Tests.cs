@@ -108,5 +108,38 @@ namespace Tests
             Assert.Equal(page, f.GetType().GetMethod("get_h_page2", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(f, new object[] { p1, p2, subj, syear }));
         }
+
+        /// <summary>make_week_db 의 DB 에 sql 을 더 실행하고 양식 3t 를 저장해 연다.</summary>
+        static AxHwpCtrl print_3t_with(string sql)
+        {
+            make_week_db();
+            using (var conn = new Mono.Data.Sqlite.SqliteConnection("Data Source=db/year_table.mdb"))
+            {
+                conn.Open();
+                new Mono.Data.Sqlite.SqliteCommand(sql, conn).ExecuteNonQuery();
+            }
+            var f = TestEnv.show_form(3, "db/", "1", "1");
+            f.Week_savefilename = "out3";
+            f.do_print();
+            f.Close();
+            var ax = new AxHwpCtrl();
+            Assert.True(ax.Open("out3"));
+            return ax;
+        }
+
+        [Fact]
+        public void layout3t_shows_a_lesson_not_found_as_its_unit()
+        {
+            // 도 표에 없는 수업은 못찾음 (단원 칸이 있을 때)
+            var ax = print_3t_with("insert into year_table values (12,'12','1','금','3.6','1','도','3')");
+            Assert.Equal("도덕\x02못찾음\x02☞못찾음", ax.GetFieldText("#$01\x02##2_0100nd\x02##2_0100n"));
+        }
+
+        [Fact]
+        public void layout3t_leaves_the_supplies_of_a_week_not_yet_filled_in_empty()
+        {
+            var ax = print_3t_with("delete from junbimul");
+            Assert.Equal("월요일\x02\x02", ax.GetFieldText("##b_y0\x02##b_0\x02##b_4"));
+        }
     }
 }
