@@ -313,9 +313,9 @@ namespace dravalio.schoolmaster.hmake_week
             }
             for (int d = 0; d < dates.Count; d++)
             {
-                // Only kinds 1, 5 and 4 are taken as lessons. Rows with no subject are skipped, so
-                // each day's sgno, subject and kind lists stay parallel.
-                OleDbCommand lessonCommand = new OleDbCommand("Select anow, asubj, ailsu From year_table Where adate = ? and ailsu in ('1', '5', '4')" + anoFilter + " order by ano", Conny);
+                // Only kinds 1, 5, 4 and 11 are taken as lessons. Rows with no subject are skipped,
+                // so each day's sgno, subject and kind lists stay parallel.
+                OleDbCommand lessonCommand = new OleDbCommand("Select anow, asubj, ailsu From year_table Where adate = ? and ailsu in ('1', '5', '4', '11')" + anoFilter + " order by ano", Conny);
                 lessonCommand.Parameters.AddWithValue("?", dates[d]);
                 reader = lessonCommand.ExecuteReader();
                 while (reader.Read())

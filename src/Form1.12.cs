@@ -258,7 +258,7 @@ namespace dravalio.schoolmaster.hmake_week
                     }
                     catch { }
                 }
-                else if (value == "1" || value == "5")
+                else if (value == "1" || value == "5" || value == "11")
                 {
                     try
                     {

@@ -141,5 +141,13 @@ namespace Tests
             var ax = print_3t_with("delete from junbimul");
             Assert.Equal("월요일\x02\x02", ax.GetFieldText("##b_y0\x02##b_0\x02##b_4"));
         }
+
+        [Fact]
+        public void layout3t_fills_a_day_of_code_11_period_by_period()
+        {
+            var ax = print_3t_with("update year_table set ailsu = '11' where aday = '금'");
+            Assert.Equal("사회\x02체육", ax.GetFieldText("##t0_5_0\x02##t0_5_1"));
+            Assert.Equal(by_subject, TestEnv.lessons(ax));
+        }
     }
 }
