@@ -361,7 +361,9 @@ namespace dravalio.schoolmaster.hmake_week
                         }
                     }
                 }
-                yunchasiSet = new dravalio.schoolmaster.simple_hy.Form1(1).get_yunchasiset(subjTables.TrimEnd(','), Connsj);
+                dravalio.schoolmaster.simple_hy.Form1 yunchasiForm = new dravalio.schoolmaster.simple_hy.Form1(1);
+                yunchasiSet = yunchasiForm.get_yunchasiset(subjTables.TrimEnd(','), Connsj);
+                yunchasiForm.Dispose();
             }
             // For each lesson, exactly one entry is added to content, page, lesson and mark at
             // position l. The break after the first matching row and the fallback under !found
@@ -689,7 +691,7 @@ namespace dravalio.schoolmaster.hmake_week
                 }
                 string workFolder = "bin2\\";
                 // Up to 200 numbered copies are tried in bin2 so each run gets its own file. If
-                // all 200 exist, workFile keeps the last name and that existing copy is opened.
+                // all 200 exist, workFile ends empty and nothing is opened.
                 for (int n = 0; n < 200; n++)
                 {
                     workFile = workFolder + fileName + n;
@@ -698,6 +700,7 @@ namespace dravalio.schoolmaster.hmake_week
                         File.Copy(sourceFolder + templateName, workFile, overwrite: true);
                         break;
                     }
+                    workFile = "";
                 }
                 if (workFile == "")
                 {
