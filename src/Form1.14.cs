@@ -19,7 +19,7 @@ namespace dravalio.schoolmaster.hmake_week
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
 			// 장식 1번 확인
-			string gs = ""; 
+			string gs = week_dbpath; 
             bool hchk = applyset_yangsic(gs,yangsicmy);//장식 관련 추가
 			
 			// g_siilsu_get
@@ -186,7 +186,7 @@ namespace dravalio.schoolmaster.hmake_week
 
             string[] shn2 = null;
 			// yangsicmy reads the personal weektable.ini. Otherwise the file name is prefixed with
-			// gs.
+			// gs, the DB folder.
 			if (yangsicmy == true)
 			{
 				shn2 = inicls.IniControl.getIni (".\\weektable.ini", "weektable", "weekset"). Split('ロ');
@@ -450,9 +450,8 @@ namespace dravalio.schoolmaster.hmake_week
                     this.seperate_col(ivalue);
 
                     this.axHwpCtrl1.MoveToField("#$s00");
-                    // subjlist1[0] is read without a check, so this branch needs at least one
-                    // subject left after filtering.
-                    this.axHwpCtrl1.PutFieldText("#$s00", subjlist1[0]);
+                    // With no subject left after filtering, the first cell stays empty.
+                    this.axHwpCtrl1.PutFieldText("#$s00", subjlist1.Count > 0 ? subjlist1[0] : "");
                     for (int pp = 1; pp < subjlist1.Count; pp++)
                     {
                         this.axHwpCtrl1.Run("TableRightCell");

@@ -108,5 +108,38 @@ namespace Tests
                 "3/4\r\n(수)|현 장 체 험 학 습||||||", "3/5\r\n(목)|2|영어(3-2)|1. Hello|노래하기|3/34|12|" }, TestEnv.rows("jd", 2));
             Assert.Equal("영어\r\n(3-1)\x02영어\r\n(3-2)\x02" + "34\x02" + "2\x02" + "6\x02" + "68\x02" + "3\x02" + "11", ax.GetFieldText("#$s00\x02#$s01\x02#$si00\x02#$si11\x02#$si21\x02#$s_t1\x02#$s_t2\x02#$s_t3"));
         }
+
+        /// <summary>수업 한 줄로 전담교사 주간학습을 jd 에 저장해 연다 (과목마다 시수 34).</summary>
+        static AxHwpCtrl print_jd(string dbpath, List<string> jundam, List<string> binsub)
+        {
+            var f = new dravalio.schoolmaster.hmake_week.Form1();
+            f.Ee_isjundam = true;
+            f.Show();
+            System.Windows.Forms.Application.DoEvents();
+            f.Week_dbpath = dbpath;
+            var n = jundam.Select(x => 34).ToList();
+            f.weektable_jd(jundam, binsub, n, n, n, new List<string>(), new List<string> { "3/2(월)も1も영어(3-1)も1. Helloも인사하기も1/34も10も11" + new string('も', 9) + "1" },
+                "1", "3.2~3.6", "김영희", false, "jd", false);
+            f.Close();
+            return open("jd");
+        }
+
+        [Fact]
+        public void specialist_plan_takes_its_title_from_the_db_folder_when_not_personal()
+        {
+            TestEnv.make_workdir();
+            Directory.CreateDirectory("db");
+            File.WriteAllText("db/weektable.ini", "[weektable]\r\nweekset=전담 주간학습" + string.Concat(Enumerable.Repeat("ロ0", 12)) + "\r\n");
+            Assert.Equal("전담 주간학습", print_jd("db/", new List<string> { "영어-3-1" }, new List<string>()).GetFieldText("##02"));
+        }
+
+        [Fact]
+        public void specialist_plan_with_every_subject_left_out_of_the_hours_table_keeps_it_empty()
+        {
+            TestEnv.make_workdir();
+            set_ini("smm.ini", "jugan", "check4=1");
+            var ax = print_jd("", new List<string> { "영어-3-1", "창체-3-1" }, new List<string> { "영어-3-1" });
+            Assert.Equal("\x02" + "0", ax.GetFieldText("#$s00\x02#$s_t1"));
+        }
     }
 }
