@@ -153,7 +153,8 @@ namespace dravalio.schoolmaster.hmake_week
                 string artificial_folder = @"bin2\";
                 // Copies the template to the first unused name from "weektablejd0" to
                 // "weektablejd199" under bin2 and opens that copy, so the editor works on a
-                // private file and the template under hdb stays as it is.
+                // private file and the template under hdb stays as it is. When all 200 names are
+                // taken, fname ends empty.
                 for (int i = 0; i < 200; i++)
                 {
                     fname = artificial_folder + hfilename + i.ToString();
@@ -163,6 +164,7 @@ namespace dravalio.schoolmaster.hmake_week
 
                         break;
                     }
+                    fname = "";
                 }
 
                 // This return only runs when no copy was picked, and it leaves the wait cursor and
@@ -558,6 +560,7 @@ namespace dravalio.schoolmaster.hmake_week
                     // 과목별 년도별 차시 수
                     simple_hy.Form1 f_sh = new simple_hy.Form1(1);
                     hmelust = f_sh.get_yunchasiset_jd(set_that_year.TrimEnd(','), hakgi);
+                    f_sh.Dispose();
 
                 }
 
