@@ -418,7 +418,8 @@ namespace dravalio.schoolmaster.hmake_week
                     // Every run is collected before any merging, so the texts read here come from
                     // the unmerged table. A run is consecutive rows with identical text, empty
                     // text included. For column values A, A, B, B, B, C the entries start at rows
-                    // 0 and 2 with lengths 2 and 3, and the single C makes none.
+                    // 0 and 2 with lengths 2 and 3, and the single C makes none. A cell left
+                    // unnamed by a merged row joins no run.
                     foreach (string stazer in colarr)
                     {
                         int c = 0;
@@ -436,7 +437,7 @@ namespace dravalio.schoolmaster.hmake_week
                             }
                             else
                             {
-                                if (val == fvalue)
+                                if (val == fvalue && axHwpCtrl.FieldExist(field_addr) && axHwpCtrl.FieldExist(firstcell))
                                 {
                                     c++;
                                 }
