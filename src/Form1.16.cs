@@ -202,6 +202,7 @@ namespace dravalio.schoolmaster.hmake_week
                 // goes on to delete.
                 if (rst == DialogResult.No || rst == DialogResult.Cancel)
                 {
+                    child.Dispose();
                     return;
                 }
                 child.Dispose();
@@ -423,6 +424,7 @@ namespace dravalio.schoolmaster.hmake_week
                 }
                 else if (rst2 == DialogResult.Cancel)
                 {
+                    editform.Dispose();
                     return false;
                 }
                 editform.Dispose();
@@ -608,6 +610,7 @@ namespace dravalio.schoolmaster.hmake_week
                 // No and Cancel both leave without touching the button colour.
                 if (rst == DialogResult.No || rst == DialogResult.Cancel)
                 {
+                    child.Dispose();
                     return;
                 }
                 child.Dispose();
