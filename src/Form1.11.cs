@@ -313,9 +313,9 @@ namespace dravalio.schoolmaster.hmake_week
             }
             for (int d = 0; d < dates.Count; d++)
             {
-                // Only kinds 1, 5 and 4 are taken as lessons. Rows with no subject are skipped, so
-                // each day's sgno, subject and kind lists stay parallel.
-                OleDbCommand lessonCommand = new OleDbCommand("Select anow, asubj, ailsu From year_table Where adate = ? and ailsu in ('1', '5', '4')" + anoFilter + " order by ano", Conny);
+                // Only kinds 1, 5, 4 and 11 are taken as lessons. Rows with no subject are skipped,
+                // so each day's sgno, subject and kind lists stay parallel.
+                OleDbCommand lessonCommand = new OleDbCommand("Select anow, asubj, ailsu From year_table Where adate = ? and ailsu in ('1', '5', '4', '11')" + anoFilter + " order by ano", Conny);
                 lessonCommand.Parameters.AddWithValue("?", dates[d]);
                 reader = lessonCommand.ExecuteReader();
                 while (reader.Read())
@@ -361,7 +361,9 @@ namespace dravalio.schoolmaster.hmake_week
                         }
                     }
                 }
-                yunchasiSet = new dravalio.schoolmaster.simple_hy.Form1(1).get_yunchasiset(subjTables.TrimEnd(','), Connsj);
+                dravalio.schoolmaster.simple_hy.Form1 yunchasiForm = new dravalio.schoolmaster.simple_hy.Form1(1);
+                yunchasiSet = yunchasiForm.get_yunchasiset(subjTables.TrimEnd(','), Connsj);
+                yunchasiForm.Dispose();
             }
             // For each lesson, exactly one entry is added to content, page, lesson and mark at
             // position l. The break after the first matching row and the fallback under !found
@@ -419,8 +421,8 @@ namespace dravalio.schoolmaster.hmake_week
                                     unit = "◈" + reader[0].ToString();
                                 }
                                 // The unit and content are joined around weekc2. When units are
-                                // shown, later code splits the content on 'ノ' and expects a second
-                                // part, so weekc2 must contain that separator.
+                                // shown, later code splits the content on weekc2 ('ノ') into unit
+                                // and text.
                                 content = unit + " " + weekc2 + content;
                             }
                             if (sungchiMode != "")
@@ -689,7 +691,7 @@ namespace dravalio.schoolmaster.hmake_week
                 }
                 string workFolder = "bin2\\";
                 // Up to 200 numbered copies are tried in bin2 so each run gets its own file. If
-                // all 200 exist, workFile keeps the last name and that existing copy is opened.
+                // all 200 exist, workFile ends empty and nothing is opened.
                 for (int n = 0; n < 200; n++)
                 {
                     workFile = workFolder + fileName + n;
@@ -698,6 +700,7 @@ namespace dravalio.schoolmaster.hmake_week
                         File.Copy(sourceFolder + templateName, workFile, overwrite: true);
                         break;
                     }
+                    workFile = "";
                 }
                 if (workFile == "")
                 {
@@ -1159,8 +1162,8 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     axHwpCtrl1.MoveToField("#$g2");
                     // The prep row is split into one column per day, with the day names on top and
-                    // the bang text below. prepBang needs at least one entry per day, ordered by
-                    // yuil, or the index throws.
+                    // the bang text below, ordered by yuil. A day past the last prep row gets an
+                    // empty cell.
                     seperate_col_row(days.Length, 2, axHwpCtrl1);
                     axHwpCtrl1.MoveToField(field);
                     for (int n = 0; n < days.Length; n++)
@@ -1180,7 +1183,7 @@ namespace dravalio.schoolmaster.hmake_week
                         }
                         string prepField = "##b_" + n;
                         axHwpCtrl1.SetCurFieldName(prepField);
-                        axHwpCtrl1.PutFieldText(prepField, prepBang[n]);
+                        axHwpCtrl1.PutFieldText(prepField, n < prepBang.Count ? prepBang[n] : "");
                     }
                     haa1.Add("##b_0");
                 }
@@ -1356,10 +1359,11 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         string[] unitAndContent = new string[2] { "", "" };
                         // With units shown, the content is "unit ノ text". When the text part is
-                        // empty, the unit without its ◈ marker is used as the text.
+                        // empty or missing (the 못찾음 placeholder has no separator), the unit
+                        // without its ◈ marker is used as the text.
                         string[] contentParts = rowParts[3].Split('ノ');
                         unitAndContent[0] = contentParts[0].Trim();
-                        if (contentParts[1] != "")
+                        if (contentParts.Length > 1 && contentParts[1] != "")
                         {
                             unitAndContent[1] = weekc + contentParts[1].Trim();
                         }

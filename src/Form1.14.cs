@@ -19,7 +19,7 @@ namespace dravalio.schoolmaster.hmake_week
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
 			// 장식 1번 확인
-			string gs = ""; 
+			string gs = week_dbpath; 
             bool hchk = applyset_yangsic(gs,yangsicmy);//장식 관련 추가
 			
 			// g_siilsu_get
@@ -153,7 +153,8 @@ namespace dravalio.schoolmaster.hmake_week
                 string artificial_folder = @"bin2\";
                 // Copies the template to the first unused name from "weektablejd0" to
                 // "weektablejd199" under bin2 and opens that copy, so the editor works on a
-                // private file and the template under hdb stays as it is.
+                // private file and the template under hdb stays as it is. When all 200 names are
+                // taken, fname ends empty.
                 for (int i = 0; i < 200; i++)
                 {
                     fname = artificial_folder + hfilename + i.ToString();
@@ -163,6 +164,7 @@ namespace dravalio.schoolmaster.hmake_week
 
                         break;
                     }
+                    fname = "";
                 }
 
                 // This return only runs when no copy was picked, and it leaves the wait cursor and
@@ -186,7 +188,7 @@ namespace dravalio.schoolmaster.hmake_week
 
             string[] shn2 = null;
 			// yangsicmy reads the personal weektable.ini. Otherwise the file name is prefixed with
-			// gs.
+			// gs, the DB folder.
 			if (yangsicmy == true)
 			{
 				shn2 = inicls.IniControl.getIni (".\\weektable.ini", "weektable", "weekset"). Split('ロ');
@@ -450,9 +452,8 @@ namespace dravalio.schoolmaster.hmake_week
                     this.seperate_col(ivalue);
 
                     this.axHwpCtrl1.MoveToField("#$s00");
-                    // subjlist1[0] is read without a check, so this branch needs at least one
-                    // subject left after filtering.
-                    this.axHwpCtrl1.PutFieldText("#$s00", subjlist1[0]);
+                    // With no subject left after filtering, the first cell stays empty.
+                    this.axHwpCtrl1.PutFieldText("#$s00", subjlist1.Count > 0 ? subjlist1[0] : "");
                     for (int pp = 1; pp < subjlist1.Count; pp++)
                     {
                         this.axHwpCtrl1.Run("TableRightCell");
@@ -559,6 +560,7 @@ namespace dravalio.schoolmaster.hmake_week
                     // 과목별 년도별 차시 수
                     simple_hy.Form1 f_sh = new simple_hy.Form1(1);
                     hmelust = f_sh.get_yunchasiset_jd(set_that_year.TrimEnd(','), hakgi);
+                    f_sh.Dispose();
 
                 }
 
