@@ -64,7 +64,6 @@ namespace dravalio.schoolmaster.hmake_week
                     oldcurfield = curfield;
                     hnumber2++;
                 }
-                hnumber2 =107;
                 string aa = "";
                 if (aa == "")
                 {
