@@ -910,12 +910,15 @@ namespace dravalio.schoolmaster.hmake_week
 
                 set_page_blank(axHwpCtrl1, left_mm, right_mm, top_mm, bottom_mm,
         head_mm, tail_mm, jabon_mm, Landscape, PaperWidth_mm, PaperHeight_mm, GutterType, 3);
-                // The width routine saves to tofile and reopens it itself. Its result is not
-                // checked, so true comes back unless something here throws.
+                // The width routine saves to tofile and reopens it itself. When it fails, nothing
+                // is saved and false comes back.
                 if (adj_tablewidth)
                 {
                     //3) 표 전체의 CELL의 너비 속성을 재조정
-                    set_tablewidth_to_pagewidth_allcell_usingxml(false, "", tofile, true);
+                    if (!set_tablewidth_to_pagewidth_allcell_usingxml(false, "", tofile, true))
+                    {
+                        return false;
+                    }
                 }
                 else
                 {
@@ -1054,7 +1057,10 @@ namespace dravalio.schoolmaster.hmake_week
                 if (adj_tablewidth)
                 {
                     //3) 표 전체의 CELL의 너비 속성을 재조정
-                    set_tablewidth_to_pagewidth_allcell_usingxml(false, "", tofile, false);
+                    if (!set_tablewidth_to_pagewidth_allcell_usingxml(false, "", tofile, false))
+                    {
+                        return false;
+                    }
                 }
                 else
                 {
@@ -1082,8 +1088,9 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 List<string> list_pageinfo = get_page_blank_info(fromfile);
 
-                // Files are done in turn. An exception on one stops the rest and returns false,
-                // and the earlier files stay saved. An empty list only clears the control.
+                // Files are done in turn. An exception or a failed width fit on one stops the rest
+                // and returns false, and the earlier files stay saved. An empty list only clears
+                // the control.
                 foreach (string ittem in tofile)
                 {
                     set_page_blank_hunit(ittem, list_pageinfo[0], list_pageinfo[1], list_pageinfo[2], list_pageinfo[3],
@@ -1092,7 +1099,10 @@ namespace dravalio.schoolmaster.hmake_week
                     if (adj_tablewidth)
                     {
                         //3) 표 전체의 CELL의 너비 속성을 재조정
-                        set_tablewidth_to_pagewidth_allcell_usingxml(false, "", ittem, false);
+                        if (!set_tablewidth_to_pagewidth_allcell_usingxml(false, "", ittem, false))
+                        {
+                            return false;
+                        }
                     }
                     else
                     {

@@ -10,8 +10,8 @@ namespace dravalio.schoolmaster.hmake_week
         /// <summary>
         /// Fills the open document from the clipboard and then stretches one column's rows down to
         /// the page. First it reads the "#$" field list from hwpfile, optionally takes the page
-        /// margins from gfile and widens the tables to the page. Any exception makes it return
-        /// false.
+        /// margins from gfile and widens the tables to the page. Any exception, or a failed
+        /// widening, makes it return false.
         /// </summary>
         public bool paste_clipboard_adjustwidth(string savefile, string hwpfile, string gfile, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
@@ -27,7 +27,10 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     set_page_blank_from_file(axHwpCtrl, gfile);
                 }
-                set_tablewidth_to_pagewidth_allcell_usingxml(false, "", savefile, true, axHwpCtrl);
+                if (!set_tablewidth_to_pagewidth_allcell_usingxml(false, "", savefile, true, axHwpCtrl))
+                {
+                    return false;
+                }
                 paste_clipboard_top("", axHwpCtrl); //데이터 넣고
                 int hnumber = 1;
                 // Counts the cells in the row of field "0_0". TableRightCell is run until

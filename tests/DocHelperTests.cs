@@ -61,6 +61,17 @@ namespace Tests
             Assert.Equal(new[] { "1", width, height }, new[] { info[7], info[8], info[9] });
         }
 
+        [Fact]
+        public void page_settings_with_the_width_fit_report_failure_when_the_fit_fails()
+        {
+            // 표가 없는 문서는 너비를 맞출 수 없다
+            TestEnv.make_workdir();
+            File.WriteAllText("a.hwp", "<HWPDOC/>");
+            File.WriteAllText("g.hwp", "<HWPDOC/>");
+            Assert.False(new Form1().set_page_blank_tofile("a.hwp", 10, 10, 10, 10, 5, 5, 0, 1, paper_size.A3, 0, true));
+            Assert.False(new Form1().set_page_blank_from_file("g.hwp", "a.hwp", true));
+        }
+
         // A4 의 쓸 수 있는 너비 59528 - 8504 - 8504, 표 바깥 여백 283 + 283. 가로는 용지 높이 84188 로, 제본은 GutterType 2 가 아니면 뺀다.
         [Theory]
         [InlineData("0", "0", "0", 20977)]
