@@ -326,6 +326,7 @@ namespace dravalio.schoolmaster.hmake_week
                                         File.Copy(dirtemp_ + hwpfile, open_filename, true);
                                         break;
                                     }
+                                    open_filename = "";
                                 }
                             }
                             else

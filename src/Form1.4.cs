@@ -199,6 +199,7 @@ namespace dravalio.schoolmaster.hmake_week
                         System.IO.File.Copy("hdb\\" + fname, ttt, true);
                         break;
                     }
+                    ttt = "";
                 }
                 if (ttt == "")
                 {
@@ -251,6 +252,7 @@ namespace dravalio.schoolmaster.hmake_week
                         System.IO.File.Copy(hwpfile, ttt, true);
                         break;
                     }
+                    ttt = "";
                 }
                 if (ttt == "")
                 {
