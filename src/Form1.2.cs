@@ -621,24 +621,25 @@ namespace dravalio.schoolmaster.hmake_week
                 return hap_arr;
             }
             int k_num = comedb.Count;
-            // If every entry is zero, the sum is 0, the division gives NaN and Convert.ToInt32
-            // throws.
+            // If every entry is zero, the sum is 0 and the last entry receives all of totalvalue.
             double t_hap = 0;
             for (int i = 0; i < k_num; i++)
             {
                 t_hap += comedb[i];
             }
             int hap_hap = 0;
-            // Each share but the last is rounded on its own, and the last takes what is left, so
-            // the list always sums to totalvalue. Example: [1,1,1] with 100 gives 33, 33, 34.
+            double t_cum = 0;
+            // The running sum is rounded and each share but the last is its step over the shares
+            // before, so no share goes negative; the last takes what is left, so the list always
+            // sums to totalvalue. Example: [1,1,1] with 100 gives 33, 34, 33; [1,1,0] with 3 gives
+            // 2, 1, 0.
             for (int j = 0; j < k_num - 1; j++)
             {
-                int t_value = Convert.ToInt32(Math.Round(comedb[j] / t_hap * totalvalue));
+                t_cum += comedb[j];
+                int t_value = t_hap == 0 ? 0 : Convert.ToInt32(Math.Round(t_cum / t_hap * totalvalue)) - hap_hap;
                 hap_arr.Add(t_value);
                 hap_hap += t_value;
             }
-            // The remainder can fall below its share or even go negative: [1,1,0] with 3 gives 2,
-            // 2, -1, because Math.Round sends 1.5 to the even 2.
             int last_value = totalvalue - hap_hap;
             hap_arr.Add(last_value);
             return hap_arr;

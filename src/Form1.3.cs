@@ -14,10 +14,10 @@ namespace dravalio.schoolmaster.hmake_week
     {
         /// <summary>
         /// Scales comedb so the result sums to totalvalue. Indices listed in noadjidx keep their
-        /// own value; the rest share what is left in proportion to their size. The rounding residue
-        /// is always added to element 0, even when index 0 is in noadjidx. Example: {1,1,1,5},
-        /// total 15, noadjidx {3}: adjust = 10, tw = 3, each share rounds 3.33 to 3, the sum is 14,
-        /// so the result is {4,3,3,5}.
+        /// own value; the rest share what is left in proportion to their size. When the rest are
+        /// all 0, what is left is added to element 0, even when index 0 is in noadjidx. Example:
+        /// {1,1,1,5}, total 15, noadjidx {3}: adjust = 10, tw = 3, the running sums round 3.33,
+        /// 6.67 and 10 to 3, 7 and 10, so the result is {3,4,3,5}.
         /// </summary>
         public List<int> conv_biyul(List<int> comedb, int totalvalue, 
             List<int> noadjidx)
@@ -49,6 +49,8 @@ namespace dravalio.schoolmaster.hmake_week
                     }
                     double adjust = ((double)totalvalue) - noad;
                     int retsum = 0;
+                    double twcum = 0;
+                    int adjsum = 0;
                     for (int i = 0; i < ccount; i++)
                     {
                         int worknum = 0;
@@ -58,17 +60,19 @@ namespace dravalio.schoolmaster.hmake_week
                         }
                         else
                         {
-                            // If the adjustable values sum to 0, tw is 0, this yields NaN, and
-                            // Convert.ToInt32 throws. Math.Round rounds halves to even here, so
-                            // 2.5 becomes 2.
-                            worknum =
-                                Convert.ToInt32(Math.Round((comedb[i] / tw) * adjust));
+                            // The running sum of the adjustable values is rounded and each share is
+                            // its step over the shares before, so no share goes negative. If the
+                            // adjustable values sum to 0, tw is 0 and each share is 0. Math.Round
+                            // rounds halves to even here, so 2.5 becomes 2.
+                            twcum = twcum + comedb[i];
+                            worknum = tw == 0 ? 0 :
+                                Convert.ToInt32(Math.Round((twcum / tw) * adjust)) - adjsum;
+                            adjsum = adjsum + worknum;
                         }
                         retlst.Add(worknum);
                         retsum = retsum + worknum;
                     }
-                    // The residue may be negative when several shares round up, and element 0 can
-                    // then go below its proportional share.
+                    // The residue is left only when the adjustable values sum to 0.
                     int w_last_adjust = totalvalue - retsum;
                     if (w_last_adjust != 0)
                     {
