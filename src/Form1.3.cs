@@ -730,13 +730,14 @@ namespace dravalio.schoolmaster.hmake_week
                         axHwpCtrl.MoveToField(worklst[0]);
                         axHwpCtrl.Run("TableCellBlockExtendAbs");
                         // The block is extended length - 1 rows down from the run's first cell.
-                        int ccount = int.Parse(worklst[2]) - 1;
+                        // The length is the last part, so a text holding 'レ' keeps its parts.
+                        int ccount = int.Parse(worklst[worklst.Length - 1]) - 1;
                         for (int i2 = 0; i2 < ccount; i2++)
                         {
                             axHwpCtrl.Run("TableLowerCell");
                         }
                         axHwpCtrl.Run("TableMergeCell");
-                        axHwpCtrl.PutFieldText(worklst[0], worklst[1]);
+                        axHwpCtrl.PutFieldText(worklst[0], string.Join("レ", worklst, 1, worklst.Length - 2));
                     }
                 }
 
