@@ -281,6 +281,10 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (dbarr == null || dbarr.Count == 0)
                 {
+                    if (g != null)
+                    {
+                        g.Dispose();
+                    }
                     return false;
                 }
                 // Row 0 of dbarr is the 'も'-separated header, so dbarrcount is the number of data
@@ -339,6 +343,10 @@ namespace dravalio.schoolmaster.hmake_week
                             }
                             if (open_filename == "")
                             {
+                                if (g != null)
+                                {
+                                    g.Dispose();
+                                }
                                 return false;
                             }
                             // With adjust_paperblank set, the file is handed to
@@ -1087,6 +1095,10 @@ namespace dravalio.schoolmaster.hmake_week
             }
             catch
             {
+                if (g != null)
+                {
+                    g.Dispose();
+                }
                 return false;
             }
         }
