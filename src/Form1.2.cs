@@ -1135,8 +1135,15 @@ namespace dravalio.schoolmaster.hmake_week
                 // A separate form reads the source so the document in axHwpCtrl is not replaced;
                 // the settings are then applied to it without saving.
                 var fm = new dravalio.schoolmaster.hmake_week.Form1();
-                List<string> list_pageinfo = fm.get_page_blank_info(fromfile);
-                fm.Dispose();
+                List<string> list_pageinfo;
+                try
+                {
+                    list_pageinfo = fm.get_page_blank_info(fromfile);
+                }
+                finally
+                {
+                    fm.Dispose();
+                }
 
                 set_page_blank_hunit(axHwpCtrl, list_pageinfo[0], list_pageinfo[1], list_pageinfo[2], list_pageinfo[3],
                     list_pageinfo[4], list_pageinfo[5], list_pageinfo[6], list_pageinfo[7], list_pageinfo[8], list_pageinfo[9], list_pageinfo[10]);

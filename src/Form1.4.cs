@@ -19,10 +19,17 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 // A separate Form1 is used so that get_fieldlist opens hwpfile in that instance's
                 // control, leaving the document in axHwpCtrl as it is. The form is disposed as
-                // soon as the list is read.
+                // soon as the list is read, or the read fails.
                 Form1 ff = new Form1();
-                System.Collections.Generic.List<string> ffs = ff.get_fieldlist(hwpfile);
-                ff.Dispose();
+                System.Collections.Generic.List<string> ffs;
+                try
+                {
+                    ffs = ff.get_fieldlist(hwpfile);
+                }
+                finally
+                {
+                    ff.Dispose();
+                }
                 if (gfile != "")
                 {
                     set_page_blank_from_file(axHwpCtrl, gfile);
