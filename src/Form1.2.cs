@@ -218,8 +218,8 @@ namespace dravalio.schoolmaster.hmake_week
                     return true;
                 }
                 string tempfilename = "ttablefixfile.hml";
-                // The temp file goes under bin with the first free name; it is not removed here,
-                // so numbered copies build up.
+                // The temp file goes under bin with the first free name; it is removed once the
+                // result is saved to savefile.
                 string tempfilefull = get_copyfilename(tempfilename, "bin");
 
                 axHwpCtrl.SaveAs(tempfilefull, "HWPML2X", "lock:FALSE");
@@ -254,6 +254,7 @@ namespace dravalio.schoolmaster.hmake_week
                 if (savefile != "")
                 {
                     axHwpCtrl.SaveAs(savefile);
+                    File.Delete(tempfilefull);
                 }
 
                 if (reopen == true && savefile != "")
