@@ -21,7 +21,10 @@ namespace dravalio.schoolmaster.hmake_week
                 foreach (string hfile in filename)
                 {
                     axHwpCtrl.RegisterModule("FilePathCheckDLL", modulename);
-                    axHwpCtrl.Open(hfile);
+                    if (!axHwpCtrl.Open(hfile))
+                    {
+                        return false;
+                    }
                     List<string> fields = new List<string>();
                     fields.Add("");
                     if (gongtong)
