@@ -218,8 +218,8 @@ namespace dravalio.schoolmaster.hmake_week
                     return true;
                 }
                 string tempfilename = "ttablefixfile.hml";
-                // The temp file goes under bin with the first free name; it is not removed here,
-                // so numbered copies build up.
+                // The temp file goes under bin with the first free name; it is removed once the
+                // result is saved to savefile.
                 string tempfilefull = get_copyfilename(tempfilename, "bin");
 
                 axHwpCtrl.SaveAs(tempfilefull, "HWPML2X", "lock:FALSE");
@@ -254,6 +254,7 @@ namespace dravalio.schoolmaster.hmake_week
                 if (savefile != "")
                 {
                     axHwpCtrl.SaveAs(savefile);
+                    File.Delete(tempfilefull);
                 }
 
                 if (reopen == true && savefile != "")
@@ -621,24 +622,25 @@ namespace dravalio.schoolmaster.hmake_week
                 return hap_arr;
             }
             int k_num = comedb.Count;
-            // If every entry is zero, the sum is 0, the division gives NaN and Convert.ToInt32
-            // throws.
+            // If every entry is zero, the sum is 0 and the last entry receives all of totalvalue.
             double t_hap = 0;
             for (int i = 0; i < k_num; i++)
             {
                 t_hap += comedb[i];
             }
             int hap_hap = 0;
-            // Each share but the last is rounded on its own, and the last takes what is left, so
-            // the list always sums to totalvalue. Example: [1,1,1] with 100 gives 33, 33, 34.
+            double t_cum = 0;
+            // The running sum is rounded and each share but the last is its step over the shares
+            // before, so no share goes negative; the last takes what is left, so the list always
+            // sums to totalvalue. Example: [1,1,1] with 100 gives 33, 34, 33; [1,1,0] with 3 gives
+            // 2, 1, 0.
             for (int j = 0; j < k_num - 1; j++)
             {
-                int t_value = Convert.ToInt32(Math.Round(comedb[j] / t_hap * totalvalue));
+                t_cum += comedb[j];
+                int t_value = t_hap == 0 ? 0 : Convert.ToInt32(Math.Round(t_cum / t_hap * totalvalue)) - hap_hap;
                 hap_arr.Add(t_value);
                 hap_hap += t_value;
             }
-            // The remainder can fall below its share or even go negative: [1,1,0] with 3 gives 2,
-            // 2, -1, because Math.Round sends 1.5 to the even 2.
             int last_value = totalvalue - hap_hap;
             hap_arr.Add(last_value);
             return hap_arr;
@@ -910,12 +912,15 @@ namespace dravalio.schoolmaster.hmake_week
 
                 set_page_blank(axHwpCtrl1, left_mm, right_mm, top_mm, bottom_mm,
         head_mm, tail_mm, jabon_mm, Landscape, PaperWidth_mm, PaperHeight_mm, GutterType, 3);
-                // The width routine saves to tofile and reopens it itself. Its result is not
-                // checked, so true comes back unless something here throws.
+                // The width routine saves to tofile and reopens it itself. When it fails, nothing
+                // is saved and false comes back.
                 if (adj_tablewidth)
                 {
                     //3) 표 전체의 CELL의 너비 속성을 재조정
-                    set_tablewidth_to_pagewidth_allcell_usingxml(false, "", tofile, true);
+                    if (!set_tablewidth_to_pagewidth_allcell_usingxml(false, "", tofile, true))
+                    {
+                        return false;
+                    }
                 }
                 else
                 {
@@ -1054,7 +1059,10 @@ namespace dravalio.schoolmaster.hmake_week
                 if (adj_tablewidth)
                 {
                     //3) 표 전체의 CELL의 너비 속성을 재조정
-                    set_tablewidth_to_pagewidth_allcell_usingxml(false, "", tofile, false);
+                    if (!set_tablewidth_to_pagewidth_allcell_usingxml(false, "", tofile, false))
+                    {
+                        return false;
+                    }
                 }
                 else
                 {
@@ -1082,8 +1090,9 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 List<string> list_pageinfo = get_page_blank_info(fromfile);
 
-                // Files are done in turn. An exception on one stops the rest and returns false,
-                // and the earlier files stay saved. An empty list only clears the control.
+                // Files are done in turn. An exception or a failed width fit on one stops the rest
+                // and returns false, and the earlier files stay saved. An empty list only clears
+                // the control.
                 foreach (string ittem in tofile)
                 {
                     set_page_blank_hunit(ittem, list_pageinfo[0], list_pageinfo[1], list_pageinfo[2], list_pageinfo[3],
@@ -1092,7 +1101,10 @@ namespace dravalio.schoolmaster.hmake_week
                     if (adj_tablewidth)
                     {
                         //3) 표 전체의 CELL의 너비 속성을 재조정
-                        set_tablewidth_to_pagewidth_allcell_usingxml(false, "", ittem, false);
+                        if (!set_tablewidth_to_pagewidth_allcell_usingxml(false, "", ittem, false))
+                        {
+                            return false;
+                        }
                     }
                     else
                     {
@@ -1124,8 +1136,15 @@ namespace dravalio.schoolmaster.hmake_week
                 // A separate form reads the source so the document in axHwpCtrl is not replaced;
                 // the settings are then applied to it without saving.
                 var fm = new dravalio.schoolmaster.hmake_week.Form1();
-                List<string> list_pageinfo = fm.get_page_blank_info(fromfile);
-                fm.Dispose();
+                List<string> list_pageinfo;
+                try
+                {
+                    list_pageinfo = fm.get_page_blank_info(fromfile);
+                }
+                finally
+                {
+                    fm.Dispose();
+                }
 
                 set_page_blank_hunit(axHwpCtrl, list_pageinfo[0], list_pageinfo[1], list_pageinfo[2], list_pageinfo[3],
                     list_pageinfo[4], list_pageinfo[5], list_pageinfo[6], list_pageinfo[7], list_pageinfo[8], list_pageinfo[9], list_pageinfo[10]);

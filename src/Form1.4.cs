@@ -10,8 +10,8 @@ namespace dravalio.schoolmaster.hmake_week
         /// <summary>
         /// Fills the open document from the clipboard and then stretches one column's rows down to
         /// the page. First it reads the "#$" field list from hwpfile, optionally takes the page
-        /// margins from gfile and widens the tables to the page. Any exception makes it return
-        /// false.
+        /// margins from gfile and widens the tables to the page. Any exception, or a failed
+        /// widening, makes it return false.
         /// </summary>
         public bool paste_clipboard_adjustwidth(string savefile, string hwpfile, string gfile, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
@@ -19,15 +19,25 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 // A separate Form1 is used so that get_fieldlist opens hwpfile in that instance's
                 // control, leaving the document in axHwpCtrl as it is. The form is disposed as
-                // soon as the list is read.
+                // soon as the list is read, or the read fails.
                 Form1 ff = new Form1();
-                System.Collections.Generic.List<string> ffs = ff.get_fieldlist(hwpfile);
-                ff.Dispose();
+                System.Collections.Generic.List<string> ffs;
+                try
+                {
+                    ffs = ff.get_fieldlist(hwpfile);
+                }
+                finally
+                {
+                    ff.Dispose();
+                }
                 if (gfile != "")
                 {
                     set_page_blank_from_file(axHwpCtrl, gfile);
                 }
-                set_tablewidth_to_pagewidth_allcell_usingxml(false, "", savefile, true, axHwpCtrl);
+                if (!set_tablewidth_to_pagewidth_allcell_usingxml(false, "", savefile, true, axHwpCtrl))
+                {
+                    return false;
+                }
                 paste_clipboard_top("", axHwpCtrl); //데이터 넣고
                 int hnumber = 1;
                 // Counts the cells in the row of field "0_0". TableRightCell is run until
@@ -64,7 +74,6 @@ namespace dravalio.schoolmaster.hmake_week
                     oldcurfield = curfield;
                     hnumber2++;
                 }
-                hnumber2 =107;
                 string aa = "";
                 if (aa == "")
                 {
@@ -197,6 +206,7 @@ namespace dravalio.schoolmaster.hmake_week
                         System.IO.File.Copy("hdb\\" + fname, ttt, true);
                         break;
                     }
+                    ttt = "";
                 }
                 if (ttt == "")
                 {
@@ -249,6 +259,7 @@ namespace dravalio.schoolmaster.hmake_week
                         System.IO.File.Copy(hwpfile, ttt, true);
                         break;
                     }
+                    ttt = "";
                 }
                 if (ttt == "")
                 {
