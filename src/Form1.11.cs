@@ -288,6 +288,11 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 anoFilter = " and ano >= " + lessonSplit;
             }
+            // An empty split value does not split the terms.
+            if (lessonSplit == "")
+            {
+                anoFilter = "";
+            }
             // The first row for each weekday sets that day's date and day kind. When a day has no
             // rows, empty strings are added, which keeps dates and dayKinds aligned with days by
             // index.
@@ -583,6 +588,10 @@ namespace dravalio.schoolmaster.hmake_week
                 if (hakgi == "2")
                 {
                     cmdText = "Select shmd, nayoung, yuil, huyear, huha, huchasi From huhangsa Where huno >= " + eventSplit + " and huweek = ? and huha in ('4', '6', '3', '0', '50', '31') order by huno";
+                }
+                if (eventSplit == "")
+                {
+                    cmdText = "Select shmd, nayoung, yuil, huyear, huha, huchasi From huhangsa Where huweek = ? and huha in ('4', '6', '3', '0', '50', '31') order by huno";
                 }
                 OleDbCommand eventCommand = new OleDbCommand(cmdText, Connsmmd);
                 eventCommand.Parameters.AddWithValue("?", weekt);

@@ -468,18 +468,19 @@ namespace dravalio.schoolmaster.hmake_week
                         // Each mergebox entry is "start field レ text レ run length". The block
                         // starts at the run's first cell and moves down one less than the run
                         // length, so "2_3レAレ3" merges rows 3 to 5 of column 2 and writes "A" back
-                        // into the merged cell.
+                        // into the merged cell. The length is the last part, so a text holding 'レ'
+                        // keeps its parts.
                         string[] xstar = mergebox[ib].Split('レ');
                         axHwpCtrl.MoveToField(xstar[0]);
                         axHwpCtrl.Run("TableCellBlockExtendAbs");
-                        int rt = int.Parse(xstar[2]) - 1;
+                        int rt = int.Parse(xstar[xstar.Length - 1]) - 1;
                         for (int it = 0; it < rt; it++)
                         {
                             axHwpCtrl.Run("TableLowerCell");
                         }
                         axHwpCtrl.Run("TableMergeCell");
 
-                        axHwpCtrl.PutFieldText(xstar[0], xstar[1]);
+                        axHwpCtrl.PutFieldText(xstar[0], string.Join("レ", xstar, 1, xstar.Length - 2));
                     }
                 }
 

@@ -64,7 +64,9 @@ namespace dravalio.schoolmaster.hmake_week
                     File.Copy(dfile, fname, true);
                     break;
                 }
+                fname = "";
             }
+            if (fname == "") return;
 
             if (syear == "") syear = inicls.IniControl.getIni(".\\" + dbpath + "usd.ini", "login", "ayear");
             this.axHwpCtrl1.RegisterModule("FilePathCheckDLL", modulename);

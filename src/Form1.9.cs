@@ -439,9 +439,9 @@ namespace dravalio.schoolmaster.hmake_week
 			}
 			for (int k = 0; k < list2.Count; k++)
 			{
-				// Only ailsu 1, 5 and 4 are read. Rows with an empty subject are skipped entirely,
+				// Only ailsu 1, 5, 4 and 11 are read. Rows with an empty subject are skipped entirely,
 				// which keeps array2, array3 and array4 the same length for each day.
-				OleDbCommand oleDbCommand4 = new OleDbCommand("Select anow, asubj, ailsu From year_table Where adate = ? and ailsu in ('1', '5', '4')" + text8 + " order by ano", Conny);
+				OleDbCommand oleDbCommand4 = new OleDbCommand("Select anow, asubj, ailsu From year_table Where adate = ? and ailsu in ('1', '5', '4', '11')" + text8 + " order by ano", Conny);
 				oleDbCommand4.Parameters.AddWithValue("?", list2[k]);
 				oleDbDataReader = oleDbCommand4.ExecuteReader();
 				while (oleDbDataReader.Read())

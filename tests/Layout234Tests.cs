@@ -110,6 +110,15 @@ namespace Tests
             Assert.Equal(first + "\x02☞교실 정리하기\x02", ax.GetFieldText("##2_0000nd\x02##2_0000n\x02##2_0501n\x02##b_4"));
         }
 
+        // 금요일이 11 (교시별로 그리는 날)이어도, 2학기 시작이 비어 학기를 나누지 않아도 수업 글은 과목 차례로 한 번씩
+        [Theory]
+        [InlineData(2, "update year_table set ailsu = '11' where aday = '금'")]
+        [InlineData(3, "update time_table set st2 = ''")]
+        public void layout3_and_3t_list_the_lessons_of_a_day_of_code_11_and_of_an_unsplit_year(int jj, string sql)
+        {
+            Assert.Equal(by_subject, TestEnv.lessons(show_after(jj, "year_table.mdb", sql)));
+        }
+
         [Fact]
         public void layout3t_adds_the_week_timetable_with_the_whole_day_event_in_one_merged_cell()
         {
