@@ -2,6 +2,15 @@ namespace dravalio.schoolmaster.hmake_week
 {
     public sealed partial class Form1
     {
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();

@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using HWPCONTROLLib;
 using dravalio.schoolmaster.web_hamsu;
 
 namespace dravalio.schoolmaster.hmake_week
@@ -940,6 +941,44 @@ namespace dravalio.schoolmaster.hmake_week
             return false;
         }
 
+        /// <summary>
+        /// Each comma-separated number is raised by one, so "2,5" becomes "3,6". An empty string
+        /// returns empty. An empty item such as "2,,5" makes int.Parse throw.
+        /// </summary>
+        private string fix_chasi_p1(string cc)
+        {
+            if (cc == "")
+            {
+                return "";
+            }
+            string returnstr = "";
+            foreach (string c in cc.Split(new char[] { ',' }))
+            {
+                int tempa = int.Parse(c) + 1;
+                returnstr += tempa.ToString() + ",";
+            }
+            return returnstr.TrimEnd(new char[] { ',' });
+        }
+
+        /// <summary>
+        /// Each comma-separated number is lowered by one, so "1,3" becomes "0,2". Values can go to
+        /// zero or below, and empty items throw just as in fix_chasi_p1.
+        /// </summary>
+        private string fix_chasi_m1(string cc)
+        {
+            if (cc == "")
+            {
+                return "";
+            }
+            string returnstr = "";
+            foreach (string c in cc.Split(new char[] { ',' }))
+            {
+                int tempa = int.Parse(c) - 1;
+                returnstr += tempa.ToString() + ",";
+            }
+            return returnstr.TrimEnd(new char[] { ',' });
+        }
+
         private void set_image()
         {
             button_save.Image = Image.FromFile(@"imag/hwp0");
@@ -1175,6 +1214,51 @@ namespace dravalio.schoolmaster.hmake_week
             finally { System.Environment.CurrentDirectory = curDir; }
 
             ((Control)axHwpCtrl1).Focus();
+        }
+
+        private void button_pic_Click(object sender, EventArgs e)
+        {
+            string lfn = "";
+            // The multi-file name takes priority whenever it is set.
+            if (this.savefilename_many == "")
+            {
+                // Angle brackets become parentheses, and colons and spaces are stripped, so the
+                // document name can be used as a file name. For example "week<3>: plan" becomes
+                // "week(3)plan".
+                lfn = this.savefilenameonly.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
+            }
+            else
+            {
+                lfn = this.savefilename_many.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
+            }
+
+            db_out_in.Form1 db_out_in = new db_out_in.Form1(1);
+            string savefname = db_out_in.save_file_dialoguebox_fix_64hangul(lfn, "*.png|*.png", "그림파일로 저장하기");
+            // An empty result means the save dialog was cancelled, and then nothing is written.
+            if (savefname != "")
+            {
+                save_gif(savefname);
+            }
+            db_out_in.Dispose();
+            
+            axHwpCtrl1.Focus();
+        }
+
+        private void save_gif(string fname)
+        {
+            // The current document is rendered to an image file through Hwp's PrintToImage action.
+            DHwpAction act_ToImage = (DHwpAction)axHwpCtrl1.CreateAction("PrintToImage");
+            DHwpParameterSet set_ToImage = (DHwpParameterSet)act_ToImage.CreateSet();
+            act_ToImage.GetDefault(set_ToImage);
+            set_ToImage.SetItem("FileName", fname);
+            set_ToImage.SetItem("Format", 3);
+            act_ToImage.Execute(set_ToImage);
+        }
+
+        private void button3_Click(object sender, EventArgs e)
+        {
+            adjust_height_page();
+            axHwpCtrl1.Focus();
         }
 
         private void button1_Click_1(object sender, EventArgs e)
