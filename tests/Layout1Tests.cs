@@ -9,7 +9,7 @@ namespace Tests
     /// 양식 1 (작업 1): 5주. 월 3.30 (국, 수), 화 3.31 (행의 국, 수), 수 4.1 (국, 빈, 수, 수, 빈), 금 4.3 (수).
     /// 2학기는 ano 100 부터 (월 8.31 과). binn 메모 셋, 준비물은 학기마다 요일마다 한 줄.
     /// </summary>
-    public class Job1Tests
+    public class Layout1Tests
     {
         static void make_week_db()
         {

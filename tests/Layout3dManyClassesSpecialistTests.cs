@@ -9,7 +9,7 @@ namespace Tests
     /// <summary>
     /// 양식 3d, 여러 반을 한 문서로, 전담교사 주간학습 (작업 5-7). 저장된 문서의 필드를 읽는다.
     /// </summary>
-    public class Job567Tests
+    public class Layout3dManyClassesSpecialistTests
     {
         /// <summary>반 DB 폴더: 월 1교시 국어(content), 수 5교시 동아리, 요일마다 준비물 줄. usd.ini 의 반은 aban.</summary>
         static void make_class_db(string dir, string aban, string content)
