@@ -15,7 +15,7 @@ using cloud = dravalio.schoolmaster.web_hamsu.cloud_server;
 namespace Tests
 {
     /// <summary>
-    /// 작업 13-14 클라우드: 서버 대역을 띄우고, 등록 확인으로 꺼진 단추 뒤의 처리기를 직접 부른다.
+    /// 클라우드: 서버 대역을 띄우고, 등록 확인으로 꺼진 단추 뒤의 처리기를 직접 부른다.
     /// </summary>
     public class CloudTests : IDisposable
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 다른 창이 Form1(1) 과 자기 컨트롤로 부르는 문서 도우미들 (작업 16-19)
+    /// 다른 창이 Form1(1) 과 자기 컨트롤로 부르는 문서 도우미들
     /// </summary>
     public class DocHelperTests
     {

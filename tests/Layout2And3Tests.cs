@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 양식 2, 3, 3t (작업 2-4): 한 DB 폴더로 do_print 하고 저장된 문서의 필드를 읽는다.
+    /// 양식 2, 3, 3t: 한 DB 폴더로 do_print 하고 저장된 문서의 필드를 읽는다.
     /// 월(국, 수, 행의 자), 화(수, 국, 과), 수(온종일 행사), 목(국, 행의 봉), 금(사, 체). huhangsa 행사 둘.
     /// </summary>
     public class Layout2And3Tests

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 양식 3d, 여러 반을 한 문서로, 전담교사 주간학습 (작업 5-7). 저장된 문서의 필드를 읽는다.
+    /// 양식 3d, 여러 반을 한 문서로, 전담교사 주간학습. 저장된 문서의 필드를 읽는다.
     /// </summary>
     public class Layout3dManyClassesSpecialistTests
     {
