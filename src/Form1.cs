@@ -527,24 +527,24 @@ namespace dravalio.schoolmaster.hmake_week
                 Microsoft.Win32.RegistryKey skey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegSetting, true);
                 if (skey == null) skey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(RegSetting);
 
-                int x1;
-                int y1;
+                int pos_x;
+                int pos_y;
 
                 // If reading Location throws, the position falls back to (10,10) so the size and
                 // max values are still written.
                 try
                 {
-                    x1 = this.Location.X;
-                    y1 = this.Location.Y;
+                    pos_x = this.Location.X;
+                    pos_y = this.Location.Y;
                 }
                 catch
                 {
-                    x1 = 10;
-                    y1 = 10;
+                    pos_x = 10;
+                    pos_y = 10;
                 }
 
-                skey.SetValue("positionX", x1, Microsoft.Win32.RegistryValueKind.DWord);
-                skey.SetValue("positionY", y1, Microsoft.Win32.RegistryValueKind.DWord);
+                skey.SetValue("positionX", pos_x, Microsoft.Win32.RegistryValueKind.DWord);
+                skey.SetValue("positionY", pos_y, Microsoft.Win32.RegistryValueKind.DWord);
                 skey.SetValue("sizeX", this.Size.Width, Microsoft.Win32.RegistryValueKind.DWord);
                 skey.SetValue("sizeY", this.Size.Height, Microsoft.Win32.RegistryValueKind.DWord);
 
@@ -571,29 +571,29 @@ namespace dravalio.schoolmaster.hmake_week
                 int MaxHeight = Screen.PrimaryScreen.Bounds.Height;
                 try
                 {
-                    int x1 = 10;
-                    int y1 = 10;
+                    int pos_x = 10;
+                    int pos_y = 10;
 
-                    string p1x = skey.GetValue("positionX").ToString();
-                    string p1y = skey.GetValue("positionY").ToString();
+                    string reg_x = skey.GetValue("positionX").ToString();
+                    string reg_y = skey.GetValue("positionY").ToString();
 
                     // Values of five or more characters are ignored and the default of 10 is kept.
                     // This skips far-off or corrupt stored positions; for example "12345" stays at
                     // (10,10), but a negative value such as "-8" still parses.
-                    if (p1x.Length < 5 && p1y.Length < 5)
+                    if (reg_x.Length < 5 && reg_y.Length < 5)
                     {
-                        x1 = int.Parse(p1x);
-                        y1 = int.Parse(p1y);
+                        pos_x = int.Parse(reg_x);
+                        pos_y = int.Parse(reg_y);
                     }
 
                     // A position must be left of and above the primary screen's right and bottom
                     // edges to be restored; otherwise the form is centred on its parent. Only the
                     // primary screen is checked, so a window last shown on a second monitor to the
                     // right reopens centred.
-                    if (x1 < MaxWidth && y1 < MaxHeight)
+                    if (pos_x < MaxWidth && pos_y < MaxHeight)
                     {
                         StartPosition = FormStartPosition.Manual;
-                        Location = new System.Drawing.Point(x1, y1);
+                        Location = new System.Drawing.Point(pos_x, pos_y);
                     }
                     else
                         StartPosition = FormStartPosition.CenterParent;
@@ -604,23 +604,23 @@ namespace dravalio.schoolmaster.hmake_week
 
                 try
                 {
-                    string p1x = skey.GetValue("sizeX").ToString();
-                    string p1y = skey.GetValue("sizeY").ToString();
+                    string reg_x = skey.GetValue("sizeX").ToString();
+                    string reg_y = skey.GetValue("sizeY").ToString();
 
-                    int x1 = this.Width;
-                    int y1 = this.Height;
+                    int size_x = this.Width;
+                    int size_y = this.Height;
 
-                    if (p1x.Length < 5 && p1y.Length < 5)
+                    if (reg_x.Length < 5 && reg_y.Length < 5)
                     {
-                        x1 = int.Parse(p1x);
-                        y1 = int.Parse(p1y);
+                        size_x = int.Parse(reg_x);
+                        size_y = int.Parse(reg_y);
                     }
 
                     // A stored size is applied only when both sides are above 100 and below the
                     // primary screen's dimensions, e.g. 1200x800 on a 1920x1080 screen. A size
                     // equal to the full screen is rejected, so the current designer size stays.
-                    if (x1 < MaxWidth && y1 < MaxHeight && x1 > 100 && y1 > 100)
-                        this.Size = new System.Drawing.Size(x1, y1);
+                    if (size_x < MaxWidth && size_y < MaxHeight && size_x > 100 && size_y > 100)
+                        this.Size = new System.Drawing.Size(size_x, size_y);
                 }
                 catch
                 {
@@ -631,8 +631,8 @@ namespace dravalio.schoolmaster.hmake_week
                     // The value is written as a DWord, so the unboxing cast to int works; if the
                     // value is missing, the cast throws and the catch leaves the window state
                     // unchanged.
-                    int i = (int)skey.GetValue("max");
-                    if (i == 1)
+                    int max = (int)skey.GetValue("max");
+                    if (max == 1)
                         WindowState = FormWindowState.Maximized;
                 }
                 catch
@@ -854,23 +854,23 @@ namespace dravalio.schoolmaster.hmake_week
             modulename, "Not Exist");
 
             // 초기값 경로로 레지스트리(HKEY_CURRENT_USER\Software\HNC\HwpCtrl\Modules)에 등록작업 
-            string ss1 = curDir + modulename + ".dll";
+            string modulepath = curDir + modulename + ".dll";
             if (resultVal == null || resultVal.Equals("Not Exist") == true)
             {
 
                 // 모듈경로 레지스트리 등록
                 Microsoft.Win32.Registry.SetValue(@"HKEY_Current_User\Software\HNC\HwpCtrl\Modules",
-                    modulename, ss1);
+                    modulename, modulepath);
 
             }
             else
             {
-                string ss2 = resultVal.ToString();
+                string regpath = resultVal.ToString();
                 // 모듈이 다른 경로에 설치된 경우 (최신현재경로로 업데이트)
-                if (ss2 != ss1)
+                if (regpath != modulepath)
                 {
                     Microsoft.Win32.Registry.SetValue(@"HKEY_Current_User\Software\HNC\HwpCtrl\Modules",
-                         modulename, ss1);
+                         modulename, modulepath);
                 }
             }
         }
@@ -945,16 +945,16 @@ namespace dravalio.schoolmaster.hmake_week
         /// Each comma-separated number is raised by one, so "2,5" becomes "3,6". An empty string
         /// returns empty. An empty item such as "2,,5" makes int.Parse throw.
         /// </summary>
-        private string fix_chasi_p1(string cc)
+        private string fix_chasi_p1(string chasi_list)
         {
-            if (cc == "")
+            if (chasi_list == "")
             {
                 return "";
             }
             string returnstr = "";
-            foreach (string c in cc.Split(new char[] { ',' }))
+            foreach (string chasi in chasi_list.Split(new char[] { ',' }))
             {
-                int tempa = int.Parse(c) + 1;
+                int tempa = int.Parse(chasi) + 1;
                 returnstr += tempa.ToString() + ",";
             }
             return returnstr.TrimEnd(new char[] { ',' });
@@ -964,16 +964,16 @@ namespace dravalio.schoolmaster.hmake_week
         /// Each comma-separated number is lowered by one, so "1,3" becomes "0,2". Values can go to
         /// zero or below, and empty items throw just as in fix_chasi_p1.
         /// </summary>
-        private string fix_chasi_m1(string cc)
+        private string fix_chasi_m1(string chasi_list)
         {
-            if (cc == "")
+            if (chasi_list == "")
             {
                 return "";
             }
             string returnstr = "";
-            foreach (string c in cc.Split(new char[] { ',' }))
+            foreach (string chasi in chasi_list.Split(new char[] { ',' }))
             {
-                int tempa = int.Parse(c) - 1;
+                int tempa = int.Parse(chasi) - 1;
                 returnstr += tempa.ToString() + ",";
             }
             return returnstr.TrimEnd(new char[] { ',' });
@@ -1055,17 +1055,17 @@ namespace dravalio.schoolmaster.hmake_week
             //주간 학습으로 완성된 가정통신으로 복사 주간학습 n학기 n주
             if (week_copy_clipboard_gajungtong)
             {
-                string w1 = "#$g3";
+                string nowfld = "#$g3";
 
                 // Everything depends on the "#$g3" field being present in the loaded form; if it
                 // is missing, closing copies nothing and week_gat_changed stays as it was.
-                if (axHwpCtrl1.FieldExist(w1))
+                if (axHwpCtrl1.FieldExist(nowfld))
                 {
                     // The clipboard is cleared before copying so that GetText below reflects only
                     // this field; if the field copy put nothing on the clipboard, the comparison
                     // is against an empty string rather than stale text.
                     Clipboard.Clear();
-                    axHwpCtrl1.MoveToField(w1);
+                    axHwpCtrl1.MoveToField(nowfld);
                     axHwpCtrl1.Run("SelectAll");
                     axHwpCtrl1.Run("Copy");
 
@@ -1095,25 +1095,25 @@ namespace dravalio.schoolmaster.hmake_week
 
         private void button_save_Click(object sender, EventArgs e)
         {
-            string aa = "";
+            string filename = "";
 
             // Characters that file names cannot hold are mapped: "<" and ">" become parentheses,
             // and ":" and spaces are removed. For example "<1학기> 3주" becomes "(1학기)3주".
             if (savefilename_many == "")
-                aa = savefilenameonly.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
+                filename = savefilenameonly.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
             else
-                aa = savefilename_many.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
+                filename = savefilename_many.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
 
-            dravalio.schoolmaster.db_out_in.Form1 dfrm1 = new dravalio.schoolmaster.db_out_in.Form1(1);
-            string sfn1 = dfrm1.save_file_dialoguebox_fix_64hangul(aa, "*.hwp|*.hwp", "HWP파일로 저장하기");
+            dravalio.schoolmaster.db_out_in.Form1 savedlg = new dravalio.schoolmaster.db_out_in.Form1(1);
+            string savefname = savedlg.save_file_dialoguebox_fix_64hangul(filename, "*.hwp|*.hwp", "HWP파일로 저장하기");
 
-            if (sfn1 != "")
+            if (savefname != "")
             {
-                this.axHwpCtrl1.SaveAs(sfn1, "HWP", "lock:FALSE");
+                this.axHwpCtrl1.SaveAs(savefname, "HWP", "lock:FALSE");
             }
 
 
-            dfrm1.Dispose();
+            savedlg.Dispose();
 
             ((Control)axHwpCtrl1).Focus();
         }
@@ -1126,24 +1126,24 @@ namespace dravalio.schoolmaster.hmake_week
 
             try
             {
-                SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+                SaveFileDialog savedialog = new SaveFileDialog();
 
-                saveFileDialog1.Title = "HWP파일로 저장하기";
+                savedialog.Title = "HWP파일로 저장하기";
                 if (savefilename_many == "")
-                    saveFileDialog1.FileName = savefilenameonly.Replace("<", "").Replace(">", "").Replace(":", "").Replace(" ", "");
+                    savedialog.FileName = savefilenameonly.Replace("<", "").Replace(">", "").Replace(":", "").Replace(" ", "");
                 else
-                    saveFileDialog1.FileName = savefilename_many.Replace("<", "").Replace(">", "").Replace(":", "").Replace(" ", "");
+                    savedialog.FileName = savefilename_many.Replace("<", "").Replace(">", "").Replace(":", "").Replace(" ", "");
 
-                saveFileDialog1.Filter = "*.hwp|*.hwp";
+                savedialog.Filter = "*.hwp|*.hwp";
 
-                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                if (savedialog.ShowDialog() == DialogResult.OK)
                 {
-                    string saveFileName = saveFileDialog1.FileName;
+                    string saveFileName = savedialog.FileName;
 
                     // 현재 활성화된 문서를 지정된 이름으로 저장합니다.
                     this.axHwpCtrl1.SaveAs(saveFileName, "HWP", "lock:FALSE");
                 }
-                saveFileDialog1.Dispose();
+                savedialog.Dispose();
             }
             catch { show_popup_message("파일로 저장하는 데 실패했습니다", kjuclass.Form1.image_selection.warning); }
             finally { System.Environment.CurrentDirectory = curDir; }
@@ -1152,28 +1152,28 @@ namespace dravalio.schoolmaster.hmake_week
 
         private void button_pdf_Click(object sender, EventArgs e)
         {
-            string aa = "";
+            string filename = "";
 
             if (savefilename_many == "")
-                aa = savefilenameonly.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
+                filename = savefilenameonly.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
             else
-                aa = savefilename_many.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
+                filename = savefilename_many.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
 
-            dravalio.schoolmaster.db_out_in.Form1 dfrm1 = new dravalio.schoolmaster.db_out_in.Form1(1);
-            string sfn1 = dfrm1.save_file_dialoguebox_fix_64hangul(aa, "*.pdf|*.pdf", "PDF파일로 저장하기");
+            dravalio.schoolmaster.db_out_in.Form1 savedlg = new dravalio.schoolmaster.db_out_in.Form1(1);
+            string savefname = savedlg.save_file_dialoguebox_fix_64hangul(filename, "*.pdf|*.pdf", "PDF파일로 저장하기");
 
-            if (sfn1 != "")
+            if (savefname != "")
             {
                 // The PDF branch relies on SaveAs's boolean result to report failure, while the
                 // HWP branch in button_save_Click ignores it, so an HWP save failure there shows
                 // no message.
-                if (!this.axHwpCtrl1.SaveAs(sfn1, "PDF", "lock:FALES;export"))
+                if (!this.axHwpCtrl1.SaveAs(savefname, "PDF", "lock:FALES;export"))
                 {
                     show_popup_message("파일로 저장하는 데 실패했습니다", kjuclass.Form1.image_selection.warning);
                 }
             }
 
-            dfrm1.Dispose();
+            savedlg.Dispose();
             ((Control)axHwpCtrl1).Focus();
         }
 
@@ -1183,21 +1183,21 @@ namespace dravalio.schoolmaster.hmake_week
             try
             {
                 // PDF 파일로 저장하는 Action SaveAs
-                SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+                SaveFileDialog savedialog = new SaveFileDialog();
 
-                saveFileDialog1.Title = "PDF파일로 저장하기";
+                savedialog.Title = "PDF파일로 저장하기";
                 // Unlike the HWP variant, only the angle brackets are stripped here, so colons and
                 // spaces pass into the suggested name.
                 if (savefilename_many == "")
-                    saveFileDialog1.FileName = savefilenameonly.Replace("<", "").Replace(">", "");
+                    savedialog.FileName = savefilenameonly.Replace("<", "").Replace(">", "");
                 else
-                    saveFileDialog1.FileName = savefilename_many.Replace("<", "").Replace(">", "");
+                    savedialog.FileName = savefilename_many.Replace("<", "").Replace(">", "");
 
-                saveFileDialog1.Filter = "*.pdf|*.pdf";
+                savedialog.Filter = "*.pdf|*.pdf";
 
-                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                if (savedialog.ShowDialog() == DialogResult.OK)
                 {
-                    string saveFileName = saveFileDialog1.FileName;
+                    string saveFileName = savedialog.FileName;
 
                     // PDF 파일로 저장
                     if (!this.axHwpCtrl1.SaveAs(saveFileName, "PDF", "lock:FALES;export"))
@@ -1205,7 +1205,7 @@ namespace dravalio.schoolmaster.hmake_week
                         show_popup_message("파일로 저장하는 데 실패했습니다", kjuclass.Form1.image_selection.warning);
                     }
                 }
-                saveFileDialog1.Dispose();
+                savedialog.Dispose();
             }
             catch
             {
@@ -1218,28 +1218,28 @@ namespace dravalio.schoolmaster.hmake_week
 
         private void button_pic_Click(object sender, EventArgs e)
         {
-            string lfn = "";
+            string filename = "";
             // The multi-file name takes priority whenever it is set.
             if (this.savefilename_many == "")
             {
                 // Angle brackets become parentheses, and colons and spaces are stripped, so the
                 // document name can be used as a file name. For example "week<3>: plan" becomes
                 // "week(3)plan".
-                lfn = this.savefilenameonly.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
+                filename = this.savefilenameonly.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
             }
             else
             {
-                lfn = this.savefilename_many.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
+                filename = this.savefilename_many.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
             }
 
-            db_out_in.Form1 db_out_in = new db_out_in.Form1(1);
-            string savefname = db_out_in.save_file_dialoguebox_fix_64hangul(lfn, "*.png|*.png", "그림파일로 저장하기");
+            db_out_in.Form1 savedlg = new db_out_in.Form1(1);
+            string savefname = savedlg.save_file_dialoguebox_fix_64hangul(filename, "*.png|*.png", "그림파일로 저장하기");
             // An empty result means the save dialog was cancelled, and then nothing is written.
             if (savefname != "")
             {
                 save_gif(savefname);
             }
-            db_out_in.Dispose();
+            savedlg.Dispose();
             
             axHwpCtrl1.Focus();
         }
