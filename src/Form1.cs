@@ -954,8 +954,7 @@ namespace dravalio.schoolmaster.hmake_week
             string returnstr = "";
             foreach (string chasi in chasi_list.Split(new char[] { ',' }))
             {
-                int tempa = int.Parse(chasi) + 1;
-                returnstr += tempa.ToString() + ",";
+                returnstr += (int.Parse(chasi) + 1).ToString() + ",";
             }
             return returnstr.TrimEnd(new char[] { ',' });
         }
@@ -973,8 +972,7 @@ namespace dravalio.schoolmaster.hmake_week
             string returnstr = "";
             foreach (string chasi in chasi_list.Split(new char[] { ',' }))
             {
-                int tempa = int.Parse(chasi) - 1;
-                returnstr += tempa.ToString() + ",";
+                returnstr += (int.Parse(chasi) - 1).ToString() + ",";
             }
             return returnstr.TrimEnd(new char[] { ',' });
         }
@@ -1044,7 +1042,7 @@ namespace dravalio.schoolmaster.hmake_week
 
             do_print();
             add__down_gajungtong(week_syear, week_hakgi, week_weekt, week_add_gajungtong_overwrite);
-            ((Control)axHwpCtrl1).Focus();
+            axHwpCtrl1.Focus();
         }
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -1115,7 +1113,7 @@ namespace dravalio.schoolmaster.hmake_week
 
             savedlg.Dispose();
 
-            ((Control)axHwpCtrl1).Focus();
+            axHwpCtrl1.Focus();
         }
 
         private void save_hwpfile_old()
@@ -1147,7 +1145,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
             catch { show_popup_message("파일로 저장하는 데 실패했습니다", kjuclass.Form1.image_selection.warning); }
             finally { System.Environment.CurrentDirectory = curDir; }
-            ((Control)axHwpCtrl1).Focus();
+            axHwpCtrl1.Focus();
         }
 
         private void button_pdf_Click(object sender, EventArgs e)
@@ -1174,7 +1172,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
 
             savedlg.Dispose();
-            ((Control)axHwpCtrl1).Focus();
+            axHwpCtrl1.Focus();
         }
 
         private void save_pdffile_old()
@@ -1213,7 +1211,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
             finally { System.Environment.CurrentDirectory = curDir; }
 
-            ((Control)axHwpCtrl1).Focus();
+            axHwpCtrl1.Focus();
         }
 
         private void button_pic_Click(object sender, EventArgs e)
