@@ -370,10 +370,10 @@ namespace dravalio.schoolmaster.hmake_week
                 if (fxweb.down_one_file_fromweb(fromwebfolder, @".\webdown\", gajungtong, gajungtong, true, "0"))
                 {
                     string nowsite = localfn;
-                    pop_gajungtong chil2 = new pop_gajungtong();
-                    chil2.copy_nae(@"webdown\" + nowsite);
-                    pop_gajungtong left = new pop_gajungtong(@"webdown\" + gajungtong, savedsite);
-                    if (left.ShowDialog() != DialogResult.OK)
+                    pop_gajungtong downcopy = new pop_gajungtong();
+                    downcopy.copy_nae(@"webdown\" + nowsite);
+                    pop_gajungtong upview = new pop_gajungtong(@"webdown\" + gajungtong, savedsite);
+                    if (upview.ShowDialog() != DialogResult.OK)
                     {
                         return false;
                     }
@@ -384,8 +384,8 @@ namespace dravalio.schoolmaster.hmake_week
                 // With no cloud copy, the clipboard is emptied before the confirmation dialog
                 // opens.
                 Clipboard.Clear();
-                pop_gajungtong left2 = new pop_gajungtong(@"webdown\" + gajungtong, savedsite);
-                if (left2.ShowDialog() != DialogResult.OK)
+                pop_gajungtong upview = new pop_gajungtong(@"webdown\" + gajungtong, savedsite);
+                if (upview.ShowDialog() != DialogResult.OK)
                 {
                     return false;
                 }
@@ -494,12 +494,12 @@ namespace dravalio.schoolmaster.hmake_week
                 editform.kju_Parent_size = this.Size;
                 editform.kju_X_move = -10;
                 editform.kju_button_width = 100;
-                DialogResult rst2 = editform.ShowDialog();
-                if (rst2 == DialogResult.No)
+                DialogResult dlg_rst = editform.ShowDialog();
+                if (dlg_rst == DialogResult.No)
                 {
                     susim = "1";
                 }
-                else if (rst2 == DialogResult.Cancel)
+                else if (dlg_rst == DialogResult.Cancel)
                 {
                     editform.Dispose();
                     return false;
