@@ -369,9 +369,8 @@ namespace dravalio.schoolmaster.hmake_week
                 //webdown 에 복사
                 if (fxweb.down_one_file_fromweb(fromwebfolder, @".\webdown\", gajungtong, gajungtong, true, "0"))
                 {
-                    string nowsite = localfn;
                     pop_gajungtong downcopy = new pop_gajungtong();
-                    downcopy.copy_nae(@"webdown\" + nowsite);
+                    downcopy.copy_nae(@"webdown\" + localfn);
                     pop_gajungtong upview = new pop_gajungtong(@"webdown\" + gajungtong, savedsite);
                     if (upview.ShowDialog() != DialogResult.OK)
                     {
