@@ -100,73 +100,73 @@ namespace dravalio.schoolmaster.hmake_week
             }
             try
             {
-                RegistryKey subAgentKey = Registry.CurrentUser.OpenSubKey(RegSetting, true);
-                if (subAgentKey == null)
+                RegistryKey skey = Registry.CurrentUser.OpenSubKey(RegSetting, true);
+                if (skey == null)
                 {
-                    subAgentKey = Registry.CurrentUser.CreateSubKey(RegSetting);
+                    skey = Registry.CurrentUser.CreateSubKey(RegSetting);
                 }
-                int a1 = 10;
-                int a2 = 10;
+                int pos_x = 10;
+                int pos_y = 10;
 
                 try
                 {
-                    a1 = this.Location.X;
-                    a2 = this.Location.Y;
+                    pos_x = this.Location.X;
+                    pos_y = this.Location.Y;
                 }
                 catch
                 {
-                    a1 = 10;
-                    a2 = 10;
+                    pos_x = 10;
+                    pos_y = 10;
                 }
-                subAgentKey.SetValue("positionX", a1, RegistryValueKind.DWord);
-                subAgentKey.SetValue("positionY", a2, RegistryValueKind.DWord);
+                skey.SetValue("positionX", pos_x, RegistryValueKind.DWord);
+                skey.SetValue("positionY", pos_y, RegistryValueKind.DWord);
 
-                subAgentKey.SetValue("sizeX", this.Size.Width, RegistryValueKind.DWord);
-                subAgentKey.SetValue("sizeY", this.Size.Height, RegistryValueKind.DWord);
+                skey.SetValue("sizeX", this.Size.Width, RegistryValueKind.DWord);
+                skey.SetValue("sizeY", this.Size.Height, RegistryValueKind.DWord);
 
                 // The size is stored whatever the state, so when maximized the maximized size is
                 // what gets saved.
                 if (this.WindowState == FormWindowState.Maximized)
                 {
-                    subAgentKey.SetValue("max", 1, RegistryValueKind.DWord);
+                    skey.SetValue("max", 1, RegistryValueKind.DWord);
                 }
                 else
                 {
-                    subAgentKey.SetValue("max", 0, RegistryValueKind.DWord);
+                    skey.SetValue("max", 0, RegistryValueKind.DWord);
                 }
-                subAgentKey.Close();
+                skey.Close();
             }
             catch { }
         }
         //폼 상태 레지스트리 불러오기
         private void load_regi()
         {
-            using (RegistryKey subAgentKey = Registry.CurrentUser.OpenSubKey(RegSetting))
+            using (RegistryKey skey = Registry.CurrentUser.OpenSubKey(RegSetting))
             {
-                if (subAgentKey != null)
+                if (skey != null)
                 {
                     int nb_width = Screen.PrimaryScreen.Bounds.Width;
                     int nb_height = Screen.PrimaryScreen.Bounds.Height;
                     //폼 위치
                     try
                     {
-                        int a1 = 10;
-                        int a2 = 10;
-                        string s_a1 = subAgentKey.GetValue("positionX").ToString();
-                        string s_a2 = subAgentKey.GetValue("positionY").ToString();
+                        int pos_x = 10;
+                        int pos_y = 10;
+                        string reg_x = skey.GetValue("positionX").ToString();
+                        string reg_y = skey.GetValue("positionY").ToString();
                         // Values of five or more characters are not parsed and the defaults of 10
                         // are kept. For example, "-32000" keeps 10,10, while "640" is used.
-                        if (s_a1.Length < 5 && s_a2.Length < 5)
+                        if (reg_x.Length < 5 && reg_y.Length < 5)
                         {
-                            a1 = int.Parse(s_a1);
-                            a2 = int.Parse(s_a2);
+                            pos_x = int.Parse(reg_x);
+                            pos_y = int.Parse(reg_y);
                         }
                         // Only the upper edge is checked, against the primary screen. A stored
                         // 1920 on a 1920-wide screen falls back to CenterParent.
-                        if (a1 < nb_width && a2 < nb_height)
+                        if (pos_x < nb_width && pos_y < nb_height)
                         {
                             this.StartPosition = FormStartPosition.Manual;
-                            this.Location = new Point(a1, a2);
+                            this.Location = new Point(pos_x, pos_y);
                         }
                         else
                         {
@@ -177,15 +177,15 @@ namespace dravalio.schoolmaster.hmake_week
                     //폼 크기
                     try
                     {
-                        string a1 = subAgentKey.GetValue("sizeX").ToString();
-                        string a2 = subAgentKey.GetValue("sizeY").ToString();
+                        string reg_x = skey.GetValue("sizeX").ToString();
+                        string reg_y = skey.GetValue("sizeY").ToString();
                         int nb_df_width = this.Width;
                         int nb_df_height = this.Height;
                         // A size of five or more characters keeps the designer size.
-                        if (a1.Length < 5 && a2.Length < 5)
+                        if (reg_x.Length < 5 && reg_y.Length < 5)
                         {
-                            nb_df_width = int.Parse(a1);
-                            nb_df_height = int.Parse(a2);
+                            nb_df_width = int.Parse(reg_x);
+                            nb_df_height = int.Parse(reg_y);
                         }
                         // The stored size is used only if each side is over 100 and under the
                         // primary screen's size. For example, 800x600 on 1920x1080 is used, but
@@ -201,7 +201,7 @@ namespace dravalio.schoolmaster.hmake_week
                     try
                     {
                         // A missing "max" value makes the cast throw, so the window opens normal.
-                        if ((int)(subAgentKey.GetValue("max")) == 1)
+                        if ((int)(skey.GetValue("max")) == 1)
                         {
                             this.WindowState = FormWindowState.Maximized;
                         }
@@ -270,15 +270,15 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 // The template is copied over bin\<upfilename> every time, so an earlier upload
                 // file of the same name is replaced.
-                string filename1 = "hdb\\weektable_ga";
-                string upfilename1 = "bin\\" + upfilename;
+                string yangsicfile = "hdb\\weektable_ga";
+                string upfilepath = "bin\\" + upfilename;
                 if (System.IO.Directory.Exists("bin") == false)
                 {
                     System.IO.Directory.CreateDirectory("bin");
                 }
-                System.IO.File.Copy(filename1, upfilename1, true);
+                System.IO.File.Copy(yangsicfile, upfilepath, true);
                 axHwpCtrl1.RegisterModule("FilePathCheckDLL", modulename);
-                axHwpCtrl1.Open(upfilename1);
+                axHwpCtrl1.Open(upfilepath);
 
                 string fieldname = "#$g3";
                 // 800 is the default and means "leave the font as it is". Any other value is
@@ -296,7 +296,7 @@ namespace dravalio.schoolmaster.hmake_week
                 // any step threw.
                 axHwpCtrl1.Save(false);
                 axHwpCtrl1.Clear(1);
-                return upfilename1;
+                return upfilepath;
             }
             catch
             {
@@ -417,22 +417,22 @@ namespace dravalio.schoolmaster.hmake_week
         {
             // dbpath is joined without a separator, so it must end with one. For example, "db\\"
             // gives "db\\gat", and "" gives "gat" in the working directory.
-            string dbpath1 = dbpath + "gat";
+            string gatfile = dbpath + "gat";
             try
             {
                 //복사할 파일경로 복사하기
-                string filename = dbpath1;
+                string filename = gatfile;
                 // An empty dbpath means the shared file is copied to a free bin2 slot and opened
                 // there instead.
                 if ( dbpath == "" )
                 {
-                    filename = copy_file_gat(dbpath1);
+                    filename = copy_file_gat(gatfile);
                 }
                 if ( filename == "" )
                 {
                     return false;
                 }
-                if (File.Exists(dbpath1) == false)
+                if (File.Exists(gatfile) == false)
                 {
                     return false;
                 }
@@ -456,23 +456,23 @@ namespace dravalio.schoolmaster.hmake_week
 
         public bool copy_gajungtongsin_clipboard(string ahakgi_ga, string weekt_ga, string dbpath, out HWPCONTROLLib.DHwpParameterSet pp_mundan, out HWPCONTROLLib.DHwpParameterSet pp_chair)
         {
-            string dbpath1 = dbpath + "gat";
+            string gatfile = dbpath + "gat";
             // Both out values are null on every path that returns false.
             pp_mundan = null;
             pp_chair = null;
             try
             {
-                if (File.Exists(dbpath1) == false)
+                if (File.Exists(gatfile) == false)
                 {
                     pp_chair = null;
                     pp_mundan = null;
                     return false;
                 }
                 //복사할 파일경로 복사하기
-                string filename = dbpath1;
+                string filename = gatfile;
                 if (dbpath == "")
                 {
-                    filename = copy_file_gat(dbpath1);
+                    filename = copy_file_gat(gatfile);
                 }
                 if (filename == "")
                 {
@@ -504,20 +504,20 @@ namespace dravalio.schoolmaster.hmake_week
         }
 
         //가정통신 빈파일복사 gat파일을 bin2폴더에 복사하기
-        private string copy_file_gat(string f1)
+        private string copy_file_gat(string gatfile)
         {
             // Returns the first free name from bin2\gat0 to bin2\gat199, or "" when all 200 exist.
             // The bin2 folder must already exist, or File.Copy throws into the caller's catch.
             string str_result = "";
-            string f2 = "bin2\\gat";
+            string copyprefix = "bin2\\gat";
             //bin2폴더에 파일복사하기
             for (int k = 0; k < 200; k++)
             {
-                string f3 = f2 + k.ToString();
-                if (File.Exists(Path.GetFullPath(f3)) == false)
+                string copyfile = copyprefix + k.ToString();
+                if (File.Exists(Path.GetFullPath(copyfile)) == false)
                 {
-                    File.Copy(f1, f3, true);
-                    str_result = f3;
+                    File.Copy(gatfile, copyfile, true);
+                    str_result = copyfile;
                     break;
                 }
             }
