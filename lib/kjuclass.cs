@@ -25,12 +25,12 @@ namespace dravalio.schoolmaster.kjuclass
         private PictureBox pictureBox1 = new PictureBox();
         private Button[] buttons;
 
-        public Form1(int kind, bool b, string message, string btn1, string btn2, string btn3, poptext_aligion align)
+        public Form1(int kind, bool topmost, string message, string btn1, string btn2, string btn3, poptext_aligion align)
         {
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = ShowInTaskbar = false;
             StartPosition = FormStartPosition.Manual;
-            TopMost = b;
+            TopMost = topmost;
             Text = "";
 
             label1.Text = message;

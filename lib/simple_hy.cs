@@ -17,39 +17,39 @@ namespace dravalio.schoolmaster.simple_hy
         /// </summary>
         public List<string>[] get_yunchasiset(string tables, OleDbConnection Connsj)
         {
-            List<string>[] yy = new List<string>[] { new List<string>(), new List<string>(), new List<string>(), new List<string>() };
+            List<string>[] yunchasi = new List<string>[] { new List<string>(), new List<string>(), new List<string>(), new List<string>() };
             foreach (string t in tables.Split(','))
             {
                 if (t == "") continue;
                 OleDbCommand comd = new OleDbCommand("Select sdan, ssub, scs From " + t, Connsj);
                 OleDbDataReader odr = comd.ExecuteReader();
-                string dan = null, nae = null, c1 = "", c2 = "";
+                string dan = null, nae = null, chasi_first = "", chasi_last = "";
                 int n = 0;
                 while (true)
                 {
                     bool rd = odr.Read();
                     if (rd && odr[0].ToString() == dan && odr[1].ToString() == nae)
                     {
-                        c2 = odr[2].ToString();
+                        chasi_last = odr[2].ToString();
                         n++;
                         continue;
                     }
                     if (n > 1)
                     {
-                        yy[0].Add(t);
-                        yy[1].Add(dan);
-                        yy[2].Add(nae);
-                        yy[3].Add(c1 + "~" + c2);
+                        yunchasi[0].Add(t);
+                        yunchasi[1].Add(dan);
+                        yunchasi[2].Add(nae);
+                        yunchasi[3].Add(chasi_first + "~" + chasi_last);
                     }
                     if (!rd) break;
                     dan = odr[0].ToString();
                     nae = odr[1].ToString();
-                    c1 = c2 = odr[2].ToString();
+                    chasi_first = chasi_last = odr[2].ToString();
                     n = 1;
                 }
                 odr.Close();
             }
-            return yy;
+            return yunchasi;
         }
 
         /// <summary>
@@ -60,10 +60,10 @@ namespace dravalio.schoolmaster.simple_hy
             OleDbConnection Connsj = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=.\\sj" + hakgi + ".mdb");
             Connsj.Open();
             // 반별 과목표 이름은 학년 숫자로 시작하므로 [] 로 싸서 읽고, 찾을 때 쓰는 이름에서는 다시 뗀다.
-            List<string>[] yy = get_yunchasiset(tables == "" ? "" : "[" + tables.Replace(",", "],[") + "]", Connsj);
+            List<string>[] yunchasi = get_yunchasiset(tables == "" ? "" : "[" + tables.Replace(",", "],[") + "]", Connsj);
             Connsj.Close();
-            for (int i = 0; i < yy[0].Count; i++) yy[0][i] = yy[0][i].Trim('[', ']');
-            return yy;
+            for (int i = 0; i < yunchasi[0].Count; i++) yunchasi[0][i] = yunchasi[0][i].Trim('[', ']');
+            return yunchasi;
         }
     }
 }

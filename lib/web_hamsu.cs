@@ -79,9 +79,9 @@ namespace dravalio.schoolmaster.web_hamsu
         /// localfile 을 (그 이름 그대로) 압축해서 클라우드의 folder + filename 으로 올린다
         /// </summary>
         /// <param name="s">늘 "0"</param>
-        public bool up_one_file_zip(string folder, string localfile, string s, string filename, string msg1, string msg2)
+        public bool up_one_file_zip(string folder, string localfile, string s, string filename, string msg_doing, string msg_done)
         {
-            Form loading = show_loading(msg1);
+            Form loading = show_loading(msg_doing);
             try
             {
                 MemoryStream ms = new MemoryStream();
@@ -94,7 +94,7 @@ namespace dravalio.schoolmaster.web_hamsu
                 WebClient wc = new WebClient();
                 wc.Proxy = null;
                 wc.UploadData(url + folder + filename, "PUT", ms.ToArray());
-                loading.Controls[0].Text = msg2;
+                loading.Controls[0].Text = msg_done;
                 loading.Refresh();
                 return true;
             }
