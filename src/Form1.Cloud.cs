@@ -77,6 +77,83 @@ namespace dravalio.schoolmaster.hmake_week
 
         }
 
+        /// <summary>
+        /// 지금 문서를 bin\{학년}_{반} 으로 저장해서 클라우드에 h_{학기}_{주}_{학년}_{반} 으로 올린다.
+        /// </summary>
+        private bool upload_weekhwp()
+        {
+            bool isloginpriv = new smhamsu.Class1().loginuserok(true);
+            if (!isloginpriv)
+            {
+                return false;
+            }
+            //----여기부터~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~
+            if (!Directory.Exists("bin"))
+            {
+                Directory.CreateDirectory("bin");
+            }
+            if (ayear == "")
+            {
+                ayear = IniControl.getIni(".\\usd.ini", "login", "ayear");
+            }
+
+            string aban = conv_2_isnum(IniControl.getIni(".\\usd.ini", "login", "aban"));
+
+            string orgfname = "h_" + this.week_hakgi + "_" + this.week_weekt + "_" + ayear + "_" + aban;
+            string fname = "bin\\" + ayear + "_" + aban;
+            string fromwebfolder = "jugan/" + week_hakgi + "/";
+
+            //로컬에 저장
+            this.axHwpCtrl1.SaveAs(fname, "HWP", "lock:FALSE");
+
+            web_hamsu.Form1 fxweb = new web_hamsu.Form1(1);
+            bool rst = fxweb.up_one_file_zip(fromwebfolder, fname, "0", orgfname, "클라우드에 자료를 올리고 있습니다", "성공적으로 자료를 올렸습니다.");
+            if (rst)
+            {
+                show_popup_message("성공적으로 " + this.Week_hakgi + "학기 " + week_weekt +
+                    "주의 우리반-주간학습 내용을 클라우드에 올렸습니다.", kjuclass.Form1.image_selection.image0);
+            }
+            else
+            {
+                show_popup_message("우리반-주간학습 내용을 클라우드에 올리는 데 실패했습니다.", kjuclass.Form1.image_selection.image2);
+            }
+            return rst;
+            //----여기까지~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~
+        }
+
+        /// <summary>
+        /// 클라우드의 이번 주 우리반 주간학습을 내려받아 창에 연다.
+        /// </summary>
+        private void download_weekhwp_open()
+        {
+            string fname = download_weekhwp();
+            if (fname == "")
+            {
+                return;
+            }
+            axHwpCtrl1.RegisterModule("FilePathCheckDLL", modulename);
+            axHwpCtrl1.Open(fname);
+            axHwpCtrl1.Focus();
+        }
+
+        /// <summary>
+        /// 클라우드 파일 이름에 쓸 반 번호. 숫자면 그 수("02" → "2"), 아니면 글자마다 문자 번호를 잇는다("가" → "44032").
+        /// </summary>
+        private string conv_2_isnum(string aban)
+        {
+            int n;
+            if (int.TryParse(aban, out n))
+            {
+                return n.ToString();
+            }
+            string returnstr = "";
+            foreach (char c in aban)
+            {
+                returnstr += ((int)c).ToString();
+            }
+            return returnstr;
+        }
+
         private void button4_Click(object sender, EventArgs e)
         {
             // The menu opens just right of and above the cursor so it does not cover the button
@@ -292,11 +369,10 @@ namespace dravalio.schoolmaster.hmake_week
                 //webdown 에 복사
                 if (fxweb.down_one_file_fromweb(fromwebfolder, @".\webdown\", gajungtong, gajungtong, true, "0"))
                 {
-                    string nowsite = localfn;
-                    pop_gajungtong chil2 = new pop_gajungtong();
-                    chil2.copy_nae(@"webdown\" + nowsite);
-                    pop_gajungtong left = new pop_gajungtong(@"webdown\" + gajungtong, savedsite);
-                    if (left.ShowDialog() != DialogResult.OK)
+                    pop_gajungtong downcopy = new pop_gajungtong();
+                    downcopy.copy_nae(@"webdown\" + localfn);
+                    pop_gajungtong upview = new pop_gajungtong(@"webdown\" + gajungtong, savedsite);
+                    if (upview.ShowDialog() != DialogResult.OK)
                     {
                         return false;
                     }
@@ -307,8 +383,8 @@ namespace dravalio.schoolmaster.hmake_week
                 // With no cloud copy, the clipboard is emptied before the confirmation dialog
                 // opens.
                 Clipboard.Clear();
-                pop_gajungtong left2 = new pop_gajungtong(@"webdown\" + gajungtong, savedsite);
-                if (left2.ShowDialog() != DialogResult.OK)
+                pop_gajungtong upview = new pop_gajungtong(@"webdown\" + gajungtong, savedsite);
+                if (upview.ShowDialog() != DialogResult.OK)
                 {
                     return false;
                 }
@@ -417,12 +493,12 @@ namespace dravalio.schoolmaster.hmake_week
                 editform.kju_Parent_size = this.Size;
                 editform.kju_X_move = -10;
                 editform.kju_button_width = 100;
-                DialogResult rst2 = editform.ShowDialog();
-                if (rst2 == DialogResult.No)
+                DialogResult dlg_rst = editform.ShowDialog();
+                if (dlg_rst == DialogResult.No)
                 {
                     susim = "1";
                 }
-                else if (rst2 == DialogResult.Cancel)
+                else if (dlg_rst == DialogResult.Cancel)
                 {
                     editform.Dispose();
                     return false;
@@ -623,98 +699,6 @@ namespace dravalio.schoolmaster.hmake_week
             //버튼 모양 처리 코드는 여기!
             button_gaup.ForeColor = Color.White;
             //----여기까지~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~
-        }
-
-        private void button3_Click(object sender, EventArgs e)
-        {
-            adjust_height_page();
-            axHwpCtrl1.Focus();
-        }
-
-        /// <summary>
-        /// Each comma-separated number is raised by one, so "2,5" becomes "3,6". An empty string
-        /// returns empty. An empty item such as "2,,5" makes int.Parse throw.
-        /// </summary>
-        private string fix_chasi_p1(string cc)
-        {
-            if (cc == "")
-            {
-                return "";
-            }
-            string returnstr = "";
-            foreach (string c in cc.Split(new char[] { ',' }))
-            {
-                int tempa = int.Parse(c) + 1;
-                returnstr += tempa.ToString() + ",";
-            }
-            return returnstr.TrimEnd(new char[] { ',' });
-        }
-
-        /// <summary>
-        /// Each comma-separated number is lowered by one, so "1,3" becomes "0,2". Values can go to
-        /// zero or below, and empty items throw just as in fix_chasi_p1.
-        /// </summary>
-        private string fix_chasi_m1(string cc)
-        {
-            if (cc == "")
-            {
-                return "";
-            }
-            string returnstr = "";
-            foreach (string c in cc.Split(new char[] { ',' }))
-            {
-                int tempa = int.Parse(c) - 1;
-                returnstr += tempa.ToString() + ",";
-            }
-            return returnstr.TrimEnd(new char[] { ',' });
-        }
-
-        private void button_pic_Click(object sender, EventArgs e)
-        {
-            string lfn = "";
-            // The multi-file name takes priority whenever it is set.
-            if (this.savefilename_many == "")
-            {
-                // Angle brackets become parentheses, and colons and spaces are stripped, so the
-                // document name can be used as a file name. For example "week<3>: plan" becomes
-                // "week(3)plan".
-                lfn = this.savefilenameonly.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
-            }
-            else
-            {
-                lfn = this.savefilename_many.Replace("<", "(").Replace(">", ")").Replace(":", "").Replace(" ", "");
-            }
-
-            db_out_in.Form1 db_out_in = new db_out_in.Form1(1);
-            string savefname = db_out_in.save_file_dialoguebox_fix_64hangul(lfn, "*.png|*.png", "그림파일로 저장하기");
-            // An empty result means the save dialog was cancelled, and then nothing is written.
-            if (savefname != "")
-            {
-                save_gif(savefname);
-            }
-            db_out_in.Dispose();
-            
-            axHwpCtrl1.Focus();
-        }
-
-        private void save_gif(string fname)
-        {
-            // The current document is rendered to an image file through Hwp's PrintToImage action.
-            DHwpAction act_ToImage = (DHwpAction)axHwpCtrl1.CreateAction("PrintToImage");
-            DHwpParameterSet set_ToImage = (DHwpParameterSet)act_ToImage.CreateSet();
-            act_ToImage.GetDefault(set_ToImage);
-            set_ToImage.SetItem("FileName", fname);
-            set_ToImage.SetItem("Format", 3);
-            act_ToImage.Execute(set_ToImage);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }

@@ -6,10 +6,10 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 양식 1 (작업 1): 5주. 월 3.30 (국, 수), 화 3.31 (행의 국, 수), 수 4.1 (국, 빈, 수, 수, 빈), 금 4.3 (수).
+    /// 양식 1: 5주. 월 3.30 (국, 수), 화 3.31 (행의 국, 수), 수 4.1 (국, 빈, 수, 수, 빈), 금 4.3 (수).
     /// 2학기는 ano 100 부터 (월 8.31 과). binn 메모 셋, 준비물은 학기마다 요일마다 한 줄.
     /// </summary>
-    public class Job1Tests
+    public class Layout1Tests
     {
         static void make_week_db()
         {
@@ -106,7 +106,7 @@ namespace Tests
             Assert.Equal(" ", ax.GetFieldText("##2_3hap"));
         }
 
-        // 작업 14: 내려받아 둔 학년공유 가정통신은 그린 주간학습의 빈 #$g3 에만 붙는다 (덮어쓰기가 꺼져 있으면).
+        // 내려받아 둔 학년공유 가정통신은 그린 주간학습의 빈 #$g3 에만 붙는다 (덮어쓰기가 꺼져 있으면).
         [Theory]
         [InlineData("", "학년 공유 알림")]
         [InlineData("우리 반 알림", "우리 반 알림")]
