@@ -15,9 +15,9 @@ namespace dravalio.schoolmaster.hmake_week
 {
     public sealed partial class Form1 : Form
     {
-        private void show_popup_message(string aa, kjuclass.Form1.image_selection icon)
+        private void show_popup_message(string message, kjuclass.Form1.image_selection icon)
         {
-            var frminput = new kjuclass.Form1(1, true, aa, "확 인", "아니오", "취소", kjuclass.Form1.poptext_aligion._학부모확인)
+            var frminput = new kjuclass.Form1(1, true, message, "확 인", "아니오", "취소", kjuclass.Form1.poptext_aligion._학부모확인)
             {
                 kju_margin_x = 20,
                 kju_image_view = true,
@@ -83,35 +83,35 @@ namespace dravalio.schoolmaster.hmake_week
             string filename2 = "gy_" + week_hakgi + "_" + week_weekt; 
  
             dravalio.schoolmaster.web_hamsu.Form1 fm = new dravalio.schoolmaster.web_hamsu.Form1(1);
-            string strx = "00";
+            string exist_flags = "00";
             // One flag character is expected for each path, the class file first and the grade
             // file second.
-            strx = fm.file_exist2_withoutlodingform(path1 + filename1, path2 + filename2);
+            exist_flags = fm.file_exist2_withoutlodingform(path1 + filename1, path2 + filename2);
 
             event_webthred mdelegate =
                 new event_webthred(do_working_threadwork);
             // Runs on the worker thread, so the UI update is marshalled to the form's thread.
-            this.Invoke(mdelegate, new object[] { strx });
+            this.Invoke(mdelegate, new object[] { exist_flags });
         }
-        private void do_working_threadwork(string aaa)
+        private void do_working_threadwork(string exist_flags)
         {
             // Requires at least two characters; a shorter string throws on this UI-thread call,
             // which has no catch.
-            if (aaa[0].ToString() == "1")
+            if (exist_flags[0].ToString() == "1")
             {
                 button_cloudweek.ForeColor = Color.LightPink; 
             }
-            if (aaa[1].ToString() == "1")
+            if (exist_flags[1].ToString() == "1")
             {
                 button_gaup.ForeColor = Color.LightPink; 
                 // Failures in the field read, tooltip or sound are swallowed, leaving only the
                 // pink colour.
                 try
                 {
-                    string abcde = axHwpCtrl1.GetFieldText("#$g3");
+                    string g3_text = axHwpCtrl1.GetFieldText("#$g3");
                     // The tooltip and sound come only while field #$g3 of the open document is
                     // empty.
-                    if (abcde == "")
+                    if (g3_text == "")
                     {
                         // Shown 22 pixels below the button for 3000 ms.
                         this.toolTip1.Show("가정통신 학년공유자료가 있습니다. 클릭해서 내려받기하면 됩니다.",
@@ -160,25 +160,25 @@ namespace dravalio.schoolmaster.hmake_week
                     axHwpCtrl.Run("MoveDocBegin");
                 }
                 //페이지 폭을 구한다. 
-                HWPCONTROLLib.DHwpAction act0 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("PageSetup");
-                HWPCONTROLLib.DHwpParameterSet pset0 = (HWPCONTROLLib.DHwpParameterSet)act0.CreateSet();
-                act0.GetDefault(pset0);
-                HWPCONTROLLib.DHwpParameterSet pset0_sub = (HWPCONTROLLib.DHwpParameterSet)pset0.Item("PageDef");
-                int LeftMargin0 = int.Parse(pset0_sub.Item("LeftMargin").ToString());
-                int RightMargin0 = int.Parse(pset0_sub.Item("RightMargin").ToString());
-                int PaperWidth0 = int.Parse(pset0_sub.Item("PaperWidth").ToString());
+                HWPCONTROLLib.DHwpAction page_setup_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("PageSetup");
+                HWPCONTROLLib.DHwpParameterSet pset = (HWPCONTROLLib.DHwpParameterSet)page_setup_action.CreateSet();
+                page_setup_action.GetDefault(pset);
+                HWPCONTROLLib.DHwpParameterSet page_def = (HWPCONTROLLib.DHwpParameterSet)pset.Item("PageDef");
+                int LeftMargin0 = int.Parse(page_def.Item("LeftMargin").ToString());
+                int RightMargin0 = int.Parse(page_def.Item("RightMargin").ToString());
+                int PaperWidth0 = int.Parse(page_def.Item("PaperWidth").ToString());
                 // In landscape, the paper height is the horizontal extent.
-                if (pset0_sub.Item("Landscape").ToString() == "1")
+                if (page_def.Item("Landscape").ToString() == "1")
                 {
-                    PaperWidth0 = int.Parse(pset0_sub.Item("PaperHeight").ToString());
+                    PaperWidth0 = int.Parse(page_def.Item("PaperHeight").ToString());
                 }
-                int GutterLen0 = int.Parse(pset0_sub.Item("GutterLen").ToString());
+                int GutterLen0 = int.Parse(page_def.Item("GutterLen").ToString());
 
                 // With GutterType 2 the gutter is not taken from the width; get_pageheight_useful
                 // takes it from the height instead.
                 if (GutterLen0 != 0)
                 {
-                    string GutterType0 = pset0_sub.Item("GutterType").ToString();
+                    string GutterType0 = page_def.Item("GutterType").ToString();
                     /* 0:스프레드법 1:맞쪽법 2:스프레드법+맞쪽법  */
                     if (GutterType0 == "2")
                     {
@@ -192,19 +192,19 @@ namespace dravalio.schoolmaster.hmake_week
                 // The table holding field 0_0 sets the ratio, but the loop below scales every CELL
                 // in the document by it.
                 axHwpCtrl.MoveToField("0_0");
-                HWPCONTROLLib.DHwpAction act1 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("TablePropertyDialog");
-                pset0 = (HWPCONTROLLib.DHwpParameterSet)act1.CreateSet();
-                act1.GetDefault(pset0);
-                int tablewidth = int.Parse(pset0.Item("Width").ToString());
-                int OutsideMarginLeft = int.Parse(pset0.Item("OutsideMarginLeft").ToString());
-                int OutsideMarginRight = int.Parse(pset0.Item("OutsideMarginRight").ToString());
+                HWPCONTROLLib.DHwpAction table_property_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("TablePropertyDialog");
+                pset = (HWPCONTROLLib.DHwpParameterSet)table_property_action.CreateSet();
+                table_property_action.GetDefault(pset);
+                int tablewidth = int.Parse(pset.Item("Width").ToString());
+                int OutsideMarginLeft = int.Parse(pset.Item("OutsideMarginLeft").ToString());
+                int OutsideMarginRight = int.Parse(pset.Item("OutsideMarginRight").ToString());
                 // Ratio of the width the table may take to its current width, rounded to five
                 // places. Example: usable width 48000 less outside margins 283 and 283 leaves
                 // 47434, and over a table width of 40000 that gives 1.18585.
-                float hap = (float)Math.Round((double)(pagewidth_useful - OutsideMarginLeft - OutsideMarginRight) / tablewidth, 5);
+                float biyul = (float)Math.Round((double)(pagewidth_useful - OutsideMarginLeft - OutsideMarginRight) / tablewidth, 5);
                 // An exact 1.0 after rounding skips the HML round trip, and the document is only
                 // saved.
-                if (hap == 1.0)
+                if (biyul == 1.0)
                 {
                     if (savefile != "")
                     {
@@ -225,17 +225,17 @@ namespace dravalio.schoolmaster.hmake_week
                 axHwpCtrl.SaveAs(tempfilefull, "HWPML2X", "lock:FALSE");
                 //그리고 그 결과를 xml로 얻어온다. 
                 xdo.Load(tempfilefull);
-                string attrname1 = "Width";
-                string xpath1 = "//CELL[@" + attrname1 + "]";
+                string attrname = "Width";
+                string xpath = "//CELL[@" + attrname + "]";
 
                 // Every CELL with a Width attribute in the whole document is scaled; a cell whose
                 // value does not parse keeps its old width.
-                foreach (XmlNode node in xdo.SelectNodes(xpath1))
+                foreach (XmlNode node in xdo.SelectNodes(xpath))
                 {
                     try
                     {
-                        int b = (int)Math.Round((double)(int.Parse(node.Attributes[attrname1].Value) * hap));
-                        node.Attributes[attrname1].Value = b.ToString();
+                        int new_width = (int)Math.Round((double)(int.Parse(node.Attributes[attrname].Value) * biyul));
+                        node.Attributes[attrname].Value = new_width.ToString();
                     }
                     catch
                     {
@@ -243,9 +243,9 @@ namespace dravalio.schoolmaster.hmake_week
                     }
                 }
                 //그런 다음 저장 하고 다시 그 파일에서 열어와서, tempfilename 으로 저장한다.
-                var sw1 = new StreamWriter(tempfilefull);
-                sw1.Write(xdo.OuterXml);
-                sw1.Close();
+                var sw = new StreamWriter(tempfilefull);
+                sw.Write(xdo.OuterXml);
+                sw.Close();
 
                 // After this Open, the control's document is the temp file, so the result reaches
                 // savefile only through the SaveAs below.
@@ -307,13 +307,13 @@ namespace dravalio.schoolmaster.hmake_week
                 set_treat_char(true, "", axHwpCtrl);
                 
                 //높이 획득    
-                HWPCONTROLLib.DHwpAction act6 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("TablePropertyDialog");
-                HWPCONTROLLib.DHwpParameterSet pset2 = (HWPCONTROLLib.DHwpParameterSet)act6.CreateSet();
-                act6.GetDefault(pset2);
-                int tableheight = int.Parse(pset2.Item("Height").ToString());
-                // Holds the top and bottom outside margins added together, despite the name.
-                int OutsideMarginTop = int.Parse(pset2.Item("OutsideMarginTop").ToString())
-                       + int.Parse(pset2.Item("OutsideMarginBottom").ToString());
+                HWPCONTROLLib.DHwpAction table_property_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("TablePropertyDialog");
+                HWPCONTROLLib.DHwpParameterSet table_property_set = (HWPCONTROLLib.DHwpParameterSet)table_property_action.CreateSet();
+                table_property_action.GetDefault(table_property_set);
+                int tableheight = int.Parse(table_property_set.Item("Height").ToString());
+                // Holds the top and bottom outside margins added together.
+                int OutsideMarginTopBottom = int.Parse(table_property_set.Item("OutsideMarginTop").ToString())
+                       + int.Parse(table_property_set.Item("OutsideMarginBottom").ToString());
 
                 //----페이지 높이에 따라 표 높이 키우기
                 if (perpage)//페이지 단위로 늘어나게 한다
@@ -322,7 +322,7 @@ namespace dravalio.schoolmaster.hmake_week
                     // table fits in it. Example: target 20000 + 1000 against a table of 50000 +
                     // 1000, with a page of 25000, adds two pages to give 70000 + 1000.
                     int now_table_total_height = gheight_hunit + gtop_bottommargin;
-                    int real_table_total_height = tableheight + OutsideMarginTop;
+                    int real_table_total_height = tableheight + OutsideMarginTopBottom;
                     if (now_table_total_height < real_table_total_height)
                     {
                         int page_useful_height = get_pageheight_useful(axHwpCtrl);
@@ -331,7 +331,7 @@ namespace dravalio.schoolmaster.hmake_week
                         {
                             gheight_hunit += page_useful_height;
                             now_table_total_height = gheight_hunit + gtop_bottommargin;
-                            real_table_total_height = tableheight + OutsideMarginTop;
+                            real_table_total_height = tableheight + OutsideMarginTopBottom;
                         } while (now_table_total_height < real_table_total_height);
                     }
                     else if (now_table_total_height > real_table_total_height)
@@ -340,25 +340,25 @@ namespace dravalio.schoolmaster.hmake_week
                         // Shrinks only while the excess is more than one page, so the target stays
                         // at or above the table and at most one page above it. Example: an excess
                         // of 60000 with a page of 25000 removes two pages and leaves 10000.
-                        int hoan = (now_table_total_height - real_table_total_height);
-						if (hoan > page_useful_height) {
+                        int excess = (now_table_total_height - real_table_total_height);
+						if (excess > page_useful_height) {
 							do {
 								gheight_hunit -= page_useful_height;
 								now_table_total_height = gheight_hunit + gtop_bottommargin;
-								real_table_total_height = tableheight + OutsideMarginTop;
-								hoan = now_table_total_height - real_table_total_height;
-							} while(hoan > page_useful_height);
+								real_table_total_height = tableheight + OutsideMarginTopBottom;
+								excess = now_table_total_height - real_table_total_height;
+							} while(excess > page_useful_height);
 						}
                     }
                 }
                 //------------------------------
-                int gTopBottomMargin = gtop_bottommargin - OutsideMarginTop;
+                int gTopBottomMargin = gtop_bottommargin - OutsideMarginTopBottom;
                 int gheight = gheight_hunit + gTopBottomMargin;
                 set_treat_char(false, "", axHwpCtrl);                
                 //원래 표 높이에 비해 얼마 만큼 더하고 뺐는지 조정.
-                float hap = (float)Math.Round((double)gheight / tableheight, 5);
+                float biyul = (float)Math.Round((double)gheight / tableheight, 5);
                 //표높이가 조정할 필요가 없을 경우
-                if (hap == 1.0)
+                if (biyul == 1.0)
                 {
                     if (savefile != "")
                     {
@@ -379,15 +379,15 @@ namespace dravalio.schoolmaster.hmake_week
                 //그리고 그 결과를 xml로 얻어온다. 
                 xdo.Load(tempfilefull);
 
-                string attr1 = "Height";
-                string xpath1 = "//CELL[@" + attr1 + "]";
+                string attrname = "Height";
+                string xpath = "//CELL[@" + attrname + "]";
 
-                foreach (XmlNode node in xdo.SelectNodes(xpath1))
+                foreach (XmlNode node in xdo.SelectNodes(xpath))
                 {
                     try
                     {
-                        int b = (int)Math.Round((double)(int.Parse(node.Attributes[attr1].Value) * hap));
-                        node.Attributes[attr1].Value = b.ToString();
+                        int new_height = (int)Math.Round((double)(int.Parse(node.Attributes[attrname].Value) * biyul));
+                        node.Attributes[attrname].Value = new_height.ToString();
                     }
                     catch
                     {
@@ -396,9 +396,9 @@ namespace dravalio.schoolmaster.hmake_week
                 }
                 //그런 다음 저장 하고 다시 그 파일에서 열어와서, tempfilename 으로 저장한다.
                 xdo.Save(tempfilefull);
-                var sw1 = new StreamWriter(tempfilefull);
-                sw1.Write(xdo.OuterXml);
-                sw1.Close();
+                var sw = new StreamWriter(tempfilefull);
+                sw.Write(xdo.OuterXml);
+                sw.Close();
                 //xml 파일로 조정해야 하는 까닭은 실수가 우려되기 때문이다. 
 
                 axHwpCtrl.Open(tempfilefull);
@@ -407,11 +407,11 @@ namespace dravalio.schoolmaster.hmake_week
 
                 // Per-cell rounding after scaling can leave the table slightly off target, so its
                 // height is measured again and the difference goes to the first row. Example:
-                // target total 71000, remeasured height 69990 and outside margins 1000 give hoan2
+                // target total 71000, remeasured height 69990 and outside margins 1000 give diff_height
                 // 10.
-                int hoan2 = (gheight_hunit + gtop_bottommargin) - new_table_height[0] - OutsideMarginTop;
+                int diff_height = (gheight_hunit + gtop_bottommargin) - new_table_height[0] - OutsideMarginTopBottom;
                 //조금 부정확하다. 
-                if (hoan2 != 0)
+                if (diff_height != 0)
                 {
                     axHwpCtrl.SaveAs(tempfilefull, "HWPML2X", "lock:FALSE");
                     // The control is cleared before the file is rewritten. It is reopened from the
@@ -422,19 +422,19 @@ namespace dravalio.schoolmaster.hmake_week
 
                     // Only row-0 cells with RowSpan 1 get the difference, so the table grows by it
                     // once and cells spanning several rows are left as they are.
-                    xpath1 = @"//CELL[@RowAddr=""0"" and @RowSpan=""1""]";
-                    foreach (XmlNode node in xdo.SelectNodes(xpath1))
+                    xpath = @"//CELL[@RowAddr=""0"" and @RowSpan=""1""]";
+                    foreach (XmlNode node in xdo.SelectNodes(xpath))
                     {
                         // Unlike the scaling loops, a parse failure here has no per-cell catch; it
                         // reaches the outer catch and the method returns "".
-                        int b = int.Parse(node.Attributes["Height"].Value) + hoan2;
-                        node.Attributes["Height"].Value = (b).ToString();
+                        int new_height = int.Parse(node.Attributes["Height"].Value) + diff_height;
+                        node.Attributes["Height"].Value = (new_height).ToString();
                     }
 
                     xdo.Save(tempfilefull);
-                    var sw2 = new StreamWriter(tempfilefull);
-                    sw2.Write(xdo.OuterXml);
-                    sw2.Close();
+                    var sw_fix = new StreamWriter(tempfilefull);
+                    sw_fix.Write(xdo.OuterXml);
+                    sw_fix.Close();
 
                     if (savefile != "")
                     {
@@ -482,17 +482,17 @@ namespace dravalio.schoolmaster.hmake_week
             
             set_treat_char(true, "", axHwpCtrl);
 
-            HWPCONTROLLib.DHwpAction act6 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("TablePropertyDialog");
-            HWPCONTROLLib.DHwpParameterSet pset2 = (HWPCONTROLLib.DHwpParameterSet)act6.CreateSet();
+            HWPCONTROLLib.DHwpAction table_property_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("TablePropertyDialog");
+            HWPCONTROLLib.DHwpParameterSet table_property_set = (HWPCONTROLLib.DHwpParameterSet)table_property_action.CreateSet();
 
-            act6.GetDefault(pset2);
-            int tableheight = int.Parse(pset2.Item("Height").ToString());
-            int OutsideMarginTop = int.Parse(pset2.Item("OutsideMarginTop").ToString())
-                       + int.Parse(pset2.Item("OutsideMarginBottom").ToString());
+            table_property_action.GetDefault(table_property_set);
+            int tableheight = int.Parse(table_property_set.Item("Height").ToString());
+            int OutsideMarginTopBottom = int.Parse(table_property_set.Item("OutsideMarginTop").ToString())
+                       + int.Parse(table_property_set.Item("OutsideMarginBottom").ToString());
 
             set_treat_char(false, "", axHwpCtrl);
 
-            return new int[] { tableheight, OutsideMarginTop };
+            return new int[] { tableheight, OutsideMarginTopBottom };
         }
 
         private string get_copyfilename(string fromfile, string dir)
@@ -505,15 +505,15 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 return dir + "\\" + fromfile;
             }
-            string rr = fromfile;
+            string copyname = fromfile;
             // Appends the counter after the extension, for example ttablefixfile.hml0, and returns
             // "" once 0 to 8999 are all taken.
             for (int i = 0; i < 9000; i++)
             {
-                rr = dir + "\\" + fromfile + i.ToString();
-                if (File.Exists(Path.GetFullPath(rr)) == false)
+                copyname = dir + "\\" + fromfile + i.ToString();
+                if (File.Exists(Path.GetFullPath(copyname)) == false)
                 {
-                    return rr;
+                    return copyname;
                 }
             }
             return "";
@@ -530,15 +530,15 @@ namespace dravalio.schoolmaster.hmake_week
             }
             string fromfile_na = System.IO.Path.GetFileNameWithoutExtension(fromfile);
             string fromfile_ex = System.IO.Path.GetExtension(fromfile);
-            string rr = fromfile;
+            string copyname = fromfile;
             for (int i = 0; i < 9000; i++)
             {
                 // Puts the counter before the extension, for example name0.hml; otherwise the same
                 // as get_copyfilename.
-                rr = dir + "\\" + fromfile_na + i.ToString() + fromfile_ex;
-                if (File.Exists(Path.GetFullPath(rr)) == false)
+                copyname = dir + "\\" + fromfile_na + i.ToString() + fromfile_ex;
+                if (File.Exists(Path.GetFullPath(copyname)) == false)
                 {
-                    return rr;
+                    return copyname;
                 }
             }
             return "";
@@ -583,42 +583,42 @@ namespace dravalio.schoolmaster.hmake_week
         private int get_pageheight_useful(AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
             //페이지에 넣을 높이 판단 .  맞쪽 폭 페이지 상관 없음.(각각의 표는 페이지에 의해 높이가 결정되므로)
-            HWPCONTROLLib.DHwpAction act0 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("PageSetup");
-            HWPCONTROLLib.DHwpParameterSet pset0 = (HWPCONTROLLib.DHwpParameterSet)act0.CreateSet();
-            act0.GetDefault(pset0);
-            HWPCONTROLLib.DHwpParameterSet pset0_sub = (HWPCONTROLLib.DHwpParameterSet)pset0.Item("PageDef");
-            string TopMargin0 = pset0_sub.Item("TopMargin").ToString();
-            string BottomMargin0 = pset0_sub.Item("BottomMargin").ToString();
-            string PaperWidth0 = pset0_sub.Item("PaperWidth").ToString();
-            string PaperHeight0 = pset0_sub.Item("PaperHeight").ToString();
-            string HeaderLen0 = pset0_sub.Item("HeaderLen").ToString();
-            string FooterLen0 = pset0_sub.Item("FooterLen").ToString();
-            string Landscape0 = pset0_sub.Item("Landscape").ToString();
-            string GutterLen0    = pset0_sub.Item("GutterLen").ToString();
-            string GutterType0   = pset0_sub.Item("GutterType").ToString();
+            HWPCONTROLLib.DHwpAction page_setup_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("PageSetup");
+            HWPCONTROLLib.DHwpParameterSet page_setup_set = (HWPCONTROLLib.DHwpParameterSet)page_setup_action.CreateSet();
+            page_setup_action.GetDefault(page_setup_set);
+            HWPCONTROLLib.DHwpParameterSet page_def = (HWPCONTROLLib.DHwpParameterSet)page_setup_set.Item("PageDef");
+            string TopMargin0 = page_def.Item("TopMargin").ToString();
+            string BottomMargin0 = page_def.Item("BottomMargin").ToString();
+            string PaperWidth0 = page_def.Item("PaperWidth").ToString();
+            string PaperHeight0 = page_def.Item("PaperHeight").ToString();
+            string HeaderLen0 = page_def.Item("HeaderLen").ToString();
+            string FooterLen0 = page_def.Item("FooterLen").ToString();
+            string Landscape0 = page_def.Item("Landscape").ToString();
+            string GutterLen0    = page_def.Item("GutterLen").ToString();
+            string GutterType0   = page_def.Item("GutterType").ToString();
             /* 0:스프레드법 1:맞쪽법 2:스프레드법+맞쪽법  */
             
-            int pagewidth_useful = 0;
+            int pageheight_useful = 0;
 
             // Landscape 0 takes PaperHeight as the vertical extent, and any other value takes
-            // PaperWidth; pagewidth_useful holds the usable height despite its name.
+            // PaperWidth.
             if (Landscape0 == "0")
             {
-                pagewidth_useful = int.Parse(PaperHeight0);
+                pageheight_useful = int.Parse(PaperHeight0);
             }
             else
             {
-                pagewidth_useful = int.Parse(PaperWidth0);
+                pageheight_useful = int.Parse(PaperWidth0);
             }
                 // Example: a vertical extent of 84000 less margins of 6000 and 4000 gives 74000.
-                pagewidth_useful = pagewidth_useful - int.Parse(TopMargin0) - int.Parse(BottomMargin0);
+                pageheight_useful = pageheight_useful - int.Parse(TopMargin0) - int.Parse(BottomMargin0);
                 // The gutter counts against the height only for GutterType 2, matching the width
                 // calculation, which leaves it out for that type.
                 if (GutterType0=="2" && GutterLen0 != "0")
                 {
-                    pagewidth_useful -= int.Parse(GutterLen0);
+                    pageheight_useful -= int.Parse(GutterLen0);
                 }
-            return pagewidth_useful;            
+            return pageheight_useful;            
         }
 
         /// <summary>
@@ -807,51 +807,51 @@ namespace dravalio.schoolmaster.hmake_week
             //9 : 강제로 짝수 쪽
             //10 : 강제로 홀수 쪽
 
-            HWPCONTROLLib.DHwpAction act1 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("PageSetup");
+            HWPCONTROLLib.DHwpAction page_setup_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("PageSetup");
 
-            HWPCONTROLLib.DHwpParameterSet pset1 = (HWPCONTROLLib.DHwpParameterSet)act1.CreateSet();
+            HWPCONTROLLib.DHwpParameterSet page_setup_set = (HWPCONTROLLib.DHwpParameterSet)page_setup_action.CreateSet();
 
             //-- 전체 페이지 여백 설정----------
-            act1.GetDefault(pset1);
+            page_setup_action.GetDefault(page_setup_set);
 
-            pset1.SetItem("ApplyTo", apply);
-            HWPCONTROLLib.DHwpParameterSet pset2 = (HWPCONTROLLib.DHwpParameterSet)pset1.CreateItemSet("PageDef", "PageDef");
+            page_setup_set.SetItem("ApplyTo", apply);
+            HWPCONTROLLib.DHwpParameterSet page_def = (HWPCONTROLLib.DHwpParameterSet)page_setup_set.CreateItemSet("PageDef", "PageDef");
 
             // A negative value leaves an item as the document has it; values that are set go
             // through conv_mm_to_hunit.
             if (left_mm >= 0)
             {
-                pset2.SetItem("LeftMargin", conv_mm_to_hunit(left_mm));
+                page_def.SetItem("LeftMargin", conv_mm_to_hunit(left_mm));
             }
             if (right_mm >= 0)
             {
-                pset2.SetItem("RightMargin", conv_mm_to_hunit(right_mm));
+                page_def.SetItem("RightMargin", conv_mm_to_hunit(right_mm));
             }
             if (top_mm >= 0)
             {
-                pset2.SetItem("TopMargin", conv_mm_to_hunit(top_mm));
+                page_def.SetItem("TopMargin", conv_mm_to_hunit(top_mm));
             }
             if (bottom_mm >= 0)
             {
-                pset2.SetItem("BottomMargin", conv_mm_to_hunit(bottom_mm));
+                page_def.SetItem("BottomMargin", conv_mm_to_hunit(bottom_mm));
             }
             if (head_mm >= 0)
             {
-                pset2.SetItem("HeaderLen", conv_mm_to_hunit(head_mm));
+                page_def.SetItem("HeaderLen", conv_mm_to_hunit(head_mm));
             }
             if (tail_mm >= 0)
             {
-                pset2.SetItem("FooterLen", conv_mm_to_hunit(tail_mm));
+                page_def.SetItem("FooterLen", conv_mm_to_hunit(tail_mm));
             }
             if (jabon_mm >= 0)
             {
-                pset2.SetItem("GutterLen", conv_mm_to_hunit(jabon_mm));
+                page_def.SetItem("GutterLen", conv_mm_to_hunit(jabon_mm));
             }
 
             // Only 0 and 1 change the orientation; any other value leaves it.
             if (Landscape == 0 || Landscape == 1)
             {
-                pset2.SetItem("Landscape", Landscape);
+                page_def.SetItem("Landscape", Landscape);
             }
 
             if (PaperWidth_mm >= 0)
@@ -861,29 +861,29 @@ namespace dravalio.schoolmaster.hmake_week
                 // is.
                 if (PaperWidth_mm < 10000)
                 {
-                    pset2.SetItem("PaperWidth", conv_mm_to_hunit(PaperWidth_mm));
+                    page_def.SetItem("PaperWidth", conv_mm_to_hunit(PaperWidth_mm));
                 }
                 else
                 {
-                    pset2.SetItem("PaperWidth", PaperWidth_mm);
+                    page_def.SetItem("PaperWidth", PaperWidth_mm);
                 }
             }
             if (PaperHeight_mm >= 0)
             {
                 if (PaperHeight_mm < 10000)
                 {
-                    pset2.SetItem("PaperHeight", conv_mm_to_hunit(PaperHeight_mm));
+                    page_def.SetItem("PaperHeight", conv_mm_to_hunit(PaperHeight_mm));
                 }
                 else
                 {
-                    pset2.SetItem("PaperHeight", PaperHeight_mm);
+                    page_def.SetItem("PaperHeight", PaperHeight_mm);
                 }
             }
             if (GutterType >= 0)//0:스프레드법 1:맞쪽법 2:스프레드법+맞쪽법
             {
-                pset2.SetItem("GutterType", GutterType);
+                page_def.SetItem("GutterType", GutterType);
             }
-            act1.Execute(pset1);
+            page_setup_action.Execute(page_setup_set);
 
             // Always true; errors from the control are not caught here and reach the caller.
             return true;
@@ -998,65 +998,65 @@ namespace dravalio.schoolmaster.hmake_week
             //9 : 강제로 짝수 쪽
             //10 : 강제로 홀수 쪽
 
-            HWPCONTROLLib.DHwpAction act1 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("PageSetup");
+            HWPCONTROLLib.DHwpAction page_setup_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("PageSetup");
 
-            HWPCONTROLLib.DHwpParameterSet pset1 = (HWPCONTROLLib.DHwpParameterSet)act1.CreateSet();
+            HWPCONTROLLib.DHwpParameterSet page_setup_set = (HWPCONTROLLib.DHwpParameterSet)page_setup_action.CreateSet();
 
             //-- 전체 페이지 여백 설정----------
-            act1.GetDefault(pset1);
+            page_setup_action.GetDefault(page_setup_set);
 
-            pset1.SetItem("ApplyTo", apply);
-            HWPCONTROLLib.DHwpParameterSet pset2 = (HWPCONTROLLib.DHwpParameterSet)pset1.CreateItemSet("PageDef", "PageDef");
+            page_setup_set.SetItem("ApplyTo", apply);
+            HWPCONTROLLib.DHwpParameterSet page_def = (HWPCONTROLLib.DHwpParameterSet)page_setup_set.CreateItemSet("PageDef", "PageDef");
 
             // Values are control units and pass through unconverted; a negative value leaves an
             // item unchanged.
             if (left >= 0)
             {
-                pset2.SetItem("LeftMargin", left);
+                page_def.SetItem("LeftMargin", left);
             }
             if (right >= 0)
             {
-                pset2.SetItem("RightMargin", right);
+                page_def.SetItem("RightMargin", right);
             }
             if (top >= 0)
             {
-                pset2.SetItem("TopMargin", top);
+                page_def.SetItem("TopMargin", top);
             }
             if (bottom >= 0)
             {
-                pset2.SetItem("BottomMargin", bottom);
+                page_def.SetItem("BottomMargin", bottom);
             }
             if (head >= 0)
             {
-                pset2.SetItem("HeaderLen", head);
+                page_def.SetItem("HeaderLen", head);
             }
             if (tail >= 0)
             {
-                pset2.SetItem("FooterLen", tail);
+                page_def.SetItem("FooterLen", tail);
             }
             if (jabon >= 0)
             {
-                pset2.SetItem("GutterLen", jabon);
+                page_def.SetItem("GutterLen", jabon);
             }
 
             if (Landscape == 0 || Landscape == 1)
             {
-                pset2.SetItem("Landscape", Landscape);
+                page_def.SetItem("Landscape", Landscape);
             }
 
             if (PaperWidth >= 0)
             {
-                pset2.SetItem("PaperWidth", PaperWidth);
+                page_def.SetItem("PaperWidth", PaperWidth);
             }
             if (PaperHeight >= 0)
             {
-                pset2.SetItem("PaperHeight", PaperHeight);
+                page_def.SetItem("PaperHeight", PaperHeight);
             }
             if (GutterType >= 0)//0:스프레드법 1:맞쪽법 2:스프레드법+맞쪽법
             {
-                pset2.SetItem("GutterType", GutterType);
+                page_def.SetItem("GutterType", GutterType);
             }
-            act1.Execute(pset1);
+            page_setup_action.Execute(page_setup_set);
 
             return true;
         }
@@ -1108,15 +1108,15 @@ namespace dravalio.schoolmaster.hmake_week
                 // Files are done in turn. An exception or a failed width fit on one stops the rest
                 // and returns false, and the earlier files stay saved. An empty list only clears
                 // the control.
-                foreach (string ittem in tofile)
+                foreach (string hfile in tofile)
                 {
-                    set_page_blank_hunit(ittem, list_pageinfo[0], list_pageinfo[1], list_pageinfo[2], list_pageinfo[3],
+                    set_page_blank_hunit(hfile, list_pageinfo[0], list_pageinfo[1], list_pageinfo[2], list_pageinfo[3],
                         list_pageinfo[4], list_pageinfo[5], list_pageinfo[6], list_pageinfo[7], list_pageinfo[8], list_pageinfo[9], list_pageinfo[10]);
                     
                     if (adj_tablewidth)
                     {
                         //3) 표 전체의 CELL의 너비 속성을 재조정
-                        if (!set_tablewidth_to_pagewidth_allcell_usingxml(false, "", ittem, false))
+                        if (!set_tablewidth_to_pagewidth_allcell_usingxml(false, "", hfile, false))
                         {
                             return false;
                         }
