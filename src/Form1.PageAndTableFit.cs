@@ -27,7 +27,7 @@ namespace dravalio.schoolmaster.hmake_week
                 kju_Parent_size = this.Size,
                 kju_X_move = -10
             };
-            DialogResult dr = frminput.ShowDialog();
+            frminput.ShowDialog();
 
             // A form shown with ShowDialog is not disposed on close, so it is disposed here; its
             // result is not used.
@@ -776,13 +776,8 @@ namespace dravalio.schoolmaster.hmake_week
         public bool set_page_blank(AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl, int left_mm, int right_mm, int top_mm, int bottom_mm,
         int head_mm, int tail_mm)
         {
-            int dummy1 = -1; 
-            int dummy2 = -1;
-            int dummy3 = -1;
-            int dummy4 = -1;
-
             // The -1 values leave the gutter, orientation and paper size as the document has them.
-            return set_page_blank(axHwpCtrl, left_mm, right_mm, top_mm, bottom_mm, head_mm, tail_mm, dummy1, dummy2, dummy3, dummy4,-1);
+            return set_page_blank(axHwpCtrl, left_mm, right_mm, top_mm, bottom_mm, head_mm, tail_mm, -1, -1, -1, -1,-1);
         }
         public bool set_page_blank(AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl, int left_mm, int right_mm, int top_mm, int bottom_mm,
         int head_mm, int tail_mm, int jabon_mm, int Landscape, int PaperWidth_mm, int PaperHeight_mm, int GutterType)
