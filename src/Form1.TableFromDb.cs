@@ -313,11 +313,11 @@ namespace dravalio.schoolmaster.hmake_week
                             {
 
                                 //2014/08/16
-                                string orignamegettemp_ = Path.GetFileName(hwpfile);
-                                string dirtemp_ = "";
-                                if (orignamegettemp_ == hwpfile)
+                                string orig_filename = Path.GetFileName(hwpfile);
+                                string hdb_dir = "";
+                                if (orig_filename == hwpfile)
                                 {
-                                    dirtemp_ = @"hdb\";
+                                    hdb_dir = @"hdb\";
                                 }
 
                                 string worksoutokdir = @"bin2\";
@@ -325,13 +325,13 @@ namespace dravalio.schoolmaster.hmake_week
                                 // from 0 to 199, so earlier copies are never overwritten. A bare
                                 // file name is read from the hdb folder, and a path is used as
                                 // given.
-                                for (int kkj = 0; kkj < 200; kkj++)
+                                for (int copyno = 0; copyno < 200; copyno++)
                                 {
                                     //2014/08/04
-                                    open_filename = worksoutokdir + orignamegettemp_ + kkj.ToString();
+                                    open_filename = worksoutokdir + orig_filename + copyno.ToString();
                                     if (File.Exists(Path.GetFullPath(open_filename)) == false)
                                     {
-                                        File.Copy(dirtemp_ + hwpfile, open_filename, true);
+                                        File.Copy(hdb_dir + hwpfile, open_filename, true);
                                         break;
                                     }
                                     open_filename = "";
@@ -377,34 +377,34 @@ namespace dravalio.schoolmaster.hmake_week
                 //文章置換をする
                 if (st_old != null && st_old.Count > 0)
                 {
-                    HWPCONTROLLib.DHwpAction action1 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
-                    HWPCONTROLLib.DHwpParameterSet set1 = (HWPCONTROLLib.DHwpParameterSet)action1.CreateSet();
+                    HWPCONTROLLib.DHwpAction replace_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
+                    HWPCONTROLLib.DHwpParameterSet replace_set = (HWPCONTROLLib.DHwpParameterSet)replace_action.CreateSet();
                     // st_new must have at least as many items as st_old. The same parameter set is
                     // reused and overwritten for each pair.
-                    for (int i1 = 0; i1 < st_old.Count; i1++)
+                    for (int i = 0; i < st_old.Count; i++)
                     {
-                        set1.SetItem("FindString", st_old[i1]);
-                        set1.SetItem("ReplaceString", st_new[i1]);
-                        set1.SetItem("Direction", 2);
-                        set1.SetItem("IgnoreMessage", 1);
-                        action1.Execute(set1);
+                        replace_set.SetItem("FindString", st_old[i]);
+                        replace_set.SetItem("ReplaceString", st_new[i]);
+                        replace_set.SetItem("Direction", 2);
+                        replace_set.SetItem("IgnoreMessage", 1);
+                        replace_action.Execute(replace_set);
                     }
                 }
                 ///////////////////////////////////////////////////////////////////////
 
-                List<string> on_s = new List<string> ();
+                List<string> setting_fields = new List<string> ();
                 // GetFieldList separates names with character 2. Only names starting with "#$" and
                 // longer than three characters are settings, and each can hold several settings
                 // joined by '&'.
-                string[] s_ = axHwpCtrl.GetFieldList().Split((char)2);
+                string[] fieldnames = axHwpCtrl.GetFieldList().Split((char)2);
                 //2014/07/09
-                foreach (string i1 in s_)
+                foreach (string fname in fieldnames)
                 {
-                    if (i1.Length > 3 && i1.Substring(0, 2) == "#$")
+                    if (fname.Length > 3 && fname.Substring(0, 2) == "#$")
                     {
-                        foreach (var v1 in i1.Split('&'))
+                        foreach (var setting in fname.Split('&'))
                         {
-                            on_s.Add(v1);
+                            setting_fields.Add(setting);
                         }
                     }
                 }
@@ -424,19 +424,19 @@ namespace dravalio.schoolmaster.hmake_week
                 }
 
                 //既存表の行数確認
-                int rowcount = 1;
+                int colcount = 1;
                 axHwpCtrl.MoveToField(@"0_0");
                 // This counts the cells across the first row by stepping right from 0_0 until
-                // GetTableCellAddr(0) returns 0 again, capped at 500 steps. Despite the name,
-                // rowcount is used below as the number of cells per table row.
-                for (int i1 = 0; i1 < 500; i1++)
+                // GetTableCellAddr(0) returns 0 again, capped at 500 steps.
+                // colcount is used below as the number of cells per table row.
+                for (int i = 0; i < 500; i++)
                 {
                     axHwpCtrl.Run("TableRightCell");
                     if (axHwpCtrl.GetTableCellAddr(0) == 0)
                     {
                         break;
                     }
-                    rowcount++;
+                    colcount++;
                 }
                 
                 //ここで、ブックマークの差し込み、存続OKになったお。
@@ -477,16 +477,16 @@ namespace dravalio.schoolmaster.hmake_week
                 //見せたい列を選抜する
                 List<int> want_to_see = new List<int>();
                 string w_tosee = "";
-                List<string> s_kangojibuf = new List<string>();
-                List<string> dbsublst = new List<string>(dbarr[0].Split('も'));
-                foreach (string i1 in on_s)
+                List<string> shown_columns = new List<string>();
+                List<string> header_columns = new List<string>(dbarr[0].Split('も'));
+                foreach (string setting in setting_fields)
                 {
                     // Every entry from the '&' split must be at least three characters long, or
                     // Substring throws and the whole run returns false. The same holds for the
                     // #$5, #$6 and #$7 lookups.
-                    if (i1.Substring(0, 3) == "#$4")
+                    if (setting.Substring(0, 3) == "#$4")
                     {
-                        w_tosee = i1.Substring(3);
+                        w_tosee = setting.Substring(3);
                         break;
                     }
                 }
@@ -495,18 +495,18 @@ namespace dravalio.schoolmaster.hmake_week
                 // -1, and that column is left blank.
                 if (w_tosee == "")    
                 {
-                    s_kangojibuf = dbsublst;
-                    for (int i1 = 0; i1 < dbsublst.Count; i1++)
+                    shown_columns = header_columns;
+                    for (int i = 0; i < header_columns.Count; i++)
                     {
-                        want_to_see.Add(i1);
+                        want_to_see.Add(i);
                     }
                 }
                 else
                 {
-                    s_kangojibuf = new List<string>(w_tosee.Split('^'));
-                    for (int i1 = 0; i1 < s_kangojibuf.Count; i1++)
+                    shown_columns = new List<string>(w_tosee.Split('^'));
+                    for (int i = 0; i < shown_columns.Count; i++)
                     {
-                        int ids = dbsublst.IndexOf(s_kangojibuf[i1]);
+                        int ids = header_columns.IndexOf(shown_columns[i]);
                         want_to_see.Add(ids);
                     }
                 }
@@ -521,10 +521,10 @@ namespace dravalio.schoolmaster.hmake_week
                 // The template must already have a second row. The first iteration only moves down
                 // into it, and later iterations append rows. Each row's first cell is named 0_i,
                 // so N data rows end up named 0_0 to 0_(N-1).
-                for (int i1 = 1; i1 < dbarrcount; i1++)
+                for (int row = 1; row < dbarrcount; row++)
                 {
-                    string fieldname = @"0_" + i1.ToString();
-                    if (i1 == 1)
+                    string fieldname = @"0_" + row.ToString();
+                    if (row == 1)
                     {
                         axHwpCtrl.Run("TableLowerCell");
                     }
@@ -544,17 +544,17 @@ namespace dravalio.schoolmaster.hmake_week
                 // not in the header. Each data line must have at least as many 'も' parts as the
                 // largest index in want_to_see, or the IndexOutOfRange exception makes the method
                 // return false.
-                for (int i1 = 0; i1 < dbarrcount; i1++)
+                for (int row = 0; row < dbarrcount; row++)
                 {
-                    string fieldname = @"0_" + i1.ToString();
-                    string[] dbarrarr = dbarr[i1 + 1].Split('も');
+                    string fieldname = @"0_" + row.ToString();
+                    string[] dbarrarr = dbarr[row + 1].Split('も');
                     axHwpCtrl.MoveToField(fieldname);
                     int w_inn = want_to_see[0];
                     if (w_inn != -1)
                     {
                         // Only the first two rows, which are the template rows, get DeleteLine for
                         // an empty value. Later rows receive the empty text as is.
-                        if (i1 < 2 && dbarrarr[want_to_see[0]] == "")
+                        if (row < 2 && dbarrarr[want_to_see[0]] == "")
                         {
                             axHwpCtrl.MoveToField(fieldname);
                             axHwpCtrl.Run("DeleteLine");
@@ -565,21 +565,21 @@ namespace dravalio.schoolmaster.hmake_week
                         }
                     }
                     //縦
-                    for (int i2 = 1; i2 < rowcount; i2++)
+                    for (int col = 1; col < colcount; col++)
                     {
                         //横...2014/08/10
-                        fieldname = (i2).ToString() + "_" + i1.ToString();
+                        fieldname = (col).ToString() + "_" + row.ToString();
                         axHwpCtrl.Run("TableRightCell");
                         axHwpCtrl.SetCurFieldName(fieldname);
 
                         // Cells to the right of the last selected column are cleared, but only in
                         // the first two rows.
-                        if (i2 < want_to_see_count)
+                        if (col < want_to_see_count)
                         {
-                            w_inn = want_to_see[i2];
+                            w_inn = want_to_see[col];
                             if (w_inn != -1)
                             {
-                                if (i1 < 2 && dbarrarr[w_inn] == "")
+                                if (row < 2 && dbarrarr[w_inn] == "")
                                 {
                                     axHwpCtrl.MoveToField(fieldname);
                                     axHwpCtrl.Run("DeleteLine");
@@ -591,7 +591,7 @@ namespace dravalio.schoolmaster.hmake_week
                             }
                             else
                             {
-                                if (i1 < 2)
+                                if (row < 2)
                                 {
                                     axHwpCtrl.PutFieldText(fieldname, "");
                                     axHwpCtrl.MoveToField(fieldname);
@@ -601,7 +601,7 @@ namespace dravalio.schoolmaster.hmake_week
                         }
                         else
                         {
-                            if (i1 < 2)
+                            if (row < 2)
                             {
                                 axHwpCtrl.PutFieldText(fieldname, "");
                                 axHwpCtrl.MoveToField(fieldname);
@@ -618,7 +618,7 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     axHwpCtrl.MoveToField(@"0_0");
                     axHwpCtrl.Run("DeleteLine");
-                    for (int i1 = 1; i1 < rowcount; i1++)
+                    for (int i = 1; i < colcount; i++)
                     {
                         axHwpCtrl.Run("TableRightCell");
                         axHwpCtrl.Run("DeleteLine");
@@ -652,11 +652,11 @@ namespace dravalio.schoolmaster.hmake_week
                 if (h_col == "" && hap_colume != "-1")
                 {
                     string get_s = "";
-                    foreach (string i1 in on_s)
+                    foreach (string setting in setting_fields)
                     {
-                        if (i1.Substring(0, 3) == "#$6")
+                        if (setting.Substring(0, 3) == "#$6")
                         {
-                            get_s = i1.Substring(3);
+                            get_s = setting.Substring(3);
                             break;
                         }
                     }
@@ -669,12 +669,12 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     string[] work_ary = h_col.Split('^');
                     //見せたい列で調整します
-                    for (int i1 = 0; i1 < work_ary.Length; i1++)
+                    for (int i = 0; i < work_ary.Length; i++)
                     {
                         // Merge names are looked up in the visible column list, so the index
                         // matches the column part of the field names. Names that are not shown are
                         // dropped.
-                        int ids = s_kangojibuf.IndexOf(work_ary[i1]);
+                        int ids = shown_columns.IndexOf(work_ary[i]);
                         if (ids != -1)
                         {
                             merge_target.Add(ids.ToString());
@@ -689,52 +689,52 @@ namespace dravalio.schoolmaster.hmake_week
                     // column 2 gives "2_0レAレ2" and "2_2レBレ3". A single-row run is never recorded.
                     foreach (string colk in merge_target)
                     {
-                        int dkknum = 0;
-                        string m1 = "";
-                        string cellname01 = "";
+                        int run_len = 0;
+                        string run_text = "";
+                        string run_cell = "";
                         //for文の始点を、1にしておくと、もし、i列が空白なら、カウントされずに、
                         //その後に一致が続いても、違うと判断されます。
-                        for (int i_ = 0; i_ < dbarrcount; i_++)
+                        for (int row = 0; row < dbarrcount; row++)
                         {
-                            celladdr = colk + "_" + i_.ToString();
+                            celladdr = colk + "_" + row.ToString();
                             string bufstr = axHwpCtrl.GetFieldText(celladdr).ToString();
-                            if (i_ == 0)
+                            if (row == 0)
                             {
-                                m1 = bufstr;
-                                dkknum = 1;
-                                cellname01 = celladdr;
+                                run_text = bufstr;
+                                run_len = 1;
+                                run_cell = celladdr;
                             }
                             else
                             {
-                                if (m1 == bufstr)
+                                if (run_text == bufstr)
                                 {
-                                    dkknum++;
+                                    run_len++;
                                 }
                                 else
                                 {
-                                    if (dkknum > 1)
+                                    if (run_len > 1)
                                     {
-                                        merge_range.Add(cellname01 + "レ" + m1 + "レ" + dkknum.ToString());
+                                        merge_range.Add(run_cell + "レ" + run_text + "レ" + run_len.ToString());
                                     }
-                                    m1 = bufstr;
-                                    dkknum = 1;
-                                    cellname01 = celladdr;
+                                    run_text = bufstr;
+                                    run_len = 1;
+                                    run_cell = celladdr;
                                 }
 
                             }
                         }
-                        if (dkknum > 1)
+                        if (run_len > 1)
                         {
-                            merge_range.Add(cellname01 + "レ" + m1 + "レ" + dkknum.ToString());
+                            merge_range.Add(run_cell + "レ" + run_text + "レ" + run_len.ToString());
                         }
                     }
 
                     // All runs are collected before any merge, so reading texts by field name is
                     // not affected by cells that are already merged. After the merge the shared
                     // text is written once into the first cell of the run.
-                    for (int i1 = 0; i1 < merge_range.Count; i1++)
+                    for (int i = 0; i < merge_range.Count; i++)
                     {
-                        string[] worklst = merge_range[i1].Split('レ');
+                        string[] worklst = merge_range[i].Split('レ');
                         axHwpCtrl.MoveToField(worklst[0]);
                         axHwpCtrl.Run("TableCellBlockExtendAbs");
                         // The block is extended length - 1 rows down from the run's first cell.
@@ -762,7 +762,7 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     //無ければ、ハム関数用.hwpファイルを参照。
                     string get_s = "";
-                    foreach (string s in on_s)
+                    foreach (string s in setting_fields)
                     {
                         if (s.Substring(0, 3) == "#$7")
                         {
@@ -777,11 +777,11 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     //もしくは、"-1".列しているなら、-1。指定列が無い場合は、何もしない。
                     //"^"で分ける。指定列文字列と、太さの指定文字列。
-                    string[] temp = thline.Split('^');
+                    string[] thline_arr = thline.Split('^');
 
                     //数値を渡す。↓
                     string w_long = "";
-                    int w_int = s_kangojibuf.IndexOf(temp[0]);
+                    int w_int = shown_columns.IndexOf(thline_arr[0]);
                     if (w_int != -1)
                     {
                         w_long = w_int.ToString();
@@ -791,17 +791,17 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         
                         int wid = 5;
-                        if (temp.Length >= 2)
+                        if (thline_arr.Length >= 2)
                         {
-                            wid = int.Parse(temp[1]);
+                            wid = int.Parse(thline_arr[1]);
                         }
                         //!!!2014/09/11...空行の2個処理
                         string lastrow = "";
                         // The last row of the column that still has a field name is found from the
                         // bottom, so the final row keeps its original bottom border.
-                        for (int i3 = dbarrcount - 1; i3 >= 0; i3--)
+                        for (int row = dbarrcount - 1; row >= 0; row--)
                         {
-                            string checkcellname = w_long + "_" + i3.ToString();
+                            string checkcellname = w_long + "_" + row.ToString();
                             if (axHwpCtrl.FieldExist(checkcellname))
                             {
                                 lastrow = checkcellname;
@@ -813,16 +813,16 @@ namespace dravalio.schoolmaster.hmake_week
                         // name, for example after merging.
                         for (int i = 0; i < dbarrcount - 1; i++)
                         {
-                            string wkk = w_long + "_" + i.ToString();
-                            if (axHwpCtrl.FieldExist(wkk) && wkk != lastrow)
+                            string cellname = w_long + "_" + i.ToString();
+                            if (axHwpCtrl.FieldExist(cellname) && cellname != lastrow)
                             {
-                                axHwpCtrl.MoveToField(wkk);
+                                axHwpCtrl.MoveToField(cellname);
                                 axHwpCtrl.Run("TableCellBlockRow");
-                                HWPCONTROLLib.DHwpAction actjk = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("CellBorder");
-                                HWPCONTROLLib.DHwpParameterSet setjk = (HWPCONTROLLib.DHwpParameterSet)actjk.CreateSet();
-                                actjk.GetDefault(setjk);    //既存のに、きえてしまいました。
-                                setjk.SetItem("BorderWidthBottom", wid);
-                                actjk.Execute(setjk);            
+                                HWPCONTROLLib.DHwpAction border_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("CellBorder");
+                                HWPCONTROLLib.DHwpParameterSet border_set = (HWPCONTROLLib.DHwpParameterSet)border_action.CreateSet();
+                                border_action.GetDefault(border_set);    //既存のに、きえてしまいました。
+                                border_set.SetItem("BorderWidthBottom", wid);
+                                border_action.Execute(border_set);            
                             }
                         }
                     }
@@ -832,31 +832,31 @@ namespace dravalio.schoolmaster.hmake_week
                 send_event_progress(1);
                 
                 //-------------セルの中での計算　start---------
-                foreach (string str in on_s)
+                foreach (string setting in setting_fields)
                 {
                     // Formula entries are "#$8" plus a two-digit kind, followed by '^'-separated
                     // cell names. Each cell is cleared first. With an unknown kind the cell is
                     // cleared but gets no formula.
-                    if (str.Length > 5 && str.Substring(0, 3) == "#$8")
+                    if (setting.Length > 5 && setting.Substring(0, 3) == "#$8")
                     {
-                        string z = str.Substring(0, 5);
-                        foreach (string a in str.Substring(5).Split('^'))
+                        string formula_kind = setting.Substring(0, 5);
+                        foreach (string cellname in setting.Substring(5).Split('^'))
                         {
-                            axHwpCtrl.MoveToField(a);
+                            axHwpCtrl.MoveToField(cellname);
                             axHwpCtrl.Run("DeleteLine");
-                            if (z == "#$811")
+                            if (formula_kind == "#$811")
                             {
                                 axHwpCtrl.Run("TableFormulaSumHor");
                             }
-                            else if (z == "#$812")
+                            else if (formula_kind == "#$812")
                             {
                                 axHwpCtrl.Run("TableFormulaSumVer");
                             }             
-                            else if (z == "#$821")
+                            else if (formula_kind == "#$821")
                             {
                                 axHwpCtrl.Run("TableFormulaAvgHor");
                             }
-                            else if (z == "#$822")
+                            else if (formula_kind == "#$822")
                             {
                                 axHwpCtrl.Run("TableFormulaAvgVer");
                             }            
@@ -875,25 +875,25 @@ namespace dravalio.schoolmaster.hmake_week
                     if (adjustcol == "")
                     {
                         string get_s = "";
-                        foreach (string i1 in on_s)
+                        foreach (string setting in setting_fields)
                         {
-                            if (i1.Substring(0, 3) == "#$5")
+                            if (setting.Substring(0, 3) == "#$5")
                             {
-                                get_s = i1.Substring(3);
+                                get_s = setting.Substring(3);
                                 break;
                             }
                         }
                         adjustcol = get_s;
                         if (adjustcol == "")
                         {
-                            for (int i1 = 0; i1 < rowcount; i1++)
+                            for (int col = 0; col < colcount; col++)
                             {
                                 // When no column is given, the first column that is not merged is
                                 // used, so each row is resized through a cell that spans exactly
                                 // one row.
-                                if (!merge_target.Contains(i1.ToString()))
+                                if (!merge_target.Contains(col.ToString()))
                                 {
-                                    adjustcol = i1.ToString();
+                                    adjustcol = col.ToString();
                                     break;
                                 }
                             }
@@ -1012,10 +1012,10 @@ namespace dravalio.schoolmaster.hmake_week
 
                 // Passes skipped by an early jump are reported here in one step, so the progress
                 // total still comes to downnum.
-                int w28_37 = downnum - adjustednum;
-                if (w28_37 > 0)
+                int skipped_passes = downnum - adjustednum;
+                if (skipped_passes > 0)
                 {   //2014/09/05...if文条件を調整
-                    add_adjh_num_progress(w28_37, 1);
+                    add_adjh_num_progress(skipped_passes, 1);
                 }
                 axHwpCtrl.MovePos();
                 
@@ -1027,17 +1027,17 @@ namespace dravalio.schoolmaster.hmake_week
                 //文章置換　2つめ 
                 if (st_old2 != null && st_old2.Count > 0)
                 {
-                    HWPCONTROLLib.DHwpAction action2 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
-                    HWPCONTROLLib.DHwpParameterSet set2 = (HWPCONTROLLib.DHwpParameterSet)action2.CreateSet();
+                    HWPCONTROLLib.DHwpAction replace_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
+                    HWPCONTROLLib.DHwpParameterSet replace_set = (HWPCONTROLLib.DHwpParameterSet)replace_action.CreateSet();
                     // st_new2 must have at least as many items as st_old2. This runs after
                     // filling, so it also changes the inserted data.
-                    for (int i1 = 0; i1 < st_old2.Count; i1++)
+                    for (int i = 0; i < st_old2.Count; i++)
                     {
-                        set2.SetItem("FindString", st_old2[i1]);
-                        set2.SetItem("ReplaceString", st_new2[i1]);
-                        set2.SetItem("Direction", 2);
-                        set2.SetItem("IgnoreMessage", 1);
-                        action2.Execute(set2);
+                        replace_set.SetItem("FindString", st_old2[i]);
+                        replace_set.SetItem("ReplaceString", st_new2[i]);
+                        replace_set.SetItem("Direction", 2);
+                        replace_set.SetItem("IgnoreMessage", 1);
+                        replace_action.Execute(replace_set);
                     }
                 }
 
@@ -1046,18 +1046,18 @@ namespace dravalio.schoolmaster.hmake_week
                 
                 //ここから、整形
                 //IDセルのフィールド名を消します
-                for (int i1 = 1; i1 < dbarrcount; i1++)
+                for (int row = 1; row < dbarrcount; row++)
                 {
-                    axHwpCtrl.RenameField(@"0_" + i1.ToString(), "");
+                    axHwpCtrl.RenameField(@"0_" + row.ToString(), "");
                 }
 
                 if (dellfield != null)
                 {
                     // Extra field names are cleared the same way, so they do not remain in the
                     // saved document.
-                    foreach (var v1 in dellfield)
+                    foreach (var fname in dellfield)
                     {
-                        axHwpCtrl.RenameField(v1, "");
+                        axHwpCtrl.RenameField(fname, "");
                     }
                 }
 
