@@ -23,10 +23,10 @@ namespace dravalio.schoolmaster.hmake_week
                 // control, leaving the document in axHwpCtrl as it is. The form is disposed as
                 // soon as the list is read, or the read fails.
                 Form1 ff = new Form1();
-                System.Collections.Generic.List<string> ffs;
+                System.Collections.Generic.List<string> setting_fields;
                 try
                 {
-                    ffs = ff.get_fieldlist(hwpfile);
+                    setting_fields = ff.get_fieldlist(hwpfile);
                 }
                 finally
                 {
@@ -41,10 +41,10 @@ namespace dravalio.schoolmaster.hmake_week
                     return false;
                 }
                 paste_clipboard_top("", axHwpCtrl); //데이터 넣고
-                int hnumber = 1;
+                int colcount = 1;
                 // Counts the cells in the row of field "0_0". TableRightCell is run until
                 // GetTableCellAddr(0) reads 0 again, and 500 is the upper bound. With four cells
-                // in the row, three moves succeed and hnumber ends at 4.
+                // in the row, three moves succeed and colcount ends at 4.
                 axHwpCtrl.MoveToField("0_0");
                 for (int i = 0; i < 500; i++)
                 {
@@ -53,9 +53,9 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         break;
                     }
-                    hnumber++;
+                    colcount++;
                 }
-                int hnumber2 = 1;
+                int rowcount = 1;
                 string oldcurfield = "";
                 axHwpCtrl.MoveToField("0_0");
                 // Counts rows downward from "0_0". It stops at a cell with no field name, at a
@@ -74,32 +74,32 @@ namespace dravalio.schoolmaster.hmake_week
                         break;
                     }
                     oldcurfield = curfield;
-                    hnumber2++;
+                    rowcount++;
                 }
-                string aa = "";
-                if (aa == "")
+                string adjustcol = "";
+                if (adjustcol == "")
                 {
-                    string aa2 = "";
+                    string get_s = "";
                     // An entry "#$5<x>" names the column to stretch, and everything after the
                     // prefix is kept. For example, "#$53" gives "3".
-                    foreach (string dfs in ffs)
+                    foreach (string setting in setting_fields)
                     {
-                        if (dfs.Substring(0, 3) == "#$5")
+                        if (setting.Substring(0, 3) == "#$5")
                         {
-                            aa2 = dfs.Substring(3);
+                            get_s = setting.Substring(3);
                             break;
                         }
                     }
-                    aa = aa2;
-                    if (aa == "")
+                    adjustcol = get_s;
+                    if (adjustcol == "")
                     {
                         // With no "#$5" entry, the last column of the "0_0" row is used. Four
                         // cells give column "3".
-                        aa = (hnumber - 1).ToString();
+                        adjustcol = (colcount - 1).ToString();
                     }
                 }
                 int maxattemp = 30;
-                if (aa != "")
+                if (adjustcol != "")
                 {
                     // The page count taken here is the baseline. Fields are named
                     // "<column>_<row>", and each cell of the chosen column is grown with
@@ -112,16 +112,16 @@ namespace dravalio.schoolmaster.hmake_week
                     bool resized = false;
                     for (int jk = 0; jk < maxattemp && !resized; jk++)
                     {
-                        for (int i = 0; i < hnumber2 && !resized; i++)
+                        for (int i = 0; i < rowcount && !resized; i++)
                         {
-                            string fieldname2 = aa + "_" + i.ToString();
-                            oldfs.Add(fieldname2);
-                            axHwpCtrl.MoveToField(fieldname2);
+                            string fieldname = adjustcol + "_" + i.ToString();
+                            oldfs.Add(fieldname);
+                            axHwpCtrl.MoveToField(fieldname);
                             axHwpCtrl.Run("TableCellBlockExtendAbs");
                             axHwpCtrl.Run("TableResizeDown");
                             if (axHwpCtrl.PageCount != pcount)
                             {
-                                int ddsd = 0;
+                                int OKcount = 0;
                                 for (int i2 = oldfs.Count - 1; i2 >= 0; i2--)
                                 {
                                     axHwpCtrl.MoveToField(oldfs[i2]);
@@ -129,8 +129,8 @@ namespace dravalio.schoolmaster.hmake_week
                                     axHwpCtrl.Run("TableResizeUp");
                                     if (axHwpCtrl.PageCount == pcount)
                                     {
-                                        ddsd++;
-                                        if (ddsd >= 0)
+                                        OKcount++;
+                                        if (OKcount >= 0)
                                         {
                                             resized = true;
                                             break;
@@ -167,22 +167,22 @@ namespace dravalio.schoolmaster.hmake_week
             // Every Open in this class is preceded by this registration with modulename.
             axHwpCtrl1.RegisterModule("FilePathCheckDLL", modulename);
             axHwpCtrl1.Open(hfile);
-            System.Collections.Generic.List<string> kk = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> setting_fields = new System.Collections.Generic.List<string>();
             string ttt = axHwpCtrl1.GetFieldList();
-            foreach (string aa in ttt.Split('\x02'))
+            foreach (string fname in ttt.Split('\x02'))
             {
-                if (aa.Length > 3)
+                if (fname.Length > 3)
                 {
-                    if (aa.Substring(0, 2) == "#$")
+                    if (fname.Substring(0, 2) == "#$")
                     {
-                        foreach (string aa2 in aa.Split('&'))
+                        foreach (string setting in fname.Split('&'))
                         {
-                            kk.Add(aa2);
+                            setting_fields.Add(setting);
                         }
                     }
                 }
             }
-            return kk;
+            return setting_fields;
         }
         public string open_hfilecopy(string hwpfile)
         {
@@ -197,26 +197,26 @@ namespace dravalio.schoolmaster.hmake_week
             try
             {
                 string fname = System.IO.Path.GetFileName(hwpfile);
-                string ttt = "";
+                string copyfile = "";
                 // Takes the first free suffix from 0 to 199. For "a.hwp" that is "bin2\a.hwp0",
                 // then "bin2\a.hwp1" on the next call.
                 for (int i = 0; i < 200; i++)
                 {
-                    ttt = "bin2\\" + fname + i.ToString();
-                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(ttt)))
+                    copyfile = "bin2\\" + fname + i.ToString();
+                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(copyfile)))
                     {
-                        System.IO.File.Copy("hdb\\" + fname, ttt, true);
+                        System.IO.File.Copy("hdb\\" + fname, copyfile, true);
                         break;
                     }
-                    ttt = "";
+                    copyfile = "";
                 }
-                if (ttt == "")
+                if (copyfile == "")
                 {
                     return "";
                 }
                 axHwpCtrl.RegisterModule("FilePathCheckDLL", modulename);
-                axHwpCtrl.Open(ttt);
-                return ttt;
+                axHwpCtrl.Open(copyfile);
+                return copyfile;
             }
             catch
             {
@@ -252,24 +252,24 @@ namespace dravalio.schoolmaster.hmake_week
             try
             {
                 string fname = System.IO.Path.GetFileName(hwpfile);
-                string ttt = "";
+                string copyfile = "";
                 for (int i = 0; i < 200; i++)
                 {
-                    ttt = todir + "\\" + fname + i.ToString();
-                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(ttt)))
+                    copyfile = todir + "\\" + fname + i.ToString();
+                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(copyfile)))
                     {
-                        System.IO.File.Copy(hwpfile, ttt, true);
+                        System.IO.File.Copy(hwpfile, copyfile, true);
                         break;
                     }
-                    ttt = "";
+                    copyfile = "";
                 }
-                if (ttt == "")
+                if (copyfile == "")
                 {
                     return "";
                 }
                 axHwpCtrl.RegisterModule("FilePathCheckDLL", modulename);
-                axHwpCtrl.Open(ttt);
-                return ttt;
+                axHwpCtrl.Open(copyfile);
+                return copyfile;
             }
             catch
             {
@@ -410,16 +410,16 @@ namespace dravalio.schoolmaster.hmake_week
         /// </summary>
         public bool replaceall_string(System.Collections.Generic.List<string> st_old, System.Collections.Generic.List<string> st_new, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
-            HWPCONTROLLib.DHwpAction KK2 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
-            HWPCONTROLLib.DHwpParameterSet PPC = (HWPCONTROLLib.DHwpParameterSet)KK2.CreateSet();
+            HWPCONTROLLib.DHwpAction replace_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
+            HWPCONTROLLib.DHwpParameterSet replace_set = (HWPCONTROLLib.DHwpParameterSet)replace_action.CreateSet();
             for (int i = 0; i < st_old.Count; i++)
             {
                 // One parameter set is reused, so all four items are set again on every pass.
-                PPC.SetItem("FindString", st_old[i]);
-                PPC.SetItem("ReplaceString", st_new[i]);
-                PPC.SetItem("Direction", 2);
-                PPC.SetItem("IgnoreMessage", 1);
-                KK2.Execute(PPC);
+                replace_set.SetItem("FindString", st_old[i]);
+                replace_set.SetItem("ReplaceString", st_new[i]);
+                replace_set.SetItem("Direction", 2);
+                replace_set.SetItem("IgnoreMessage", 1);
+                replace_action.Execute(replace_set);
             }
 
             return true;
@@ -477,19 +477,19 @@ namespace dravalio.schoolmaster.hmake_week
         /// Left-pads with zeros to four characters. "7" becomes "0007" and "" becomes "0000". Four
         /// or more characters pass unchanged, so "12345" stays "12345".
         /// </summary>
-        private string conv_4num(string aa)
+        private string conv_4num(string num)
         {
-            int i = aa.Length;
-            if (aa == "")
+            int len = num.Length;
+            if (num == "")
                 return "0000";
-            else if (i == 1)
-                return "000" + aa;
-            else if (i == 2)
-                return "00" + aa;
-            else if (i == 3)
-                return "0" + aa;
+            else if (len == 1)
+                return "000" + num;
+            else if (len == 2)
+                return "00" + num;
+            else if (len == 3)
+                return "0" + num;
             else
-                return aa;
+                return num;
         }
         /// <summary>
         /// Deletes header rows tagged by the fields "##0" and "##1", according to jj. "1" deletes
@@ -504,18 +504,18 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     return false;
                 }
-                string borter_top = "1";
+                string bordertype_top = "1";
                 string borderwidth = "1";
                 axHwpCtrl.MoveToField("0_0");
                 axHwpCtrl.MovePos(102, "", "");
-                HWPCONTROLLib.DHwpAction kk = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("CellBorder");
-                HWPCONTROLLib.DHwpParameterSet bb = (HWPCONTROLLib.DHwpParameterSet)kk.CreateSet();
-                kk.GetDefault(bb);
+                HWPCONTROLLib.DHwpAction border_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("CellBorder");
+                HWPCONTROLLib.DHwpParameterSet border_set = (HWPCONTROLLib.DHwpParameterSet)border_action.CreateSet();
+                border_action.GetDefault(border_set);
                 // The top border type and width are saved from the defaults at the "0_0" row
                 // before any row is deleted.
-                borter_top = bb.Item("BorderTypeTop").ToString();
-                borderwidth = bb.Item("BorderWidthTop").ToString();
-                kk.Execute(bb);
+                bordertype_top = border_set.Item("BorderTypeTop").ToString();
+                borderwidth = border_set.Item("BorderWidthTop").ToString();
+                border_action.Execute(border_set);
                 if (jj == "1")
                 {
                     if (axHwpCtrl.FieldExist("##0"))
@@ -562,11 +562,11 @@ namespace dravalio.schoolmaster.hmake_week
                 axHwpCtrl.MoveToField("0_0");
                 axHwpCtrl.MovePos(102, "", "");
                 axHwpCtrl.Run("TableCellBlockRow");
-                bb.SetItem("BorderTypeTop", int.Parse(borter_top));
-                bb.SetItem("BorderWidthTop", int.Parse(borderwidth));
-                bb.SetItem("BorderWidthLeft", int.Parse(borderwidth));
-                bb.SetItem("BorderWidthRight", int.Parse(borderwidth));
-                kk.Execute(bb);
+                border_set.SetItem("BorderTypeTop", int.Parse(bordertype_top));
+                border_set.SetItem("BorderWidthTop", int.Parse(borderwidth));
+                border_set.SetItem("BorderWidthLeft", int.Parse(borderwidth));
+                border_set.SetItem("BorderWidthRight", int.Parse(borderwidth));
+                border_action.Execute(border_set);
                 return true;
             }
             catch
@@ -579,13 +579,13 @@ namespace dravalio.schoolmaster.hmake_week
         /// </summary>
         private void set_bookmark(string bname, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
-            HWPCONTROLLib.DHwpAction Tga = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("Bookmark");
+            HWPCONTROLLib.DHwpAction bookmark_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("Bookmark");
 
-            HWPCONTROLLib.DHwpParameterSet HTP = (HWPCONTROLLib.DHwpParameterSet)Tga.CreateSet();
-            HTP.SetItem("Type", 0);
-            HTP.SetItem("Name", bname);
-            HTP.SetItem("Command", 0);
-            Tga.Execute(HTP);
+            HWPCONTROLLib.DHwpParameterSet bookmark_set = (HWPCONTROLLib.DHwpParameterSet)bookmark_action.CreateSet();
+            bookmark_set.SetItem("Type", 0);
+            bookmark_set.SetItem("Name", bname);
+            bookmark_set.SetItem("Command", 0);
+            bookmark_action.Execute(bookmark_set);
         }
         private void replace_string(System.Collections.Generic.List<string> olds, System.Collections.Generic.List<string> news)
         {
@@ -602,15 +602,15 @@ namespace dravalio.schoolmaster.hmake_week
             if (olds.Count == 0) return;
             if (news.Count == 0) return;
             if (olds.Count != news.Count) return;
-            HWPCONTROLLib.DHwpAction KK2 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
-            HWPCONTROLLib.DHwpParameterSet PPC = (HWPCONTROLLib.DHwpParameterSet)KK2.CreateSet();
+            HWPCONTROLLib.DHwpAction replace_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
+            HWPCONTROLLib.DHwpParameterSet replace_set = (HWPCONTROLLib.DHwpParameterSet)replace_action.CreateSet();
             for (int i = 0; i < olds.Count; i++)
             {
-                PPC.SetItem("FindString", olds[i]);
-                PPC.SetItem("ReplaceString", news[i]);
-                PPC.SetItem("Direction", 2);
-                PPC.SetItem("IgnoreMessage", 1);
-                KK2.Execute(PPC);
+                replace_set.SetItem("FindString", olds[i]);
+                replace_set.SetItem("ReplaceString", news[i]);
+                replace_set.SetItem("Direction", 2);
+                replace_set.SetItem("IgnoreMessage", 1);
+                replace_action.Execute(replace_set);
             }
         }
 
@@ -685,21 +685,21 @@ namespace dravalio.schoolmaster.hmake_week
                         if (!breakpage)
                         {
                             axHwpCtrl.MovePos(3, "", "");
-                            string fist_cur_pos = "";
+                            string first_cur_pos = "";
                             HWPCONTROLLib.DHwpParameterSet p = (HWPCONTROLLib.DHwpParameterSet)axHwpCtrl.GetPosBySet();
-                            fist_cur_pos = (p.Item("List")) + "-" + (p.Item("Para")) + "-" + (p.Item("Pos"));
+                            first_cur_pos = (p.Item("List")) + "-" + (p.Item("Para")) + "-" + (p.Item("Pos"));
                             axHwpCtrl.MovePos(22, "", "");
                             p = (HWPCONTROLLib.DHwpParameterSet)axHwpCtrl.GetPosBySet();
                             string end_cur_pos = (p.Item("List")) + "-" + (p.Item("Para")) + "-" + (p.Item("Pos"));
 
-                            if (fist_cur_pos != end_cur_pos)
+                            if (first_cur_pos != end_cur_pos)
                             {
                                 axHwpCtrl.MovePos(3, "", "");
-                                HWPCONTROLLib.DHwpAction kkk = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("InsertText");
-                                p = (HWPCONTROLLib.DHwpParameterSet)kkk.CreateSet();
-                                kkk.GetDefault(p);
+                                HWPCONTROLLib.DHwpAction insert_text_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("InsertText");
+                                p = (HWPCONTROLLib.DHwpParameterSet)insert_text_action.CreateSet();
+                                insert_text_action.GetDefault(p);
                                 p.SetItem("Text", "\r\n");
-                                kkk.Execute(p);
+                                insert_text_action.Execute(p);
                             }
                         }
                         insert_hfile(hfile[i], true, axHwpCtrl);
@@ -747,17 +747,17 @@ namespace dravalio.schoolmaster.hmake_week
         /// </summary>
         private void insert_hfile(string fname, bool yangsic, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
-            int iai = 0;
+            int keep = 0;
             if (yangsic)
-                iai = 1;
-            HWPCONTROLLib.DHwpAction k = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("InsertFile");
-            HWPCONTROLLib.DHwpParameterSet p = (HWPCONTROLLib.DHwpParameterSet)k.CreateSet();
-            k.GetDefault(p);
+                keep = 1;
+            HWPCONTROLLib.DHwpAction insert_file_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("InsertFile");
+            HWPCONTROLLib.DHwpParameterSet p = (HWPCONTROLLib.DHwpParameterSet)insert_file_action.CreateSet();
+            insert_file_action.GetDefault(p);
             p.SetItem("FileName", fname);
-            p.SetItem("KeepSection", iai);
-            p.SetItem("KeepCharshape", iai);
-            p.SetItem("KeepParashape", iai);
-            k.Execute(p);
+            p.SetItem("KeepSection", keep);
+            p.SetItem("KeepCharshape", keep);
+            p.SetItem("KeepParashape", keep);
+            insert_file_action.Execute(p);
         }
         public bool set_font_gongtong(string filename, string fontj, string heightj, int color1, int color2, string aligionj)
         {
@@ -815,27 +815,27 @@ namespace dravalio.schoolmaster.hmake_week
                         {
                             continue;
                         }
-                        DHwpParameterSet item = (DHwpParameterSet)axHwpCtrl.CharShape;
+                        DHwpParameterSet char_shape = (DHwpParameterSet)axHwpCtrl.CharShape;
                         if (fontj != "")
                         {
                             foreach (string fc in new string[] { "Hangul", "Latin", "Hanja", "Japanese", "Other", "Symbol", "User" })
                             {
-                                item.SetItem("FaceName" + fc, fontj);
+                                char_shape.SetItem("FaceName" + fc, fontj);
                             }
                         }
                         if (heightj != "")
                         {
-                            item.SetItem("Height", int.Parse(heightj));
+                            char_shape.SetItem("Height", int.Parse(heightj));
                         }
                         if (color1 >= 0)
                         {
-                            item.SetItem("TextColor", color1);
+                            char_shape.SetItem("TextColor", color1);
                         }
                         if (color2 >= 0)
                         {
-                            item.SetItem("ShadeColor", color2);
+                            char_shape.SetItem("ShadeColor", color2);
                         }
-                        axHwpCtrl.CharShape = item;
+                        axHwpCtrl.CharShape = char_shape;
 
                         // 1 앞쪽, 2 가운데, 3 뒷쪽, 그 밖은 양쪽정렬
                         if (aligionj == "1")
