@@ -168,8 +168,7 @@ namespace dravalio.schoolmaster.hmake_week
             axHwpCtrl1.RegisterModule("FilePathCheckDLL", modulename);
             axHwpCtrl1.Open(hfile);
             System.Collections.Generic.List<string> setting_fields = new System.Collections.Generic.List<string>();
-            string ttt = axHwpCtrl1.GetFieldList();
-            foreach (string fname in ttt.Split('\x02'))
+            foreach (string fname in axHwpCtrl1.GetFieldList().Split('\x02'))
             {
                 if (fname.Length > 3)
                 {
