@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using AxHWPCONTROLLib;
+using HWPCONTROLLib;
 
 namespace dravalio.schoolmaster.hmake_week
 {
@@ -21,10 +23,10 @@ namespace dravalio.schoolmaster.hmake_week
                 // control, leaving the document in axHwpCtrl as it is. The form is disposed as
                 // soon as the list is read, or the read fails.
                 Form1 ff = new Form1();
-                System.Collections.Generic.List<string> ffs;
+                System.Collections.Generic.List<string> setting_fields;
                 try
                 {
-                    ffs = ff.get_fieldlist(hwpfile);
+                    setting_fields = ff.get_fieldlist(hwpfile);
                 }
                 finally
                 {
@@ -39,10 +41,10 @@ namespace dravalio.schoolmaster.hmake_week
                     return false;
                 }
                 paste_clipboard_top("", axHwpCtrl); //데이터 넣고
-                int hnumber = 1;
+                int colcount = 1;
                 // Counts the cells in the row of field "0_0". TableRightCell is run until
                 // GetTableCellAddr(0) reads 0 again, and 500 is the upper bound. With four cells
-                // in the row, three moves succeed and hnumber ends at 4.
+                // in the row, three moves succeed and colcount ends at 4.
                 axHwpCtrl.MoveToField("0_0");
                 for (int i = 0; i < 500; i++)
                 {
@@ -51,9 +53,9 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         break;
                     }
-                    hnumber++;
+                    colcount++;
                 }
-                int hnumber2 = 1;
+                int rowcount = 1;
                 string oldcurfield = "";
                 axHwpCtrl.MoveToField("0_0");
                 // Counts rows downward from "0_0". It stops at a cell with no field name, at a
@@ -72,32 +74,32 @@ namespace dravalio.schoolmaster.hmake_week
                         break;
                     }
                     oldcurfield = curfield;
-                    hnumber2++;
+                    rowcount++;
                 }
-                string aa = "";
-                if (aa == "")
+                string adjustcol = "";
+                if (adjustcol == "")
                 {
-                    string aa2 = "";
+                    string get_s = "";
                     // An entry "#$5<x>" names the column to stretch, and everything after the
                     // prefix is kept. For example, "#$53" gives "3".
-                    foreach (string dfs in ffs)
+                    foreach (string setting in setting_fields)
                     {
-                        if (dfs.Substring(0, 3) == "#$5")
+                        if (setting.Substring(0, 3) == "#$5")
                         {
-                            aa2 = dfs.Substring(3);
+                            get_s = setting.Substring(3);
                             break;
                         }
                     }
-                    aa = aa2;
-                    if (aa == "")
+                    adjustcol = get_s;
+                    if (adjustcol == "")
                     {
                         // With no "#$5" entry, the last column of the "0_0" row is used. Four
                         // cells give column "3".
-                        aa = (hnumber - 1).ToString();
+                        adjustcol = (colcount - 1).ToString();
                     }
                 }
                 int maxattemp = 30;
-                if (aa != "")
+                if (adjustcol != "")
                 {
                     // The page count taken here is the baseline. Fields are named
                     // "<column>_<row>", and each cell of the chosen column is grown with
@@ -110,16 +112,16 @@ namespace dravalio.schoolmaster.hmake_week
                     bool resized = false;
                     for (int jk = 0; jk < maxattemp && !resized; jk++)
                     {
-                        for (int i = 0; i < hnumber2 && !resized; i++)
+                        for (int i = 0; i < rowcount && !resized; i++)
                         {
-                            string fieldname2 = aa + "_" + i.ToString();
-                            oldfs.Add(fieldname2);
-                            axHwpCtrl.MoveToField(fieldname2);
+                            string fieldname = adjustcol + "_" + i.ToString();
+                            oldfs.Add(fieldname);
+                            axHwpCtrl.MoveToField(fieldname);
                             axHwpCtrl.Run("TableCellBlockExtendAbs");
                             axHwpCtrl.Run("TableResizeDown");
                             if (axHwpCtrl.PageCount != pcount)
                             {
-                                int ddsd = 0;
+                                int OKcount = 0;
                                 for (int i2 = oldfs.Count - 1; i2 >= 0; i2--)
                                 {
                                     axHwpCtrl.MoveToField(oldfs[i2]);
@@ -127,8 +129,8 @@ namespace dravalio.schoolmaster.hmake_week
                                     axHwpCtrl.Run("TableResizeUp");
                                     if (axHwpCtrl.PageCount == pcount)
                                     {
-                                        ddsd++;
-                                        if (ddsd >= 0)
+                                        OKcount++;
+                                        if (OKcount >= 0)
                                         {
                                             resized = true;
                                             break;
@@ -165,22 +167,21 @@ namespace dravalio.schoolmaster.hmake_week
             // Every Open in this class is preceded by this registration with modulename.
             axHwpCtrl1.RegisterModule("FilePathCheckDLL", modulename);
             axHwpCtrl1.Open(hfile);
-            System.Collections.Generic.List<string> kk = new System.Collections.Generic.List<string>();
-            string ttt = axHwpCtrl1.GetFieldList();
-            foreach (string aa in ttt.Split('\x02'))
+            System.Collections.Generic.List<string> setting_fields = new System.Collections.Generic.List<string>();
+            foreach (string fname in axHwpCtrl1.GetFieldList().Split('\x02'))
             {
-                if (aa.Length > 3)
+                if (fname.Length > 3)
                 {
-                    if (aa.Substring(0, 2) == "#$")
+                    if (fname.Substring(0, 2) == "#$")
                     {
-                        foreach (string aa2 in aa.Split('&'))
+                        foreach (string setting in fname.Split('&'))
                         {
-                            kk.Add(aa2);
+                            setting_fields.Add(setting);
                         }
                     }
                 }
             }
-            return kk;
+            return setting_fields;
         }
         public string open_hfilecopy(string hwpfile)
         {
@@ -195,26 +196,26 @@ namespace dravalio.schoolmaster.hmake_week
             try
             {
                 string fname = System.IO.Path.GetFileName(hwpfile);
-                string ttt = "";
+                string copyfile = "";
                 // Takes the first free suffix from 0 to 199. For "a.hwp" that is "bin2\a.hwp0",
                 // then "bin2\a.hwp1" on the next call.
                 for (int i = 0; i < 200; i++)
                 {
-                    ttt = "bin2\\" + fname + i.ToString();
-                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(ttt)))
+                    copyfile = "bin2\\" + fname + i.ToString();
+                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(copyfile)))
                     {
-                        System.IO.File.Copy("hdb\\" + fname, ttt, true);
+                        System.IO.File.Copy("hdb\\" + fname, copyfile, true);
                         break;
                     }
-                    ttt = "";
+                    copyfile = "";
                 }
-                if (ttt == "")
+                if (copyfile == "")
                 {
                     return "";
                 }
                 axHwpCtrl.RegisterModule("FilePathCheckDLL", modulename);
-                axHwpCtrl.Open(ttt);
-                return ttt;
+                axHwpCtrl.Open(copyfile);
+                return copyfile;
             }
             catch
             {
@@ -250,24 +251,24 @@ namespace dravalio.schoolmaster.hmake_week
             try
             {
                 string fname = System.IO.Path.GetFileName(hwpfile);
-                string ttt = "";
+                string copyfile = "";
                 for (int i = 0; i < 200; i++)
                 {
-                    ttt = todir + "\\" + fname + i.ToString();
-                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(ttt)))
+                    copyfile = todir + "\\" + fname + i.ToString();
+                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(copyfile)))
                     {
-                        System.IO.File.Copy(hwpfile, ttt, true);
+                        System.IO.File.Copy(hwpfile, copyfile, true);
                         break;
                     }
-                    ttt = "";
+                    copyfile = "";
                 }
-                if (ttt == "")
+                if (copyfile == "")
                 {
                     return "";
                 }
                 axHwpCtrl.RegisterModule("FilePathCheckDLL", modulename);
-                axHwpCtrl.Open(ttt);
-                return ttt;
+                axHwpCtrl.Open(copyfile);
+                return copyfile;
             }
             catch
             {
@@ -408,16 +409,16 @@ namespace dravalio.schoolmaster.hmake_week
         /// </summary>
         public bool replaceall_string(System.Collections.Generic.List<string> st_old, System.Collections.Generic.List<string> st_new, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
-            HWPCONTROLLib.DHwpAction KK2 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
-            HWPCONTROLLib.DHwpParameterSet PPC = (HWPCONTROLLib.DHwpParameterSet)KK2.CreateSet();
+            HWPCONTROLLib.DHwpAction replace_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
+            HWPCONTROLLib.DHwpParameterSet replace_set = (HWPCONTROLLib.DHwpParameterSet)replace_action.CreateSet();
             for (int i = 0; i < st_old.Count; i++)
             {
                 // One parameter set is reused, so all four items are set again on every pass.
-                PPC.SetItem("FindString", st_old[i]);
-                PPC.SetItem("ReplaceString", st_new[i]);
-                PPC.SetItem("Direction", 2);
-                PPC.SetItem("IgnoreMessage", 1);
-                KK2.Execute(PPC);
+                replace_set.SetItem("FindString", st_old[i]);
+                replace_set.SetItem("ReplaceString", st_new[i]);
+                replace_set.SetItem("Direction", 2);
+                replace_set.SetItem("IgnoreMessage", 1);
+                replace_action.Execute(replace_set);
             }
 
             return true;
@@ -475,19 +476,19 @@ namespace dravalio.schoolmaster.hmake_week
         /// Left-pads with zeros to four characters. "7" becomes "0007" and "" becomes "0000". Four
         /// or more characters pass unchanged, so "12345" stays "12345".
         /// </summary>
-        private string conv_4num(string aa)
+        private string conv_4num(string num)
         {
-            int i = aa.Length;
-            if (aa == "")
+            int len = num.Length;
+            if (num == "")
                 return "0000";
-            else if (i == 1)
-                return "000" + aa;
-            else if (i == 2)
-                return "00" + aa;
-            else if (i == 3)
-                return "0" + aa;
+            else if (len == 1)
+                return "000" + num;
+            else if (len == 2)
+                return "00" + num;
+            else if (len == 3)
+                return "0" + num;
             else
-                return aa;
+                return num;
         }
         /// <summary>
         /// Deletes header rows tagged by the fields "##0" and "##1", according to jj. "1" deletes
@@ -502,18 +503,18 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     return false;
                 }
-                string borter_top = "1";
+                string bordertype_top = "1";
                 string borderwidth = "1";
                 axHwpCtrl.MoveToField("0_0");
                 axHwpCtrl.MovePos(102, "", "");
-                HWPCONTROLLib.DHwpAction kk = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("CellBorder");
-                HWPCONTROLLib.DHwpParameterSet bb = (HWPCONTROLLib.DHwpParameterSet)kk.CreateSet();
-                kk.GetDefault(bb);
+                HWPCONTROLLib.DHwpAction border_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("CellBorder");
+                HWPCONTROLLib.DHwpParameterSet border_set = (HWPCONTROLLib.DHwpParameterSet)border_action.CreateSet();
+                border_action.GetDefault(border_set);
                 // The top border type and width are saved from the defaults at the "0_0" row
                 // before any row is deleted.
-                borter_top = bb.Item("BorderTypeTop").ToString();
-                borderwidth = bb.Item("BorderWidthTop").ToString();
-                kk.Execute(bb);
+                bordertype_top = border_set.Item("BorderTypeTop").ToString();
+                borderwidth = border_set.Item("BorderWidthTop").ToString();
+                border_action.Execute(border_set);
                 if (jj == "1")
                 {
                     if (axHwpCtrl.FieldExist("##0"))
@@ -560,11 +561,11 @@ namespace dravalio.schoolmaster.hmake_week
                 axHwpCtrl.MoveToField("0_0");
                 axHwpCtrl.MovePos(102, "", "");
                 axHwpCtrl.Run("TableCellBlockRow");
-                bb.SetItem("BorderTypeTop", int.Parse(borter_top));
-                bb.SetItem("BorderWidthTop", int.Parse(borderwidth));
-                bb.SetItem("BorderWidthLeft", int.Parse(borderwidth));
-                bb.SetItem("BorderWidthRight", int.Parse(borderwidth));
-                kk.Execute(bb);
+                border_set.SetItem("BorderTypeTop", int.Parse(bordertype_top));
+                border_set.SetItem("BorderWidthTop", int.Parse(borderwidth));
+                border_set.SetItem("BorderWidthLeft", int.Parse(borderwidth));
+                border_set.SetItem("BorderWidthRight", int.Parse(borderwidth));
+                border_action.Execute(border_set);
                 return true;
             }
             catch
@@ -577,13 +578,13 @@ namespace dravalio.schoolmaster.hmake_week
         /// </summary>
         private void set_bookmark(string bname, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
-            HWPCONTROLLib.DHwpAction Tga = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("Bookmark");
+            HWPCONTROLLib.DHwpAction bookmark_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("Bookmark");
 
-            HWPCONTROLLib.DHwpParameterSet HTP = (HWPCONTROLLib.DHwpParameterSet)Tga.CreateSet();
-            HTP.SetItem("Type", 0);
-            HTP.SetItem("Name", bname);
-            HTP.SetItem("Command", 0);
-            Tga.Execute(HTP);
+            HWPCONTROLLib.DHwpParameterSet bookmark_set = (HWPCONTROLLib.DHwpParameterSet)bookmark_action.CreateSet();
+            bookmark_set.SetItem("Type", 0);
+            bookmark_set.SetItem("Name", bname);
+            bookmark_set.SetItem("Command", 0);
+            bookmark_action.Execute(bookmark_set);
         }
         private void replace_string(System.Collections.Generic.List<string> olds, System.Collections.Generic.List<string> news)
         {
@@ -600,15 +601,15 @@ namespace dravalio.schoolmaster.hmake_week
             if (olds.Count == 0) return;
             if (news.Count == 0) return;
             if (olds.Count != news.Count) return;
-            HWPCONTROLLib.DHwpAction KK2 = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
-            HWPCONTROLLib.DHwpParameterSet PPC = (HWPCONTROLLib.DHwpParameterSet)KK2.CreateSet();
+            HWPCONTROLLib.DHwpAction replace_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("AllReplace");
+            HWPCONTROLLib.DHwpParameterSet replace_set = (HWPCONTROLLib.DHwpParameterSet)replace_action.CreateSet();
             for (int i = 0; i < olds.Count; i++)
             {
-                PPC.SetItem("FindString", olds[i]);
-                PPC.SetItem("ReplaceString", news[i]);
-                PPC.SetItem("Direction", 2);
-                PPC.SetItem("IgnoreMessage", 1);
-                KK2.Execute(PPC);
+                replace_set.SetItem("FindString", olds[i]);
+                replace_set.SetItem("ReplaceString", news[i]);
+                replace_set.SetItem("Direction", 2);
+                replace_set.SetItem("IgnoreMessage", 1);
+                replace_action.Execute(replace_set);
             }
         }
 
@@ -683,21 +684,21 @@ namespace dravalio.schoolmaster.hmake_week
                         if (!breakpage)
                         {
                             axHwpCtrl.MovePos(3, "", "");
-                            string fist_cur_pos = "";
+                            string first_cur_pos = "";
                             HWPCONTROLLib.DHwpParameterSet p = (HWPCONTROLLib.DHwpParameterSet)axHwpCtrl.GetPosBySet();
-                            fist_cur_pos = (p.Item("List")) + "-" + (p.Item("Para")) + "-" + (p.Item("Pos"));
+                            first_cur_pos = (p.Item("List")) + "-" + (p.Item("Para")) + "-" + (p.Item("Pos"));
                             axHwpCtrl.MovePos(22, "", "");
                             p = (HWPCONTROLLib.DHwpParameterSet)axHwpCtrl.GetPosBySet();
                             string end_cur_pos = (p.Item("List")) + "-" + (p.Item("Para")) + "-" + (p.Item("Pos"));
 
-                            if (fist_cur_pos != end_cur_pos)
+                            if (first_cur_pos != end_cur_pos)
                             {
                                 axHwpCtrl.MovePos(3, "", "");
-                                HWPCONTROLLib.DHwpAction kkk = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("InsertText");
-                                p = (HWPCONTROLLib.DHwpParameterSet)kkk.CreateSet();
-                                kkk.GetDefault(p);
+                                HWPCONTROLLib.DHwpAction insert_text_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("InsertText");
+                                p = (HWPCONTROLLib.DHwpParameterSet)insert_text_action.CreateSet();
+                                insert_text_action.GetDefault(p);
                                 p.SetItem("Text", "\r\n");
-                                kkk.Execute(p);
+                                insert_text_action.Execute(p);
                             }
                         }
                         insert_hfile(hfile[i], true, axHwpCtrl);
@@ -745,17 +746,17 @@ namespace dravalio.schoolmaster.hmake_week
         /// </summary>
         private void insert_hfile(string fname, bool yangsic, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
-            int iai = 0;
+            int keep = 0;
             if (yangsic)
-                iai = 1;
-            HWPCONTROLLib.DHwpAction k = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("InsertFile");
-            HWPCONTROLLib.DHwpParameterSet p = (HWPCONTROLLib.DHwpParameterSet)k.CreateSet();
-            k.GetDefault(p);
+                keep = 1;
+            HWPCONTROLLib.DHwpAction insert_file_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl.CreateAction("InsertFile");
+            HWPCONTROLLib.DHwpParameterSet p = (HWPCONTROLLib.DHwpParameterSet)insert_file_action.CreateSet();
+            insert_file_action.GetDefault(p);
             p.SetItem("FileName", fname);
-            p.SetItem("KeepSection", iai);
-            p.SetItem("KeepCharshape", iai);
-            p.SetItem("KeepParashape", iai);
-            k.Execute(p);
+            p.SetItem("KeepSection", keep);
+            p.SetItem("KeepCharshape", keep);
+            p.SetItem("KeepParashape", keep);
+            insert_file_action.Execute(p);
         }
         public bool set_font_gongtong(string filename, string fontj, string heightj, int color1, int color2, string aligionj)
         {
@@ -779,6 +780,139 @@ namespace dravalio.schoolmaster.hmake_week
         public bool set_font_gongtong(System.Collections.Generic.List<string> filename, string fontj, string heightj, int color1, int color2, string aligionj, AxHWPCONTROLLib.AxHwpCtrl axHwpCtrl)
         {
             return set_font_gongtong(filename, fontj, heightj, color1, color2, aligionj, true, axHwpCtrl);
+        }
+
+        /// <summary>
+        /// 파일들을 차례로 열어 문서 전체(SelectAll)에 글꼴, 크기, 글자색(color1), 음영색(color2), 정렬을 입히고 저장한다.
+        /// gongtong 이면 표 셀 같은 필드마다 한번 더 입혀 모두 같게 한다. 빈 글자나 음수는 그대로 둔다.
+        /// </summary>
+        public bool set_font_gongtong(List<string> filename, string fontj, string heightj, int color1, int color2, string aligionj, bool gongtong, AxHwpCtrl axHwpCtrl)
+        {
+            try
+            {
+                foreach (string hfile in filename)
+                {
+                    axHwpCtrl.RegisterModule("FilePathCheckDLL", modulename);
+                    if (!axHwpCtrl.Open(hfile))
+                    {
+                        return false;
+                    }
+                    List<string> fields = new List<string>();
+                    fields.Add("");
+                    if (gongtong)
+                    {
+                        fields.AddRange(axHwpCtrl.GetFieldList().Split((char)2));
+                    }
+                    foreach (string fname in fields)
+                    {
+                        // "" 은 문서 전체, 그 밖은 그 필드의 글자를 블록으로 잡는다.
+                        if (fname == "")
+                        {
+                            axHwpCtrl.Run("SelectAll");
+                        }
+                        else if (!axHwpCtrl.MoveToField(fname, true, true, true))
+                        {
+                            continue;
+                        }
+                        DHwpParameterSet char_shape = (DHwpParameterSet)axHwpCtrl.CharShape;
+                        if (fontj != "")
+                        {
+                            foreach (string fc in new string[] { "Hangul", "Latin", "Hanja", "Japanese", "Other", "Symbol", "User" })
+                            {
+                                char_shape.SetItem("FaceName" + fc, fontj);
+                            }
+                        }
+                        if (heightj != "")
+                        {
+                            char_shape.SetItem("Height", int.Parse(heightj));
+                        }
+                        if (color1 >= 0)
+                        {
+                            char_shape.SetItem("TextColor", color1);
+                        }
+                        if (color2 >= 0)
+                        {
+                            char_shape.SetItem("ShadeColor", color2);
+                        }
+                        axHwpCtrl.CharShape = char_shape;
+
+                        // 1 앞쪽, 2 가운데, 3 뒷쪽, 그 밖은 양쪽정렬
+                        if (aligionj == "1")
+                        {
+                            axHwpCtrl.Run("ParagraphShapeAlignLeft");
+                        }
+                        else if (aligionj == "2")
+                        {
+                            axHwpCtrl.Run("ParagraphShapeAlignCenter");
+                        }
+                        else if (aligionj == "3")
+                        {
+                            axHwpCtrl.Run("ParagraphShapeAlignRight");
+                        }
+                        else if (aligionj != "")
+                        {
+                            axHwpCtrl.Run("ParagraphShapeAlignJustify");
+                        }
+                    }
+                    axHwpCtrl.Save(false);
+                }
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 글이 없는 제목(##)셀은 그 행을 지운다.
+        /// </summary>
+        private void dell_titelcell(AxHwpCtrl axHwpCtrl)
+        {
+            foreach (string fname in axHwpCtrl.GetFieldList().Split((char)2))
+            {
+                if (fname.StartsWith("##") && axHwpCtrl.GetFieldText(fname) == "")
+                {
+                    axHwpCtrl.MoveToField(fname);
+                    axHwpCtrl.Run("TableDeleteRow");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 클립보드의 자료를 표 맨 위 셀(field, 없으면 0_0)부터 붙여넣는다.
+        /// </summary>
+        private void paste_clipboard_top(string field, AxHwpCtrl axHwpCtrl)
+        {
+            axHwpCtrl.MoveToField(field == "" ? "0_0" : field);
+            axHwpCtrl.Run("Paste");
+        }
+
+        /// <summary>
+        /// 표 맨 위 셀(field, 없으면 0_0)부터 아래로 내려가며 첫 셀에 글이 없는 행을 지운다.
+        /// </summary>
+        private void dell_table_top(string field, AxHwpCtrl axHwpCtrl)
+        {
+            axHwpCtrl.MoveToField(field == "" ? "0_0" : field);
+            string oldcurfield = "";
+            for (int i = 0; i < 2000; i++)
+            {
+                string curfield = axHwpCtrl.GetCurFieldName();
+                if (curfield == "" || curfield == oldcurfield)
+                {
+                    break;
+                }
+                if (axHwpCtrl.GetFieldText(curfield) == "")
+                {
+                    axHwpCtrl.Run("TableDeleteRow");
+                    oldcurfield = "";
+                }
+                else
+                {
+                    axHwpCtrl.Run("TableLowerCell");
+                    oldcurfield = curfield;
+                }
+            }
         }
     }
 }
