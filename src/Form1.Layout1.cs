@@ -11,6 +11,33 @@ namespace dravalio.schoolmaster.hmake_week
 {
 	public sealed partial class Form1 : System.Windows.Forms.Form
 	{
+        /// <summary>
+        /// weektable2 와 같이 학기, 연간시간표, 주 자료 DB를 열어 양식1을 작성하는 쪽으로 넘긴다.
+        /// </summary>
+        public void weektable1(string syear, string aban, string hakgi, string weekt, string gigan, bool adjust_height, string dbpath, string savefilename, bool yangsicmy)
+        {
+            if (!System.IO.File.Exists(dbpath + "sm_md.mdb"))
+            {
+                return;
+            }
+            OleDbConnection Connsj = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb");
+            OleDbConnection Conny = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb");
+            OleDbConnection Connsmmd = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb");
+            try
+            {
+                Conny.Open();
+                Connsmmd.Open();
+                Connsj.Open();
+                weektable1(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, Connsj, Conny, Connsmmd);
+            }
+            finally
+            {
+                Connsj.Close();
+                Conny.Close();
+                Connsmmd.Close();
+            }
+        }
+
 		public void weektable1(string syear, string aban, string hakgi, string weekt, string gigan, bool adjust_height, string dbpath, string savefilename, bool yangsicmy, OleDbConnection Connsj, OleDbConnection Conny, OleDbConnection Connsmmd)
 		{
             List<string> tt_adj = new List<string>();
