@@ -70,8 +70,6 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     st2num1 = form.banghak2st1(Connsmmd);
                 }
-                _ = int.Parse(weekt);
-                st2num1 = st2num1;
             }
             string query = "Select st2 From time_table Where u1 = '2'";
             OleDbCommand oleDbCommand = new OleDbCommand(query, Conny);
@@ -79,8 +77,7 @@ namespace dravalio.schoolmaster.hmake_week
             oleDbDataReader.Read();
             string text = oleDbDataReader[0].ToString();
             oleDbDataReader.Close();
-            string query2 = "Select st2 From time_table Where u1 = '1'";
-            oleDbCommand = new OleDbCommand(query2, Conny);
+            oleDbCommand = new OleDbCommand("Select st2 From time_table Where u1 = '1'", Conny);
             oleDbDataReader = oleDbCommand.ExecuteReader();
             oleDbDataReader.Read();
             string text2 = oleDbDataReader[0].ToString();
@@ -104,7 +101,6 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 graphics = panel_progress.CreateGraphics();
             }
-            _ = "$weektable_" + weekt;
             string text3 = "weektable2";
             bool flag = false;
             try
@@ -209,7 +205,6 @@ namespace dravalio.schoolmaster.hmake_week
             bool flag10 = false;
             bool flag11 = false;
             string text7 = "";
-            _ = text6 == "1";
             bool item5 = false;
             List<string> list40 = new List<string>();
             try
@@ -246,8 +241,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color") == "1")
                 {
-                    string[] array8 = inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color_nn").Split(',');
-                    foreach (string text8 in array8)
+                    foreach (string text8 in inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color_nn").Split(','))
                     {
                         if (text8 != "")
                         {
@@ -369,10 +363,9 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 sselect = "";
             }
-            string[] array9 = array;
             // Adds exactly one entry per weekday, using empty date and type and a counter of "0"
-            // when the day is missing. This keeps list, list2 and list3 aligned with array9.
-            foreach (string nweek in array9)
+            // when the day is missing. This keeps list, list2 and list3 aligned with array.
+            foreach (string nweek in array)
             {
                 query = "Select adate, ailsu, anow From year_table Where aweekt = '" + weekt + "' and aday = '" + nweek + "'" + sselect;
                 oleDbCommand = new OleDbCommand(query, Conny);
@@ -382,8 +375,7 @@ namespace dravalio.schoolmaster.hmake_week
                     oleDbDataReader.Read();
                     list2.Add(oleDbDataReader[0].ToString());
                     list.Add(oleDbDataReader[2].ToString());
-                    string item6 = oleDbDataReader[1].ToString();
-                    list3.Add(item6);
+                    list3.Add(oleDbDataReader[1].ToString());
                 }
                 else
                 {
@@ -445,7 +437,7 @@ namespace dravalio.schoolmaster.hmake_week
                 }
                 array24 = new simple_hy.Form1(1).get_yunchasiset(item9.TrimEnd(','), Connsj);
             }
-            for (int l = 0; l < array9.Length; l++)
+            for (int l = 0; l < array.Length; l++)
             {
                 for (int m = 0; m < array3[l].Count; m++)
                 {
@@ -504,8 +496,7 @@ namespace dravalio.schoolmaster.hmake_week
                                     {
                                         if (flag2)
                                         {
-                                            int num4 = m + 1;
-                                            item.Add(l + num4.ToString());
+                                            item.Add(l + (m + 1).ToString());
                                         }
                                         else
                                         {
@@ -521,8 +512,7 @@ namespace dravalio.schoolmaster.hmake_week
                             {
                                 if (flag2)
                                 {
-                                    int num5 = m + 1;
-                                    item2.Add(l + num5.ToString());
+                                    item2.Add(l + (m + 1).ToString());
                                 }
                                 else
                                 {
@@ -533,8 +523,7 @@ namespace dravalio.schoolmaster.hmake_week
                             {
                                 if (flag2)
                                 {
-                                    int num6 = m + 1;
-                                    item3.Add(l + num6.ToString());
+                                    item3.Add(l + (m + 1).ToString());
                                 }
                                 else
                                 {
@@ -543,8 +532,7 @@ namespace dravalio.schoolmaster.hmake_week
                             }
                             array7[l].Add(oleDbDataReader[9].ToString() + "/" + oleDbDataReader[10]);
                             array5[l].Add(text10);
-                            string text11 = get_h_page2(oleDbDataReader[7].ToString().Trim(), oleDbDataReader[8].ToString().Trim(), oleDbDataReader[2].ToString(), syear);
-                            array6[l].Add(text11);
+                            array6[l].Add(get_h_page2(oleDbDataReader[7].ToString().Trim(), oleDbDataReader[8].ToString().Trim(), oleDbDataReader[2].ToString(), syear));
                             flag13 = true;
                             break;
                         }
@@ -621,8 +609,7 @@ namespace dravalio.schoolmaster.hmake_week
                                     {
                                         if (flag2)
                                         {
-                                            int num7 = m + 1;
-                                            item.Add(l + num7.ToString());
+                                            item.Add(l + (m + 1).ToString());
                                         }
                                         else
                                         {
@@ -638,8 +625,7 @@ namespace dravalio.schoolmaster.hmake_week
                             {
                                 if (flag2)
                                 {
-                                    int num8 = m + 1;
-                                    item3.Add(l + num8.ToString());
+                                    item3.Add(l + (m + 1).ToString());
                                 }
                                 else
                                 {
@@ -777,10 +763,9 @@ namespace dravalio.schoolmaster.hmake_week
                 list43.Add("##2_0c");
                 list43.Add("##2_0p");
                 list43.Add("##2_0j");
-                for (int num15 = 0; num15 < array9.Length; num15++)
+                for (int num15 = 0; num15 < array.Length; num15++)
                 {
-                    string item14 = "#$0" + num15;
-                    list44.Add(item14);
+                    list44.Add("#$0" + num15);
                 }
                 if (flag)
                 {
@@ -806,7 +791,7 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     list44.Add("#$0s7");
                 }
-                for (int num16 = 0; num16 < array9.Length; num16++)
+                for (int num16 = 0; num16 < array.Length; num16++)
                 {
                     for (int num17 = 0; num17 <= 2; num17++)
                     {
@@ -820,7 +805,7 @@ namespace dravalio.schoolmaster.hmake_week
                 }
                 list48.Add("##10");
                 list48.Add("##11");
-                for (int num18 = 0; num18 < array9.Length; num18++)
+                for (int num18 = 0; num18 < array.Length; num18++)
                 {
                     list49.Add("##j_" + num18);
                 }
@@ -840,7 +825,6 @@ namespace dravalio.schoolmaster.hmake_week
                 // position, so both lists must have at least 13 items.
                 if (array12.Length >= 13 && array13.Length >= 13)
                 {
-                    _ = array13[12] == "Justify";
                     for (int num19 = 3; num19 <= 7; num19++)
                     {
                         list54.Add(array12[num19]);
@@ -971,8 +955,7 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     axHwpCtrl1.Run("TableLowerCell");
                 }
-                int num26 = 18;
-                for (int num27 = 0; num27 < num26; num27++)
+                for (int num27 = 0; num27 < 18; num27++)
                 {
                     axHwpCtrl1.Run("TableResizeCellLeft");
                 }
@@ -986,14 +969,14 @@ namespace dravalio.schoolmaster.hmake_week
                 axHwpCtrl1.PutFieldText(text24, "학 습 내 용");
             }
             // With no Saturday, the sixth-day row is removed from the template.
-            if (array9.Length == 5)
+            if (array.Length == 5)
             {
                 axHwpCtrl1.MoveToField("#$05");
                 axHwpCtrl1.Run("TableCellBlockExtendAbs");
                 axHwpCtrl1.Run("TableDeleteRow");
             }
             string[] array18 = new string[6] { "(월)", "(화)", "(수)", "(목)", "(금)", "(토)" };
-            for (int num28 = 0; num28 < array9.Length; num28++)
+            for (int num28 = 0; num28 < array.Length; num28++)
             {
                 string text25 = "#$0" + num28;
                 axHwpCtrl1.MoveToField(text25);
@@ -1207,7 +1190,7 @@ namespace dravalio.schoolmaster.hmake_week
             string text29 = "##j_";
             if (flag)
             {
-                for (int num34 = 0; num34 < array9.Length; num34++)
+                for (int num34 = 0; num34 < array.Length; num34++)
                 {
                     string text30 = text29 + num34;
                     if (axHwpCtrl1.FieldExist(text30))
@@ -1224,18 +1207,18 @@ namespace dravalio.schoolmaster.hmake_week
                 if (flag4)
                 {
                     axHwpCtrl1.MoveToField("#$g2");
-                    seperate_col_row(array9.Length, 2, axHwpCtrl1);
+                    seperate_col_row(array.Length, 2, axHwpCtrl1);
                     axHwpCtrl1.MoveToField(text29);
-                    for (int num35 = 0; num35 < array9.Length; num35++)
+                    for (int num35 = 0; num35 < array.Length; num35++)
                     {
                         axHwpCtrl1.Run("TableRightCell");
                         string text31 = "##b_y" + num35;
                         axHwpCtrl1.SetCurFieldName(text31);
-                        axHwpCtrl1.PutFieldText(text31, array9[num35] + "요일");
+                        axHwpCtrl1.PutFieldText(text31, array[num35] + "요일");
                     }
                     axHwpCtrl1.MoveToField("##b_y0");
                     axHwpCtrl1.Run("TableLowerCell");
-                    for (int num36 = 0; num36 < array9.Length; num36++)
+                    for (int num36 = 0; num36 < array.Length; num36++)
                     {
                         if (num36 != 0)
                         {
@@ -1335,7 +1318,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
             set_sisu_table(flag9, syear, item4, hakgi, form, weekt, dbpath, Conny);
             text29 = "##2_";
-            for (int num37 = 0; num37 < array9.Length; num37++)
+            for (int num37 = 0; num37 < array.Length; num37++)
             {
                 try
                 {
@@ -1512,8 +1495,7 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         // num38 shifts lesson rows down by one when the morning-activity row takes
                         // slot 0, so field indexes stay in line with the table rows.
-                        int num40 = num39 + num38;
-                        text44 = text29 + num37 + num40;
+                        text44 = text29 + num37 + (num39 + num38);
                         haa.Add(text44);
                         haa1.Add(text44);
                         string text45 = ch2(array3[num37][num39]);
