@@ -53,165 +53,165 @@ namespace dravalio.schoolmaster.hmake_week
         /// </summary>
         public void weektable2(string syear, string aban, string hakgi, string weekt, string gigan, bool adjust_height, string dbpath, string savefilename, bool yangsicmy, OleDbConnection Connsj, OleDbConnection Conny, OleDbConnection Connsmmd)
         {
-            List<string> item = new List<string>();
-            List<string> item2 = new List<string>();
-            List<string> item3 = new List<string>();
+            List<string> tt_adj = new List<string>();
+            List<string> tt_green = new List<string>();
+            List<string> tt_dd = new List<string>();
             if (!System.IO.File.Exists(dbpath + "sm_md.mdb"))
             {
                 return;
             }
             Cursor.Current = Cursors.WaitCursor;
-            bool item4 = applyset_yangsic(dbpath, yangsicmy);
-            g_siilsu_get.Form1 form = new g_siilsu_get.Form1(1);
-            int num = int.Parse(weekt);
+            bool hederyn = applyset_yangsic(dbpath, yangsicmy);
+            g_siilsu_get.Form1 gsg = new g_siilsu_get.Form1(1);
+            int wk = int.Parse(weekt);
             if (hakgi == "2")
             {
                 if (st2num1 == -1)
                 {
-                    st2num1 = form.banghak2st1(Connsmmd);
+                    st2num1 = gsg.banghak2st1(Connsmmd);
                 }
             }
             string query = "Select st2 From time_table Where u1 = '2'";
-            OleDbCommand oleDbCommand = new OleDbCommand(query, Conny);
-            OleDbDataReader oleDbDataReader = oleDbCommand.ExecuteReader();
-            oleDbDataReader.Read();
-            string text = oleDbDataReader[0].ToString();
-            oleDbDataReader.Close();
-            oleDbCommand = new OleDbCommand("Select st2 From time_table Where u1 = '1'", Conny);
-            oleDbDataReader = oleDbCommand.ExecuteReader();
-            oleDbDataReader.Read();
-            string text2 = oleDbDataReader[0].ToString();
-            oleDbDataReader.Close();
+            OleDbCommand comd = new OleDbCommand(query, Conny);
+            OleDbDataReader odr = comd.ExecuteReader();
+            odr.Read();
+            string st2_2 = odr[0].ToString();
+            odr.Close();
+            comd = new OleDbCommand("Select st2 From time_table Where u1 = '1'", Conny);
+            odr = comd.ExecuteReader();
+            odr.Read();
+            string st2_1 = odr[0].ToString();
+            odr.Close();
             // Finds the day counter of the last day before term 2 begins. This is done once and
             // cached in the field, so later weeks reuse the same value.
-            if (summer_bang_last_anow == 0 && text != "")
+            if (summer_bang_last_anow == 0 && st2_2 != "")
             {
-                int num2 = int.Parse(text) - 1;
-                OleDbCommand oleDbCommand2 = new OleDbCommand("Select anow From year_table Where ano = " + num2, Conny);
-                oleDbDataReader = oleDbCommand2.ExecuteReader();
-                while (oleDbDataReader.Read())
+                int prev_ano = int.Parse(st2_2) - 1;
+                OleDbCommand comd2 = new OleDbCommand("Select anow From year_table Where ano = " + prev_ano, Conny);
+                odr = comd2.ExecuteReader();
+                while (odr.Read())
                 {
-                    summer_bang_last_anow = int.Parse(oleDbDataReader[0].ToString());
+                    summer_bang_last_anow = int.Parse(odr[0].ToString());
                     break;
                 }
-                oleDbDataReader.Close();
+                odr.Close();
             }
             System.Drawing.Graphics graphics = null;
             if (edit_filename == "")
             {
                 graphics = panel_progress.CreateGraphics();
             }
-            string text3 = "weektable2";
-            bool flag = false;
+            string file = "weektable2";
+            bool junbimulbcmy = false;
             try
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check2") == "1")
                 {
-                    flag = true;
+                    junbimulbcmy = true;
                 }
                 else
                 {
-                    text3 = "weektable2a";
+                    file = "weektable2a";
                 }
             }
             catch
             {
             }
-            string text4 = "주간학습";
+            string progress_text = "주간학습";
             if (savefilename_many == "")
             {
                 savefilenameonly = "주간학습_" + syear + "학년_" + aban + "반_" + gigan;
             }
             progressBar1.Value = 0;
             panel_progress.Visible = true;
-            text4 = "《 " + text4 + " 》양식2를 작성하고 있습니다. (" + week_now + "/" + week_all + ")";
+            progress_text = "《 " + progress_text + " 》양식2를 작성하고 있습니다. (" + week_now + "/" + week_all + ")";
             if (graphics != null)
             {
-                graphics.DrawString(text4, Font, System.Drawing.Brushes.Black, 5f, 8f);
+                graphics.DrawString(progress_text, Font, System.Drawing.Brushes.Black, 5f, 8f);
             }
             if (syear == "")
             {
                 syear = inicls.IniControl.getIni(".\\" + dbpath + "usd.ini", "login", "ayear");
             }
-            string ini = inicls.IniControl.getIni(".\\smm.ini", "jugan", "bsj");
-            string text5 = "hdb\\" + text3;
-            if (!System.IO.File.Exists(System.IO.Path.GetFullPath(text5)))
+            string bsj = inicls.IniControl.getIni(".\\smm.ini", "jugan", "bsj");
+            string file_abs = "hdb\\" + file;
+            if (!System.IO.File.Exists(System.IO.Path.GetFullPath(file_abs)))
             {
-                System.IO.File.Copy("hdb2\\" + text3, text5, overwrite: true);
+                System.IO.File.Copy("hdb2\\" + file, file_abs, overwrite: true);
             }
-            string[] array = new string[5] { "월", "화", "수", "목", "금" };
+            string[] yuils = new string[5] { "월", "화", "수", "목", "금" };
             if (inicls.IniControl.getIni(".\\weektable.ini", "weektable", "toyoil") == "6")
             {
-                array = new string[6] { "월", "화", "수", "목", "금", "토" };
+                yuils = new string[6] { "월", "화", "수", "목", "금", "토" };
             }
             else
             {
                 gigan = fix_gigan(gigan, weekt, Conny);
             }
-            List<string> list = new List<string>();
-            List<string> list2 = new List<string>();
-            List<string> list3 = new List<string>();
-            List<string> list4 = new List<string>();
-            List<string> list5 = new List<string>();
-            List<string> list6 = new List<string>();
-            List<string> list7 = new List<string>();
-            List<string> list8 = new List<string>();
-            List<string> list9 = new List<string>();
-            List<string>[] array2 = new List<string>[6] { list4, list5, list6, list7, list8, list9 };
-            List<string> list10 = new List<string>();
-            List<string> list11 = new List<string>();
-            List<string> list12 = new List<string>();
-            List<string> list13 = new List<string>();
-            List<string> list14 = new List<string>();
-            List<string> list15 = new List<string>();
-            List<string>[] array3 = new List<string>[6] { list10, list11, list12, list13, list14, list15 };
-            List<string> list16 = new List<string>();
-            List<string> list17 = new List<string>();
-            List<string> list18 = new List<string>();
-            List<string> list19 = new List<string>();
-            List<string> list20 = new List<string>();
-            List<string> list21 = new List<string>();
-            List<string>[] array4 = new List<string>[6] { list16, list17, list18, list19, list20, list21 };
-            List<string> list22 = new List<string>();
-            List<string> list23 = new List<string>();
-            List<string> list24 = new List<string>();
-            List<string> list25 = new List<string>();
-            List<string> list26 = new List<string>();
-            List<string> list27 = new List<string>();
-            List<string>[] array5 = new List<string>[6] { list22, list23, list24, list25, list26, list27 };
-            List<string> list28 = new List<string>();
-            List<string> list29 = new List<string>();
-            List<string> list30 = new List<string>();
-            List<string> list31 = new List<string>();
-            List<string> list32 = new List<string>();
-            List<string> list33 = new List<string>();
-            List<string>[] array6 = new List<string>[6] { list28, list29, list30, list31, list32, list33 };
-            List<string> list34 = new List<string>();
-            List<string> list35 = new List<string>();
-            List<string> list36 = new List<string>();
-            List<string> list37 = new List<string>();
-            List<string> list38 = new List<string>();
-            List<string> list39 = new List<string>();
-            List<string>[] array7 = new List<string>[6] { list34, list35, list36, list37, list38, list39 };
-            bool flag2 = false;
-            string text6 = "0";
-            bool flag3 = false;
-            bool flag4 = false;
-            bool flag5 = false;
-            bool flag6 = false;
-            bool flag7 = false;
-            bool flag8 = false;
-            bool flag9 = false;
-            bool flag10 = false;
-            bool flag11 = false;
-            string text7 = "";
-            bool item5 = false;
-            List<string> list40 = new List<string>();
+            List<string> list_anow = new List<string>();
+            List<string> list_adate = new List<string>();
+            List<string> list_ailsu = new List<string>();
+            List<string> gno1 = new List<string>();
+            List<string> gno2 = new List<string>();
+            List<string> gno3 = new List<string>();
+            List<string> gno4 = new List<string>();
+            List<string> gno5 = new List<string>();
+            List<string> gno6 = new List<string>();
+            List<string>[] gnos = new List<string>[6] { gno1, gno2, gno3, gno4, gno5, gno6 };
+            List<string> subj1 = new List<string>();
+            List<string> subj2 = new List<string>();
+            List<string> subj3 = new List<string>();
+            List<string> subj4 = new List<string>();
+            List<string> subj5 = new List<string>();
+            List<string> subj6 = new List<string>();
+            List<string>[] subjl = new List<string>[6] { subj1, subj2, subj3, subj4, subj5, subj6 };
+            List<string> sano1 = new List<string>();
+            List<string> sano2 = new List<string>();
+            List<string> sano3 = new List<string>();
+            List<string> sano4 = new List<string>();
+            List<string> sano5 = new List<string>();
+            List<string> sano6 = new List<string>();
+            List<string>[] sanos = new List<string>[6] { sano1, sano2, sano3, sano4, sano5, sano6 };
+            List<string> undr1 = new List<string>();
+            List<string> undr2 = new List<string>();
+            List<string> undr3 = new List<string>();
+            List<string> undr4 = new List<string>();
+            List<string> undr5 = new List<string>();
+            List<string> undr6 = new List<string>();
+            List<string>[] undrs = new List<string>[6] { undr1, undr2, undr3, undr4, undr5, undr6 };
+            List<string> page1 = new List<string>();
+            List<string> page2 = new List<string>();
+            List<string> page3 = new List<string>();
+            List<string> page4 = new List<string>();
+            List<string> page5 = new List<string>();
+            List<string> page6 = new List<string>();
+            List<string>[] pages = new List<string>[6] { page1, page2, page3, page4, page5, page6 };
+            List<string> chasi1 = new List<string>();
+            List<string> chasi2 = new List<string>();
+            List<string> chasi3 = new List<string>();
+            List<string> chasi4 = new List<string>();
+            List<string> chasi5 = new List<string>();
+            List<string> chasi6 = new List<string>();
+            List<string>[] chasis = new List<string>[6] { chasi1, chasi2, chasi3, chasi4, chasi5, chasi6 };
+            bool junbimulm = false;
+            string bigop = "0";
+            bool junbimulscmy = false;
+            bool junbimulb = false;
+            bool junbimulw = false;
+            bool byungjul_view = false;
+            bool junbimuls = false;
+            bool junbimulcmy = false;
+            bool jimdm = false;
+            bool junbimulc = false;
+            bool hangsa_view = false;
+            string sungchi_x = "";
+            bool hangsa_color = false;
+            List<string> jundam_color_arr = new List<string>();
             try
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check4") == "1")
                 {
-                    flag9 = true;
+                    jimdm = true;
                 }
             }
             catch
@@ -221,7 +221,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check1") == "1")
                 {
-                    flag8 = true;
+                    junbimulcmy = true;
                 }
             }
             catch
@@ -231,7 +231,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "jujaetong") == "1")
                 {
-                    flag6 = true;
+                    byungjul_view = true;
                 }
             }
             catch
@@ -241,11 +241,11 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color") == "1")
                 {
-                    foreach (string text8 in inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color_nn").Split(','))
+                    foreach (string jundam_subj in inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color_nn").Split(','))
                     {
-                        if (text8 != "")
+                        if (jundam_subj != "")
                         {
-                            list40.Add(text8);
+                            jundam_color_arr.Add(jundam_subj);
                         }
                     }
                 }
@@ -257,7 +257,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "hangsa_color") == "1")
                 {
-                    item5 = true;
+                    hangsa_color = true;
                 }
             }
             catch
@@ -267,7 +267,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "suhview") == "1")
                 {
-                    flag7 = true;
+                    junbimuls = true;
                 }
             }
             catch
@@ -277,7 +277,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check3") == "1")
                 {
-                    flag5 = true;
+                    junbimulw = true;
                 }
             }
             catch
@@ -287,7 +287,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check8") == "1")
                 {
-                    flag4 = true;
+                    junbimulb = true;
                 }
             }
             catch
@@ -297,7 +297,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check9") == "1")
                 {
-                    flag3 = true;
+                    junbimulscmy = true;
                 }
             }
             catch
@@ -307,7 +307,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check7") == "1")
                 {
-                    flag2 = true;
+                    junbimulm = true;
                 }
             }
             catch
@@ -315,14 +315,14 @@ namespace dravalio.schoolmaster.hmake_week
             }
             if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check5") == "1")
             {
-                flag10 = true;
+                junbimulc = true;
             }
             try
             {
-                text6 = inicls.IniControl.getIni(".\\sett.ini", "set", "bigop");
-                if (text6 == "error")
+                bigop = inicls.IniControl.getIni(".\\sett.ini", "set", "bigop");
+                if (bigop == "error")
                 {
-                    text6 = "0";
+                    bigop = "0";
                 }
             }
             catch
@@ -332,7 +332,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "viewhangsa") == "1")
                 {
-                    flag11 = true;
+                    hangsa_view = true;
                 }
             }
             catch
@@ -340,167 +340,167 @@ namespace dravalio.schoolmaster.hmake_week
             }
             if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "viewsungchi") == "1")
             {
-                text7 = "1";
+                sungchi_x = "1";
                 if (inicls.IniControl.getIni(".\\printhml.ini", "set", "sungchicode") == "1")
                 {
-                    text7 = "2";
+                    sungchi_x = "2";
                 }
             }
-            if (flag6)
+            if (byungjul_view)
             {
-                form.hangsa_jujaeyonghap_setting(Connsj);
+                gsg.hangsa_jujaeyonghap_setting(Connsj);
             }
             // Term 1 takes only rows before the term-2 start row taken from time_table, and term 2
             // takes only rows from it onward. This keeps week numbers that repeat across terms
             // apart.
-            string sselect = " and ano < " + text;
+            string sselect = " and ano < " + st2_2;
             if (hakgi == "2")
             {
-                sselect = " and ano >= " + text;
+                sselect = " and ano >= " + st2_2;
             }
             // With an empty term-2 start the terms are not split.
-            if (text == "")
+            if (st2_2 == "")
             {
                 sselect = "";
             }
             // Adds exactly one entry per weekday, using empty date and type and a counter of "0"
-            // when the day is missing. This keeps list, list2 and list3 aligned with array.
-            foreach (string nweek in array)
+            // when the day is missing. This keeps list_anow, list_adate and list_ailsu aligned with yuils.
+            foreach (string yuil in yuils)
             {
-                query = "Select adate, ailsu, anow From year_table Where aweekt = '" + weekt + "' and aday = '" + nweek + "'" + sselect;
-                oleDbCommand = new OleDbCommand(query, Conny);
-                oleDbDataReader = oleDbCommand.ExecuteReader();
-                if (oleDbDataReader.HasRows)
+                query = "Select adate, ailsu, anow From year_table Where aweekt = '" + weekt + "' and aday = '" + yuil + "'" + sselect;
+                comd = new OleDbCommand(query, Conny);
+                odr = comd.ExecuteReader();
+                if (odr.HasRows)
                 {
-                    oleDbDataReader.Read();
-                    list2.Add(oleDbDataReader[0].ToString());
-                    list.Add(oleDbDataReader[2].ToString());
-                    list3.Add(oleDbDataReader[1].ToString());
+                    odr.Read();
+                    list_adate.Add(odr[0].ToString());
+                    list_anow.Add(odr[2].ToString());
+                    list_ailsu.Add(odr[1].ToString());
                 }
                 else
                 {
-                    list2.Add("");
-                    list3.Add("");
-                    list.Add("0");
+                    list_adate.Add("");
+                    list_ailsu.Add("");
+                    list_anow.Add("0");
                 }
-                oleDbDataReader.Close();
+                odr.Close();
             }
-            for (int j = 0; j < list2.Count; j++)
+            for (int j = 0; j < list_adate.Count; j++)
             {
-                query = "Select anow, asubj, ailsu From year_table Where adate = '" + list2[j] + "' and ailsu in ('1', '5', '4', '11')" + sselect + " order by ano";
-                oleDbCommand = new OleDbCommand(query, Conny);
-                oleDbDataReader = oleDbCommand.ExecuteReader();
-                while (oleDbDataReader.Read())
+                query = "Select anow, asubj, ailsu From year_table Where adate = '" + list_adate[j] + "' and ailsu in ('1', '5', '4', '11')" + sselect + " order by ano";
+                comd = new OleDbCommand(query, Conny);
+                odr = comd.ExecuteReader();
+                while (odr.Read())
                 {
-                    string item7 = oleDbDataReader[1].ToString();
-                    string item8 = oleDbDataReader[2].ToString();
-                    array2[j].Add(oleDbDataReader[0].ToString());
-                    array3[j].Add(item7);
-                    array4[j].Add(item8);
+                    string sasubj = odr[1].ToString();
+                    string sano = odr[2].ToString();
+                    gnos[j].Add(odr[0].ToString());
+                    subjl[j].Add(sasubj);
+                    sanos[j].Add(sano);
                 }
-                oleDbDataReader.Close();
+                odr.Close();
                 // Trailing periods with no subject are dropped, while blank periods in the middle
                 // keep their slot.
-                for (int num3 = array3[j].Count - 1; num3 >= 0; num3--)
+                for (int k = subjl[j].Count - 1; k >= 0; k--)
                 {
-                    if (!(array3[j][num3] == ""))
+                    if (!(subjl[j][k] == ""))
                     {
                         break;
                     }
-                    array3[j].RemoveAt(num3);
-                    array2[j].RemoveAt(num3);
-                    array4[j].RemoveAt(num3);
+                    subjl[j].RemoveAt(k);
+                    gnos[j].RemoveAt(k);
+                    sanos[j].RemoveAt(k);
                 }
             }
-            bool flag12 = false;
+            bool yunchasi_simpleview = false;
             if (inicls.IniControl.getIni(".\\printhml.ini", "set", "yunchasifix") == "1")
             {
-                flag12 = true;
+                yunchasi_simpleview = true;
             }
-            List<string>[] array24 = null;
-            if (flag12)
+            List<string>[] yunchasi_table = null;
+            if (yunchasi_simpleview)
             {
-                string item9 = "";
-                List<string> list41 = new List<string>();
-                for (int k = 0; k < array3.Length; k++)
+                string subjnames = "";
+                List<string> list_dist = new List<string>();
+                for (int k = 0; k < subjl.Length; k++)
                 {
-                    foreach (string item10 in array3[k])
+                    foreach (string asubj in subjl[k])
                     {
-                        string text9 = fixsj_subj(item10);
-                        if (text9 != "" && !list41.Contains(text9))
+                        string sj = fixsj_subj(asubj);
+                        if (sj != "" && !list_dist.Contains(sj))
                         {
-                            list41.Add(text9);
-                            item9 += text9;
-                            item9 += ",";
+                            list_dist.Add(sj);
+                            subjnames += sj;
+                            subjnames += ",";
                         }
                     }
                 }
-                array24 = new simple_hy.Form1(1).get_yunchasiset(item9.TrimEnd(','), Connsj);
+                yunchasi_table = new simple_hy.Form1(1).get_yunchasiset(subjnames.TrimEnd(','), Connsj);
             }
-            for (int l = 0; l < array.Length; l++)
+            for (int l = 0; l < yuils.Length; l++)
             {
-                for (int m = 0; m < array3[l].Count; m++)
+                for (int m = 0; m < subjl[l].Count; m++)
                 {
                     // Type "4" rows are read from table 행; other subjects are read from a table
                     // named after the normalized subject. Only the first matching row is used.
-                    // When nothing is found, array5 gets the "not found" text and array6 and
-                    // array7 get empty entries, so the lists stay aligned.
-                    bool flag13 = false;
-                    if (array4[l][m] == "4")
+                    // When nothing is found, undrs gets the "not found" text and pages and
+                    // chasis get empty entries, so the lists stay aligned.
+                    bool havesay = false;
+                    if (sanos[l][m] == "4")
                     {
-                        query = "Select sub, nae, subj, sp_t, sil, sdan, allnae, sgs, sgt, scs, sct From 행 Where sgno = '" + array2[l][m] + "'";
-                        oleDbCommand = new OleDbCommand(query, Connsj);
-                        oleDbDataReader = oleDbCommand.ExecuteReader();
-                        while (oleDbDataReader.Read())
+                        query = "Select sub, nae, subj, sp_t, sil, sdan, allnae, sgs, sgt, scs, sct From 행 Where sgno = '" + gnos[l][m] + "'";
+                        comd = new OleDbCommand(query, Connsj);
+                        odr = comd.ExecuteReader();
+                        while (odr.Read())
                         {
-                            string text10 = oleDbDataReader[1].ToString();
-                            if (flag12 && text10 != "")
+                            string value = odr[1].ToString();
+                            if (yunchasi_simpleview && value != "")
                             {
-                                string item11 = oleDbDataReader[5].ToString();
-                                if (item11 == "")
+                                string dan = odr[5].ToString();
+                                if (dan == "")
                                 {
-                                    item11 = oleDbDataReader[0].ToString();
+                                    dan = odr[0].ToString();
                                 }
-                                text10 = get_yunchasi_conv(fixsj_subj(oleDbDataReader[2].ToString()), item11, text10, array24);
+                                value = get_yunchasi_conv(fixsj_subj(odr[2].ToString()), dan, value, yunchasi_table);
                             }
-                            if (flag10)
+                            if (junbimulc)
                             {
-                                string item12 = oleDbDataReader[5].ToString();
-                                if (item12 == "")
+                                string dan = odr[5].ToString();
+                                if (dan == "")
                                 {
-                                    item12 = "◈" + oleDbDataReader[0];
+                                    dan = "◈" + odr[0];
                                 }
-                                text10 = item12 + " " + weekc2 + text10;
+                                value = dan + " " + weekc2 + value;
                             }
-                            if (text10 == "")
+                            if (value == "")
                             {
-                                text10 = "◈" + oleDbDataReader[0];
+                                value = "◈" + odr[0];
                             }
-                            if (flag3)
+                            if (junbimulscmy)
                             {
-                                string item13 = oleDbDataReader[3].ToString();
-                                if (item13 != "")
+                                string sp_t = odr[3].ToString();
+                                if (sp_t != "")
                                 {
-                                    text10 = text10 + "【" + item13 + "】";
+                                    value = value + "【" + sp_t + "】";
                                 }
                             }
-                            if (text7 != "")
+                            if (sungchi_x != "")
                             {
-                                text10 += get_sungchi_view(oleDbDataReader[6].ToString(), text7);
+                                value += get_sungchi_view(odr[6].ToString(), sungchi_x);
                             }
-                            if (flag6)
+                            if (byungjul_view)
                             {
                                 try
                                 {
-                                    if (oleDbDataReader[4].ToString() == "2")
+                                    if (odr[4].ToString() == "2")
                                     {
-                                        if (flag2)
+                                        if (junbimulm)
                                         {
-                                            item.Add(l + (m + 1).ToString());
+                                            tt_adj.Add(l + (m + 1).ToString());
                                         }
                                         else
                                         {
-                                            item.Add(l + m.ToString());
+                                            tt_adj.Add(l + m.ToString());
                                         }
                                     }
                                 }
@@ -508,112 +508,112 @@ namespace dravalio.schoolmaster.hmake_week
                                 {
                                 }
                             }
-                            if (item5)
+                            if (hangsa_color)
                             {
-                                if (flag2)
+                                if (junbimulm)
                                 {
-                                    item2.Add(l + (m + 1).ToString());
+                                    tt_green.Add(l + (m + 1).ToString());
                                 }
                                 else
                                 {
-                                    item2.Add(l + m.ToString());
+                                    tt_green.Add(l + m.ToString());
                                 }
                             }
-                            if (list40.Count > 0 && list40.Contains(oleDbDataReader[2].ToString()))
+                            if (jundam_color_arr.Count > 0 && jundam_color_arr.Contains(odr[2].ToString()))
                             {
-                                if (flag2)
+                                if (junbimulm)
                                 {
-                                    item3.Add(l + (m + 1).ToString());
+                                    tt_dd.Add(l + (m + 1).ToString());
                                 }
                                 else
                                 {
-                                    item3.Add(l + m.ToString());
+                                    tt_dd.Add(l + m.ToString());
                                 }
                             }
-                            array7[l].Add(oleDbDataReader[9].ToString() + "/" + oleDbDataReader[10]);
-                            array5[l].Add(text10);
-                            array6[l].Add(get_h_page2(oleDbDataReader[7].ToString().Trim(), oleDbDataReader[8].ToString().Trim(), oleDbDataReader[2].ToString(), syear));
-                            flag13 = true;
+                            chasis[l].Add(odr[9].ToString() + "/" + odr[10]);
+                            undrs[l].Add(value);
+                            pages[l].Add(get_h_page2(odr[7].ToString().Trim(), odr[8].ToString().Trim(), odr[2].ToString(), syear));
+                            havesay = true;
                             break;
                         }
-                        oleDbDataReader.Close();
+                        odr.Close();
                     }
                     else
                     {
-                        string text12 = fixsj_subj(array3[l][m]).Trim();
+                        string grpnm = fixsj_subj(subjl[l][m]).Trim();
                         // An empty subject still adds empty entries to all three lists, so its row
                         // keeps its position.
-                        if (!(text12 != ""))
+                        if (!(grpnm != ""))
                         {
-                            flag13 = true;
-                            array6[l].Add("");
-                            array5[l].Add("");
-                            array7[l].Add("");
+                            havesay = true;
+                            pages[l].Add("");
+                            undrs[l].Add("");
+                            chasis[l].Add("");
                             continue;
                         }
-                        query = "Select sdan, ssub, scs, sct, sgs, sgt, sjun, stjun, sp_i, sp_t, ayoung, sp3 From " + text12 + " Where sgno = '" + array2[l][m] + "'";
-                        oleDbCommand = new OleDbCommand(query, Connsj);
-                        oleDbDataReader = oleDbCommand.ExecuteReader();
-                        while (oleDbDataReader.Read())
+                        query = "Select sdan, ssub, scs, sct, sgs, sgt, sjun, stjun, sp_i, sp_t, ayoung, sp3 From " + grpnm + " Where sgno = '" + gnos[l][m] + "'";
+                        comd = new OleDbCommand(query, Connsj);
+                        odr = comd.ExecuteReader();
+                        while (odr.Read())
                         {
-                            string text13 = oleDbDataReader[1].ToString();
-                            if (flag12 && text13 != "")
+                            string value = odr[1].ToString();
+                            if (yunchasi_simpleview && value != "")
                             {
-                                text13 = get_yunchasi_conv(text12, oleDbDataReader[0].ToString(), text13, array24);
+                                value = get_yunchasi_conv(grpnm, odr[0].ToString(), value, yunchasi_table);
                             }
-                            if (ini == "1" && (text12 == "통" || text12 == "바" || text12 == "슬" || text12 == "즐"))
+                            if (bsj == "1" && (grpnm == "통" || grpnm == "바" || grpnm == "슬" || grpnm == "즐"))
                             {
-                                text13 = "(" + oleDbDataReader[10].ToString() + ")" + text13;
+                                value = "(" + odr[10].ToString() + ")" + value;
                             }
-                            if (flag10)
+                            if (junbimulc)
                             {
-                                string text14 = oleDbDataReader[0].ToString();
-                                if (text6 == "1")
+                                string dan = odr[0].ToString();
+                                if (bigop == "1")
                                 {
-                                    text14 = oleDbDataReader[7].ToString() + text14;
+                                    dan = odr[7].ToString() + dan;
                                 }
-                                else if (text6 == "2")
+                                else if (bigop == "2")
                                 {
-                                    text14 += oleDbDataReader[7].ToString();
+                                    dan += odr[7].ToString();
                                 }
-                                text13 = text14 + " " + weekc2 + text13;
+                                value = dan + " " + weekc2 + value;
                             }
-                            if (flag3)
+                            if (junbimulscmy)
                             {
-                                string text15 = oleDbDataReader[9].ToString();
-                                if (text15 != "")
+                                string sp_t = odr[9].ToString();
+                                if (sp_t != "")
                                 {
-                                    text13 = text13 + "【" + text15 + "】";
+                                    value = value + "【" + sp_t + "】";
                                 }
                             }
-                            if (text7 != "")
+                            if (sungchi_x != "")
                             {
-                                text13 += get_sungchi_view(oleDbDataReader[11].ToString(), text7);
+                                value += get_sungchi_view(odr[11].ToString(), sungchi_x);
                             }
-                            array5[l].Add(text13);
-                            string text16 = oleDbDataReader[4].ToString().Trim();
-                            if (text12[0].ToString() == "창")
+                            undrs[l].Add(value);
+                            string sgs = odr[4].ToString().Trim();
+                            if (grpnm[0].ToString() == "창")
                             {
-                                array6[l].Add(ch_an2(text16, oleDbDataReader[5].ToString().Trim()));
+                                pages[l].Add(ch_an2(sgs, odr[5].ToString().Trim()));
                             }
                             else
                             {
-                                array6[l].Add(ch5_2(text16, oleDbDataReader[5].ToString().Trim()));
+                                pages[l].Add(ch5_2(sgs, odr[5].ToString().Trim()));
                             }
-                            array7[l].Add(oleDbDataReader[2].ToString() + "/" + oleDbDataReader[3]);
-                            if (flag6)
+                            chasis[l].Add(odr[2].ToString() + "/" + odr[3]);
+                            if (byungjul_view)
                             {
                                 try
                                 {
-                                    if (oleDbDataReader[8].ToString() != "")
+                                    if (odr[8].ToString() != "")
                                     {
-                                        if (flag2)
+                                        if (junbimulm)
                                         {
-                                            item.Add(l + (m + 1).ToString());
+                                            tt_adj.Add(l + (m + 1).ToString());
                                         }
                                         else
                                         {
-                                            item.Add(l + m.ToString());
+                                            tt_adj.Add(l + m.ToString());
                                         }
                                     }
                                 }
@@ -621,247 +621,247 @@ namespace dravalio.schoolmaster.hmake_week
                                 {
                                 }
                             }
-                            if (list40.Count > 0 && list40.Contains(array3[l][m]))
+                            if (jundam_color_arr.Count > 0 && jundam_color_arr.Contains(subjl[l][m]))
                             {
-                                if (flag2)
+                                if (junbimulm)
                                 {
-                                    item3.Add(l + (m + 1).ToString());
+                                    tt_dd.Add(l + (m + 1).ToString());
                                 }
                                 else
                                 {
-                                    item3.Add(l + m.ToString());
+                                    tt_dd.Add(l + m.ToString());
                                 }
                             }
-                            flag13 = true;
+                            havesay = true;
                             break;
                         }
-                        oleDbDataReader.Close();
+                        odr.Close();
                     }
-                    if (!flag13)
+                    if (!havesay)
                     {
-                        array5[l].Add("못찾음");
-                        array6[l].Add("");
-                        array7[l].Add("");
+                        undrs[l].Add("못찾음");
+                        pages[l].Add("");
+                        chasis[l].Add("");
                     }
                 }
             }
             string sselect2 = "Select tagn, nae From binn Where weekt = '" + weekt + "' and nae <> ''";
-            oleDbCommand = new OleDbCommand(sselect2, Conny);
-            oleDbDataReader = oleDbCommand.ExecuteReader();
-            while (oleDbDataReader.Read())
+            comd = new OleDbCommand(sselect2, Conny);
+            odr = comd.ExecuteReader();
+            while (odr.Read())
             {
-                string text17 = oleDbDataReader[1].ToString();
-                if (text17 == "")
+                string nae = odr[1].ToString();
+                if (nae == "")
                 {
                     continue;
                 }
                 // A memo in binn fills a period only when that slot is empty. Lists are padded
                 // with empty entries up to the target index, so the assignment stays within range.
-                int[] array10 = w_gyosi_binn(oleDbDataReader[0].ToString());
-                int num9 = array10[0];
-                if (array5[num9].Count > array10[1] && array5[num9][array10[1]] != "")
+                int[] xy = w_gyosi_binn(odr[0].ToString());
+                int x = xy[0];
+                if (undrs[x].Count > xy[1] && undrs[x][xy[1]] != "")
                 {
                     continue;
                 }
-                int num10 = array10[1] + 1 - array5[num9].Count;
-                if (num10 > 0)
+                int pad = xy[1] + 1 - undrs[x].Count;
+                if (pad > 0)
                 {
-                    for (int n = 0; n < num10; n++)
+                    for (int n = 0; n < pad; n++)
                     {
-                        array5[num9].Add("");
-                        array3[num9].Add("");
-                        array6[num9].Add("");
-                        array2[num9].Add("");
-                        array4[num9].Add("");
-                        array7[num9].Add("");
+                        undrs[x].Add("");
+                        subjl[x].Add("");
+                        pages[x].Add("");
+                        gnos[x].Add("");
+                        sanos[x].Add("");
+                        chasis[x].Add("");
                     }
                 }
-                array5[num9][array10[1]] = text17;
+                undrs[x][xy[1]] = nae;
             }
-            oleDbDataReader.Close();
+            odr.Close();
             // Every day is padded to at least 3 rows because the template has three lesson rows
             // per day.
-            for (int num11 = 0; num11 < array3.Length; num11++)
+            for (int i = 0; i < subjl.Length; i++)
             {
-                int num12 = 3 - array3[num11].Count;
-                if (num12 <= 0)
+                int pad = 3 - subjl[i].Count;
+                if (pad <= 0)
                 {
                     continue;
                 }
-                for (int num13 = 0; num13 < num12; num13++)
+                for (int p = 0; p < pad; p++)
                 {
-                    array5[num11].Add("");
-                    array3[num11].Add("");
-                    array6[num11].Add("");
-                    array2[num11].Add("");
-                    array4[num11].Add("");
-                    array7[num11].Add("");
+                    undrs[i].Add("");
+                    subjl[i].Add("");
+                    pages[i].Add("");
+                    gnos[i].Add("");
+                    sanos[i].Add("");
+                    chasis[i].Add("");
                 }
             }
-            string text18 = "";
+            string path = "";
             if (testfile != "")
             {
-                text18 = testfile;
+                path = testfile;
                 axHwpCtrl1.RegisterModule("FilePathCheckDLL", modulename);
-                axHwpCtrl1.Open(text18);
+                axHwpCtrl1.Open(path);
             }
             else
             {
-                string fileName = System.IO.Path.GetFileName(text5);
-                string text19 = "";
-                if (fileName == text5)
+                string fileName = System.IO.Path.GetFileName(file_abs);
+                string hdb_dir = "";
+                if (fileName == file_abs)
                 {
-                    text19 = "hdb\\";
+                    hdb_dir = "hdb\\";
                 }
-                string text20 = "bin2\\";
+                string bin_dir = "bin2\\";
                 // Works on a numbered copy in bin2, using the first unused name among 0 to 199, so
-                // the template itself is never changed. If all 200 names exist, text18 is left
+                // the template itself is never changed. If all 200 names exist, path is left
                 // empty and nothing is opened.
-                for (int num14 = 0; num14 < 200; num14++)
+                for (int p = 0; p < 200; p++)
                 {
-                    text18 = text20 + fileName + num14.ToString();
-                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(text18)))
+                    path = bin_dir + fileName + p.ToString();
+                    if (!System.IO.File.Exists(System.IO.Path.GetFullPath(path)))
                     {
-                        System.IO.File.Copy(text19 + text5, text18, overwrite: true);
+                        System.IO.File.Copy(hdb_dir + file_abs, path, overwrite: true);
                         break;
                     }
-                    text18 = "";
+                    path = "";
                 }
-                if (text18 == "")
+                if (path == "")
                 {
                     return;
                 }
                 axHwpCtrl1.RegisterModule("FilePathCheckDLL", modulename);
-                axHwpCtrl1.Open(text18);
+                axHwpCtrl1.Open(path);
             }
             // These template lines are removed before filling; the fields are written later into
             // the remaining rows.
-            string[] array11 = new string[16] { "##2_00", "##2_00n", "##2_00c", "##2_00p", "##j_0", "#$g2", "#$g3", "#$g4", "#$00", "#$01", "#$02", "#$03", "#$04", "#$05", "#$07", "#$g7" };
-            foreach (string fieldname in array11)
+            string[] del_fields = new string[16] { "##2_00", "##2_00n", "##2_00c", "##2_00p", "##j_0", "#$g2", "#$g3", "#$g4", "#$00", "#$01", "#$02", "#$03", "#$04", "#$05", "#$07", "#$g7" };
+            foreach (string fieldname in del_fields)
             {
                 axHwpCtrl1.MoveToField(fieldname);
                 axHwpCtrl1.Run("DeleteLine");
             }
-            if (item4)
+            if (hederyn)
             {
-                List<string> list42 = new List<string>();
-                List<string> list43 = new List<string>();
-                List<string> list44 = new List<string>();
-                List<string> list45 = new List<string>();
-                List<string> list46 = new List<string>();
-                List<string> list47 = new List<string>();
-                List<string> list48 = new List<string>();
-                List<string> list49 = new List<string>();
-                List<string> list50 = new List<string>();
-                List<string> list51 = new List<string>();
-                List<string> list52 = new List<string>();
-                List<string> list53 = new List<string>();
-                list42.Add("##02");
-                list43.Add("0_0");
-                list43.Add("##2_0");
-                list43.Add("##2_0n");
-                list43.Add("##2_0c");
-                list43.Add("##2_0p");
-                list43.Add("##2_0j");
-                for (int num15 = 0; num15 < array.Length; num15++)
+                List<string> bookmark_title = new List<string>();
+                List<string> bookmark_head = new List<string>();
+                List<string> bookmark_rowhead = new List<string>();
+                List<string> bookmark_subj = new List<string>();
+                List<string> bookmark_nae = new List<string>();
+                List<string> bookmark_page = new List<string>();
+                List<string> bookmark_info = new List<string>();
+                List<string> bookmark_junbi = new List<string>();
+                List<string> bookmark_g2 = new List<string>();
+                List<string> bookmark_g3 = new List<string>();
+                List<string> bookmark_g4 = new List<string>();
+                List<string> bookmark_chasi = new List<string>();
+                bookmark_title.Add("##02");
+                bookmark_head.Add("0_0");
+                bookmark_head.Add("##2_0");
+                bookmark_head.Add("##2_0n");
+                bookmark_head.Add("##2_0c");
+                bookmark_head.Add("##2_0p");
+                bookmark_head.Add("##2_0j");
+                for (int i = 0; i < yuils.Length; i++)
                 {
-                    list44.Add("#$0" + num15);
+                    bookmark_rowhead.Add("#$0" + i);
                 }
-                if (flag)
+                if (junbimulbcmy)
                 {
-                    list44.Add("#$0s1");
+                    bookmark_rowhead.Add("#$0s1");
                 }
-                if (flag4)
+                if (junbimulb)
                 {
-                    list44.Add("#$0s2");
+                    bookmark_rowhead.Add("#$0s2");
                 }
-                if (flag5)
+                if (junbimulw)
                 {
-                    list44.Add("#$0s3");
+                    bookmark_rowhead.Add("#$0s3");
                 }
-                if (flag7)
+                if (junbimuls)
                 {
-                    list44.Add("#$0s4");
+                    bookmark_rowhead.Add("#$0s4");
                 }
-                if (flag9)
+                if (jimdm)
                 {
-                    list44.Add("#$0s5");
+                    bookmark_rowhead.Add("#$0s5");
                 }
-                if (flag11)
+                if (hangsa_view)
                 {
-                    list44.Add("#$0s7");
+                    bookmark_rowhead.Add("#$0s7");
                 }
-                for (int num16 = 0; num16 < array.Length; num16++)
+                for (int i = 0; i < yuils.Length; i++)
                 {
-                    for (int num17 = 0; num17 <= 2; num17++)
+                    for (int j = 0; j <= 2; j++)
                     {
-                        string text21 = "##2_" + num16 + num17;
-                        list45.Add(text21);
-                        list46.Add(text21 + "n");
-                        list46.Add(text21 + "c");
-                        list53.Add(text21 + "c");
-                        list47.Add(text21 + "p");
+                        string fd = "##2_" + i + j;
+                        bookmark_subj.Add(fd);
+                        bookmark_nae.Add(fd + "n");
+                        bookmark_nae.Add(fd + "c");
+                        bookmark_chasi.Add(fd + "c");
+                        bookmark_page.Add(fd + "p");
                     }
                 }
-                list48.Add("##10");
-                list48.Add("##11");
-                for (int num18 = 0; num18 < array.Length; num18++)
+                bookmark_info.Add("##10");
+                bookmark_info.Add("##11");
+                for (int i = 0; i < yuils.Length; i++)
                 {
-                    list49.Add("##j_" + num18);
+                    bookmark_junbi.Add("##j_" + i);
                 }
-                list50.Add("#$g2");
-                list51.Add("#$g3");
-                list52.Add("#$g4");
-                list52.Add("#$g7");
-                List<string>[] source = new List<string>[11] { list42, list43, list44, list45, list46, list47, list48, list49, list50, list51, list52 };
-                List<string> list54 = new List<string>(20);
-                List<string> list55 = new List<string>(20);
-                List<string> list56 = new List<string>(20);
-                List<string> list57 = new List<string>(20);
-                string[] array12 = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "weekset").Split('ロ');
-                string[] array13 = ((!yangsicmy) ? inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "weekset").Split('ロ') : inicls.IniControl.getIni(".\\weektable.ini", "weektable", "weekset").Split('ロ'));
+                bookmark_g2.Add("#$g2");
+                bookmark_g3.Add("#$g3");
+                bookmark_g4.Add("#$g4");
+                bookmark_g4.Add("#$g7");
+                List<string>[] bookmarksum = new List<string>[11] { bookmark_title, bookmark_head, bookmark_rowhead, bookmark_subj, bookmark_nae, bookmark_page, bookmark_info, bookmark_junbi, bookmark_g2, bookmark_g3, bookmark_g4 };
+                List<string> def_font_list = new List<string>(20);
+                List<string> my_font_list = new List<string>(20);
+                List<string> def_size_list = new List<string>(20);
+                List<string> my_size_list = new List<string>(20);
+                string[] def_set = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "weekset").Split('ロ');
+                string[] my_set = ((!yangsicmy) ? inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "weekset").Split('ロ') : inicls.IniControl.getIni(".\\weektable.ini", "weektable", "weekset").Split('ロ'));
                 // Style changes are applied only where the user's weekset, fontset or fontsize
                 // values differ from the defaults in weektableini.ini. Values are read by
                 // position, so both lists must have at least 13 items.
-                if (array12.Length >= 13 && array13.Length >= 13)
+                if (def_set.Length >= 13 && my_set.Length >= 13)
                 {
-                    for (int num19 = 3; num19 <= 7; num19++)
+                    for (int i = 3; i <= 7; i++)
                     {
-                        list54.Add(array12[num19]);
-                        list55.Add(array13[num19]);
+                        def_font_list.Add(def_set[i]);
+                        my_font_list.Add(my_set[i]);
                     }
-                    // Index 7 is added a second time on purpose, so list54 and list55 line up with
-                    // the 11 field groups in source once the 4 fontset values are added.
-                    list54.Add(array12[7]);
-                    list55.Add(array13[7]);
-                    list54.Add(array12[8]);
-                    list55.Add(array13[8]);
-                    string[] array14 = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "fontset").Split('ロ');
-                    string[] array15 = ((!yangsicmy) ? inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "fontset").Split('ロ') : inicls.IniControl.getIni(".\\weektable.ini", "weektable", "fontset").Split('ロ'));
-                    if (array14.Length < 4)
+                    // Index 7 is added a second time on purpose, so def_font_list and my_font_list line up with
+                    // the 11 field groups in bookmarksum once the 4 fontset values are added.
+                    def_font_list.Add(def_set[7]);
+                    my_font_list.Add(my_set[7]);
+                    def_font_list.Add(def_set[8]);
+                    my_font_list.Add(my_set[8]);
+                    string[] def_fonts = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "fontset").Split('ロ');
+                    string[] my_fonts = ((!yangsicmy) ? inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "fontset").Split('ロ') : inicls.IniControl.getIni(".\\weektable.ini", "weektable", "fontset").Split('ロ'));
+                    if (def_fonts.Length < 4)
                     {
-                        array14 = new string[4] { array12[7], array12[7], array12[7], array12[7] };
+                        def_fonts = new string[4] { def_set[7], def_set[7], def_set[7], def_set[7] };
                     }
-                    if (array15.Length < 4)
+                    if (my_fonts.Length < 4)
                     {
-                        array15 = new string[4] { array13[7], array13[7], array13[7], array13[7] };
+                        my_fonts = new string[4] { my_set[7], my_set[7], my_set[7], my_set[7] };
                     }
-                    for (int num20 = 0; num20 < array14.Length; num20++)
+                    for (int i = 0; i < def_fonts.Length; i++)
                     {
-                        list54.Add(array14[num20]);
-                        list55.Add(array15[num20]);
+                        def_font_list.Add(def_fonts[i]);
+                        my_font_list.Add(my_fonts[i]);
                     }
-                    int[] array16 = new int[3] { 9, 10, 11 };
-                    int[] array17 = new int[3] { 1, 2, 3 };
-                    for (int num21 = 0; num21 < array16.Length; num21++)
+                    int[] color_idx = new int[3] { 9, 10, 11 };
+                    int[] color_groups = new int[3] { 1, 2, 3 };
+                    for (int i = 0; i < color_idx.Length; i++)
                     {
-                        if (array12[array16[num21]] != array13[array16[num21]])
+                        if (def_set[color_idx[i]] != my_set[color_idx[i]])
                         {
-                            foreach (string text22 in source[array17[num21]])
+                            foreach (string fd in bookmarksum[color_groups[i]])
                             {
                                 try
                                 {
-                                    set_field_backcolor(text22, int.Parse(array13[array16[num21]]), axHwpCtrl1);
+                                    set_field_backcolor(fd, int.Parse(my_set[color_idx[i]]), axHwpCtrl1);
                                 }
                                 catch
                                 {
@@ -869,61 +869,61 @@ namespace dravalio.schoolmaster.hmake_week
                             }
                         }
                     }
-                    array12 = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "fontsize").Split('ロ');
-                    array13 = ((!yangsicmy) ? inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "fontsize").Split('ロ') : inicls.IniControl.getIni(".\\weektable.ini", "weektable", "fontsize").Split('ロ'));
-                    if (array12.Length < 11)
+                    def_set = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "fontsize").Split('ロ');
+                    my_set = ((!yangsicmy) ? inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "fontsize").Split('ロ') : inicls.IniControl.getIni(".\\weektable.ini", "weektable", "fontsize").Split('ロ'));
+                    if (def_set.Length < 11)
                     {
-                        array12 = new string[11] { "28", "10", "10", "9", "8", "7", "10", "8", "8", "8", "8" };
+                        def_set = new string[11] { "28", "10", "10", "9", "8", "7", "10", "8", "8", "8", "8" };
                     }
-                    if (array13.Length < 11)
+                    if (my_set.Length < 11)
                     {
-                        array13 = new string[11]
+                        my_set = new string[11]
                         {
                             "28", "10", "10", "9", "8", "7", "10", "8", "8", "8",
                             "8"
                         };
                     }
-                    for (int num22 = 0; num22 < array12.Length; num22++)
+                    for (int i = 0; i < def_set.Length; i++)
                     {
-                        list56.Add(array12[num22]);
-                        list57.Add(array13[num22]);
+                        def_size_list.Add(def_set[i]);
+                        my_size_list.Add(my_set[i]);
                     }
-                    int count = source.Length;
+                    int count = bookmarksum.Length;
                     // Fonts are applied only when both lists have exactly one entry per field
                     // group. Otherwise no font or size change is made.
-                    if (list55.Count == count && list57.Count == count)
+                    if (my_font_list.Count == count && my_size_list.Count == count)
                     {
                         try
                         {
-                            for (int num23 = 0; num23 < source.Length; num23++)
+                            for (int i = 0; i < bookmarksum.Length; i++)
                             {
-                                if (list54[num23] != list55[num23])
+                                if (def_font_list[i] != my_font_list[i])
                                 {
-                                    foreach (string fieldname2 in source[num23])
+                                    foreach (string fd in bookmarksum[i])
                                     {
-                                        set_fieldsell_font(fieldname2, list55[num23], 0, bold: false, italic: false, underline: false, axHwpCtrl1);
+                                        set_fieldsell_font(fd, my_font_list[i], 0, bold: false, italic: false, underline: false, axHwpCtrl1);
                                     }
                                 }
                                 try
                                 {
-                                    if (!(list56[num23] != list57[num23]))
+                                    if (!(def_size_list[i] != my_size_list[i]))
                                     {
                                         continue;
                                     }
-                                    foreach (string text23 in source[num23])
+                                    foreach (string fd in bookmarksum[i])
                                     {
-                                        if (text23 != "")
+                                        if (fd != "")
                                         {
                                             // The "c" cells are in group 4 but take their size
                                             // from the next group's setting. Sizes are given in
                                             // hundredths, so "9" becomes 900.
-                                            if (num23 == 4 && list53.Contains(text23))
+                                            if (i == 4 && bookmark_chasi.Contains(fd))
                                             {
-                                                set_fieldsell_fontsize(text23, int.Parse(list57[num23 + 1] + "00"), oneime: false, axHwpCtrl1);
+                                                set_fieldsell_fontsize(fd, int.Parse(my_size_list[i + 1] + "00"), oneime: false, axHwpCtrl1);
                                             }
                                             else
                                             {
-                                                set_fieldsell_fontsize(text23, int.Parse(list57[num23] + "00"), oneime: false, axHwpCtrl1);
+                                                set_fieldsell_fontsize(fd, int.Parse(my_size_list[i] + "00"), oneime: false, axHwpCtrl1);
                                             }
                                         }
                                     }
@@ -941,133 +941,133 @@ namespace dravalio.schoolmaster.hmake_week
             }
             // The unit and content split makes the content column two columns wide. The header
             // cell is widened by 18 resize steps and then relabeled.
-            if (flag10 && axHwpCtrl1.MoveToField("##2_0n"))
+            if (junbimulc && axHwpCtrl1.MoveToField("##2_0n"))
             {
                 axHwpCtrl1.Run("TableCellBlockExtendAbs");
-                for (int num24 = 0; num24 < 18; num24++)
+                for (int i = 0; i < 18; i++)
                 {
                     axHwpCtrl1.Run("TableLowerCell");
                 }
                 seperate_col(2, axHwpCtrl1);
                 axHwpCtrl1.MoveToField("##2_0n");
                 axHwpCtrl1.Run("TableCellBlockExtendAbs");
-                for (int num25 = 0; num25 < 18; num25++)
+                for (int i = 0; i < 18; i++)
                 {
                     axHwpCtrl1.Run("TableLowerCell");
                 }
-                for (int num27 = 0; num27 < 18; num27++)
+                for (int i = 0; i < 18; i++)
                 {
                     axHwpCtrl1.Run("TableResizeCellLeft");
                 }
                 axHwpCtrl1.MoveToField("##2_0n");
-                string text24 = "##2_0nd";
-                axHwpCtrl1.SetCurFieldName(text24);
-                axHwpCtrl1.PutFieldText(text24, "단 원");
+                string fd = "##2_0nd";
+                axHwpCtrl1.SetCurFieldName(fd);
+                axHwpCtrl1.PutFieldText(fd, "단 원");
                 axHwpCtrl1.Run("TableRightCell");
-                text24 = "##2_0n";
-                axHwpCtrl1.SetCurFieldName(text24);
-                axHwpCtrl1.PutFieldText(text24, "학 습 내 용");
+                fd = "##2_0n";
+                axHwpCtrl1.SetCurFieldName(fd);
+                axHwpCtrl1.PutFieldText(fd, "학 습 내 용");
             }
             // With no Saturday, the sixth-day row is removed from the template.
-            if (array.Length == 5)
+            if (yuils.Length == 5)
             {
                 axHwpCtrl1.MoveToField("#$05");
                 axHwpCtrl1.Run("TableCellBlockExtendAbs");
                 axHwpCtrl1.Run("TableDeleteRow");
             }
-            string[] array18 = new string[6] { "(월)", "(화)", "(수)", "(목)", "(금)", "(토)" };
-            for (int num28 = 0; num28 < array.Length; num28++)
+            string[] yuil_marks = new string[6] { "(월)", "(화)", "(수)", "(목)", "(금)", "(토)" };
+            for (int i = 0; i < yuils.Length; i++)
             {
-                string text25 = "#$0" + num28;
-                axHwpCtrl1.MoveToField(text25);
-                if (list2[num28] != "")
+                string fd = "#$0" + i;
+                axHwpCtrl1.MoveToField(fd);
+                if (list_adate[i] != "")
                 {
-                    axHwpCtrl1.PutFieldText(text25, getdd2(list2[num28]) + "\r\n" + array18[num28]);
+                    axHwpCtrl1.PutFieldText(fd, getdd2(list_adate[i]) + "\r\n" + yuil_marks[i]);
                 }
             }
             haa1.Clear();
             haa.Clear();
             haa1.Add("0_0");
-            List<string> list58 = new List<string>();
-            List<string> list59 = new List<string>();
-            string[] array19 = ((!yangsicmy) ? inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "weekset").Split('ロ') : inicls.IniControl.getIni(".\\weektable.ini", "weektable", "weekset").Split('ロ'));
-            if (item4)
+            List<string> stringbox = new List<string>();
+            List<string> stringboxed = new List<string>();
+            string[] my_weekset = ((!yangsicmy) ? inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "weekset").Split('ロ') : inicls.IniControl.getIni(".\\weektable.ini", "weektable", "weekset").Split('ロ'));
+            if (hederyn)
             {
-                if (array19.Length >= 1)
+                if (my_weekset.Length >= 1)
                 {
-                    axHwpCtrl1.PutFieldText("##02", array19[0]);
+                    axHwpCtrl1.PutFieldText("##02", my_weekset[0]);
                 }
                 try
                 {
-                    string text26 = "";
-                    if (array19[1] == "1")
+                    string filename = "";
+                    if (my_weekset[1] == "1")
                     {
-                        text26 = inicls.IniControl.getIni(".\\usd.ini", "login", "user") + "\\wbg";
+                        filename = inicls.IniControl.getIni(".\\usd.ini", "login", "user") + "\\wbg";
                         axHwpCtrl1.MoveToField("##00");
                         axHwpCtrl1.Run("TableCellBlockExtendAbs");
-                        axHwpCtrl1.InsertBackgroundPicture("SelectedCell", text26);
+                        axHwpCtrl1.InsertBackgroundPicture("SelectedCell", filename);
                     }
-                    if (array19[2] != "0")
+                    if (my_weekset[2] != "0")
                     {
-                        text26 = "imd\\wbg" + array19[2];
+                        filename = "imd\\wbg" + my_weekset[2];
                         axHwpCtrl1.MoveToField("##02");
                         axHwpCtrl1.Run("TableCellBlockExtendAbs");
-                        axHwpCtrl1.InsertBackgroundPicture("SelectedCell", text26);
+                        axHwpCtrl1.InsertBackgroundPicture("SelectedCell", filename);
                     }
                 }
                 catch
                 {
                 }
             }
-            if (flag8)
+            if (junbimulcmy)
             {
-                if (item4)
+                if (hederyn)
                 {
-                    string[] array20 = new string[4] { "담 임", "부 장", "교 감", "교 장" };
-                    string[] array21 = new string[4] { "담 임", "부 장", "교 감", "교 장" };
-                    string ini2 = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "gul");
-                    if (ini2 != "error")
+                    string[] gul_def = new string[4] { "담 임", "부 장", "교 감", "교 장" };
+                    string[] gul_set = new string[4] { "담 임", "부 장", "교 감", "교 장" };
+                    string gul_ini = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "gul");
+                    if (gul_ini != "error")
                     {
-                        array21 = ini2.Split('ロ');
+                        gul_set = gul_ini.Split('ロ');
                     }
-                    ini2 = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "gulm");
-                    int num29 = 4;
-                    if (ini2 != "error")
+                    gul_ini = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "gulm");
+                    int maxgul = 4;
+                    if (gul_ini != "error")
                     {
                         try
                         {
-                            num29 = int.Parse(ini2);
+                            maxgul = int.Parse(gul_ini);
                         }
                         catch
                         {
                         }
                     }
-                    bool flag14 = false;
-                    // Compares only the first num29 labels. The gul and gulm settings must give at
-                    // least num29 labels, and num29 must not exceed 4.
-                    for (int num30 = 0; num30 < num29; num30++)
+                    bool gul_changed = false;
+                    // Compares only the first maxgul labels. The gul and gulm settings must give at
+                    // least maxgul labels, and maxgul must not exceed 4.
+                    for (int i = 0; i < maxgul; i++)
                     {
-                        if (array20[num30] != array21[num30])
+                        if (gul_def[i] != gul_set[i])
                         {
-                            flag14 = true;
+                            gul_changed = true;
                             break;
                         }
                     }
-                    if (flag14)
+                    if (gul_changed)
                     {
-                        for (int num31 = 0; num31 < num29; num31++)
+                        for (int i = 0; i < maxgul; i++)
                         {
-                            axHwpCtrl1.PutFieldText("##g" + num31, array21[num31]);
+                            axHwpCtrl1.PutFieldText("##g" + i, gul_set[i]);
                         }
                     }
-                    if (num29 < 4)
+                    if (maxgul < 4)
                     {
-                        if (num29 == 3)
+                        if (maxgul == 3)
                         {
                             axHwpCtrl1.MoveToField("##g3");
                             axHwpCtrl1.Run("DeleteLine");
                         }
-                        else if (num29 == 2)
+                        else if (maxgul == 2)
                         {
                             axHwpCtrl1.MoveToField("##g2");
                             axHwpCtrl1.Run("DeleteLine");
@@ -1077,9 +1077,9 @@ namespace dravalio.schoolmaster.hmake_week
                     }
                     // With fewer than 4 signature boxes, the spare cells are merged and the row
                     // widths are spread evenly again.
-                    if (num29 != 4)
+                    if (maxgul != 4)
                     {
-                        if (num29 == 2)
+                        if (maxgul == 2)
                         {
                             axHwpCtrl1.MoveToField("##g1");
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
@@ -1092,7 +1092,7 @@ namespace dravalio.schoolmaster.hmake_week
                             axHwpCtrl1.Run("TableRightCell");
                             axHwpCtrl1.Run("TableMergeCell");
                         }
-                        else if (num29 == 3)
+                        else if (maxgul == 3)
                         {
                             axHwpCtrl1.MoveToField("##g2");
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
@@ -1121,223 +1121,223 @@ namespace dravalio.schoolmaster.hmake_week
                 axHwpCtrl1.Run("ParagraphShapeAlignLeft");
                 axHwpCtrl1.MoveToField("##01");
                 axHwpCtrl1.Run("TableCellBlock");
-                for (int num32 = 0; num32 < 22; num32++)
+                for (int i = 0; i < 22; i++)
                 {
                     axHwpCtrl1.Run("TableResizeRight");
                 }
             }
             inicls.IniControl.getIni(".\\usd.ini", "login", "jiyuk");
-            string text27 = inicls.IniControl.getIni(".\\usd.ini", "login", "ahak2");
-            if (text27 == "error")
+            string ahak = inicls.IniControl.getIni(".\\usd.ini", "login", "ahak2");
+            if (ahak == "error")
             {
-                text27 = inicls.IniControl.getIni(".\\usd.ini", "login", "ahak");
+                ahak = inicls.IniControl.getIni(".\\usd.ini", "login", "ahak");
             }
             if (aban == "")
             {
                 aban = inicls.IniControl.getIni(".\\" + dbpath + "usd.ini", "login", "aban");
             }
-            string text28 = "";
+            string ntxt = "";
             if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check6") == "1")
             {
-                text28 = text27 + "초등학교 ";
+                ntxt = ahak + "초등학교 ";
             }
             if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check6a") == "1")
             {
-                text28 = text28 + syear + "학년 ";
+                ntxt = ntxt + syear + "학년 ";
             }
             if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check6b") == "1")
             {
-                text28 = text28 + aban + "반 ";
+                ntxt = ntxt + aban + "반 ";
             }
             if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check_name") == "1")
             {
-                text28 = text28 + "담임 " + inicls.IniControl.getIni(".\\" + dbpath + "usd.ini", "login", "aname");
+                ntxt = ntxt + "담임 " + inicls.IniControl.getIni(".\\" + dbpath + "usd.ini", "login", "aname");
             }
-            text28 = text28.Trim();
-            if (text28 == "")
+            ntxt = ntxt.Trim();
+            if (ntxt == "")
             {
-                text28 = " ";
+                ntxt = " ";
             }
             axHwpCtrl1.PutFieldText("##10", gigan);
-            axHwpCtrl1.PutFieldText("##11", text28);
-            if (list58 != null && list58.Count > 0)
+            axHwpCtrl1.PutFieldText("##11", ntxt);
+            if (stringbox != null && stringbox.Count > 0)
             {
-                HWPCONTROLLib.DHwpAction dHwpAction = (HWPCONTROLLib.DHwpAction)axHwpCtrl1.CreateAction("AllReplace");
-                HWPCONTROLLib.DHwpParameterSet dHwpParameterSet = (HWPCONTROLLib.DHwpParameterSet)dHwpAction.CreateSet();
-                for (int num33 = 0; num33 < list58.Count; num33++)
+                HWPCONTROLLib.DHwpAction act = (HWPCONTROLLib.DHwpAction)axHwpCtrl1.CreateAction("AllReplace");
+                HWPCONTROLLib.DHwpParameterSet pset = (HWPCONTROLLib.DHwpParameterSet)act.CreateSet();
+                for (int i = 0; i < stringbox.Count; i++)
                 {
-                    dHwpParameterSet.SetItem("FindString", list58[num33]);
-                    dHwpParameterSet.SetItem("ReplaceString", list59[num33]);
-                    dHwpParameterSet.SetItem("Direction", 2);
-                    dHwpParameterSet.SetItem("IgnoreMessage", 1);
-                    dHwpAction.Execute(dHwpParameterSet);
+                    pset.SetItem("FindString", stringbox[i]);
+                    pset.SetItem("ReplaceString", stringboxed[i]);
+                    pset.SetItem("Direction", 2);
+                    pset.SetItem("IgnoreMessage", 1);
+                    act.Execute(pset);
                 }
             }
-            List<string> list60 = new List<string>();
-            List<string> list61 = new List<string>();
-            List<string> list62 = new List<string>();
+            List<string> junbi_hang = new List<string>();
+            List<string> junbi_nae = new List<string>();
+            List<string> junbi_bang = new List<string>();
             sselect2 = "Select naeyoung, hang, bang From junbimul where aweekt= " + weekt + " and hakgi = ? order by yuil";
-            oleDbCommand = new OleDbCommand(sselect2, Conny);
-            oleDbCommand.Parameters.AddWithValue("@hakgi", hakgi);
-            oleDbDataReader = oleDbCommand.ExecuteReader();
-            while (oleDbDataReader.Read())
+            comd = new OleDbCommand(sselect2, Conny);
+            comd.Parameters.AddWithValue("@hakgi", hakgi);
+            odr = comd.ExecuteReader();
+            while (odr.Read())
             {
-                list61.Add(oleDbDataReader[0].ToString());
-                list60.Add(oleDbDataReader[1].ToString());
-                list62.Add(oleDbDataReader[2].ToString());
+                junbi_nae.Add(odr[0].ToString());
+                junbi_hang.Add(odr[1].ToString());
+                junbi_bang.Add(odr[2].ToString());
             }
-            oleDbDataReader.Close();
-            string text29 = "##j_";
-            if (flag)
+            odr.Close();
+            string macroField = "##j_";
+            if (junbimulbcmy)
             {
-                for (int num34 = 0; num34 < array.Length; num34++)
+                for (int i = 0; i < yuils.Length; i++)
                 {
-                    string text30 = text29 + num34;
-                    if (axHwpCtrl1.FieldExist(text30))
+                    string fd = macroField + i;
+                    if (axHwpCtrl1.FieldExist(fd))
                     {
-                        axHwpCtrl1.MoveToField(text30);
+                        axHwpCtrl1.MoveToField(fd);
                         // A weekday without a supplies row gets an empty cell.
-                        axHwpCtrl1.PutFieldText(text30, num34 < list61.Count ? list61[num34] : "");
+                        axHwpCtrl1.PutFieldText(fd, i < junbi_nae.Count ? junbi_nae[i] : "");
                     }
                 }
             }
-            text29 = "#$0s2";
-            if (axHwpCtrl1.FieldExist(text29))
+            macroField = "#$0s2";
+            if (axHwpCtrl1.FieldExist(macroField))
             {
-                if (flag4)
+                if (junbimulb)
                 {
                     axHwpCtrl1.MoveToField("#$g2");
-                    seperate_col_row(array.Length, 2, axHwpCtrl1);
-                    axHwpCtrl1.MoveToField(text29);
-                    for (int num35 = 0; num35 < array.Length; num35++)
+                    seperate_col_row(yuils.Length, 2, axHwpCtrl1);
+                    axHwpCtrl1.MoveToField(macroField);
+                    for (int i = 0; i < yuils.Length; i++)
                     {
                         axHwpCtrl1.Run("TableRightCell");
-                        string text31 = "##b_y" + num35;
-                        axHwpCtrl1.SetCurFieldName(text31);
-                        axHwpCtrl1.PutFieldText(text31, array[num35] + "요일");
+                        string fd = "##b_y" + i;
+                        axHwpCtrl1.SetCurFieldName(fd);
+                        axHwpCtrl1.PutFieldText(fd, yuils[i] + "요일");
                     }
                     axHwpCtrl1.MoveToField("##b_y0");
                     axHwpCtrl1.Run("TableLowerCell");
-                    for (int num36 = 0; num36 < array.Length; num36++)
+                    for (int i = 0; i < yuils.Length; i++)
                     {
-                        if (num36 != 0)
+                        if (i != 0)
                         {
                             axHwpCtrl1.Run("TableRightCell");
                         }
-                        string text32 = "##b_" + num36;
-                        axHwpCtrl1.SetCurFieldName(text32);
-                        axHwpCtrl1.PutFieldText(text32, num36 < list62.Count ? list62[num36] : "");
+                        string fd = "##b_" + i;
+                        axHwpCtrl1.SetCurFieldName(fd);
+                        axHwpCtrl1.PutFieldText(fd, i < junbi_bang.Count ? junbi_bang[i] : "");
                     }
                     haa1.Add("##b_0");
                 }
                 else
                 {
-                    axHwpCtrl1.MoveToField(text29);
+                    axHwpCtrl1.MoveToField(macroField);
                     axHwpCtrl1.Run("TableCellBlockExtendAbs");
                     axHwpCtrl1.Run("TableDeleteRow");
                 }
             }
-            text29 = "#$0s3";
-            if (axHwpCtrl1.FieldExist(text29))
+            macroField = "#$0s3";
+            if (axHwpCtrl1.FieldExist(macroField))
             {
-                if (flag5)
+                if (junbimulw)
                 {
-                    string text33 = get_gajungtongsin(hakgi, weekt, Conny);
-                    if (text33 != "")
+                    string gajungtongsin = get_gajungtongsin(hakgi, weekt, Conny);
+                    if (gajungtongsin != "")
                     {
-                        axHwpCtrl1.PutFieldText("#$g3", text33);
+                        axHwpCtrl1.PutFieldText("#$g3", gajungtongsin);
                     }
-                    haa1.Add(text29);
-                    haa.Add(text29);
+                    haa1.Add(macroField);
+                    haa.Add(macroField);
                 }
                 else
                 {
-                    axHwpCtrl1.MoveToField(text29);
+                    axHwpCtrl1.MoveToField(macroField);
                     axHwpCtrl1.Run("TableCellBlockExtendAbs");
                     axHwpCtrl1.Run("TableDeleteRow");
                 }
             }
-            text29 = "#$0s4";
-            if (axHwpCtrl1.FieldExist(text29))
+            macroField = "#$0s4";
+            if (axHwpCtrl1.FieldExist(macroField))
             {
-                if (flag7)
+                if (junbimuls)
                 {
-                    string text34 = "";
-                    text34 = get_suhnae2(form.suh_nae(weekt, dbpath), get_fieldfont_size("#$g4", axHwpCtrl1));
-                    if (text34 != "")
+                    string suhnae = "";
+                    suhnae = get_suhnae2(gsg.suh_nae(weekt, dbpath), get_fieldfont_size("#$g4", axHwpCtrl1));
+                    if (suhnae != "")
                     {
-                        axHwpCtrl1.MoveToField(text29);
+                        axHwpCtrl1.MoveToField(macroField);
                         axHwpCtrl1.Run("TableRightCell");
-                        string text35 = text29 + "1";
-                        axHwpCtrl1.SetCurFieldName(text35);
-                        axHwpCtrl1.PutFieldText(text35, text34);
-                        haa1.Add(text29);
+                        string fd = macroField + "1";
+                        axHwpCtrl1.SetCurFieldName(fd);
+                        axHwpCtrl1.PutFieldText(fd, suhnae);
+                        haa1.Add(macroField);
                     }
                     else
                     {
-                        axHwpCtrl1.MoveToField(text29);
+                        axHwpCtrl1.MoveToField(macroField);
                         axHwpCtrl1.Run("TableCellBlockExtendAbs");
                         axHwpCtrl1.Run("TableDeleteRow");
                     }
                 }
                 else
                 {
-                    axHwpCtrl1.MoveToField(text29);
+                    axHwpCtrl1.MoveToField(macroField);
                     axHwpCtrl1.Run("TableCellBlockExtendAbs");
                     axHwpCtrl1.Run("TableDeleteRow");
                 }
             }
-            text29 = "#$0s7";
-            if (axHwpCtrl1.FieldExist(text29))
+            macroField = "#$0s7";
+            if (axHwpCtrl1.FieldExist(macroField))
             {
-                if (flag11)
+                if (hangsa_view)
                 {
-                    string text36 = get_week_hangsa(syear, hakgi, text2, weekt, Connsmmd);
-                    if (text36 != "")
+                    string hangsa = get_week_hangsa(syear, hakgi, st2_1, weekt, Connsmmd);
+                    if (hangsa != "")
                     {
-                        axHwpCtrl1.MoveToField(text29);
+                        axHwpCtrl1.MoveToField(macroField);
                         axHwpCtrl1.Run("TableRightCell");
-                        string text37 = text29 + "1";
-                        axHwpCtrl1.SetCurFieldName(text37);
-                        axHwpCtrl1.PutFieldText(text37, text36);
-                        haa1.Add(text29);
+                        string fd = macroField + "1";
+                        axHwpCtrl1.SetCurFieldName(fd);
+                        axHwpCtrl1.PutFieldText(fd, hangsa);
+                        haa1.Add(macroField);
                     }
                     else
                     {
-                        axHwpCtrl1.MoveToField(text29);
+                        axHwpCtrl1.MoveToField(macroField);
                         axHwpCtrl1.Run("TableCellBlockExtendAbs");
                         axHwpCtrl1.Run("TableDeleteRow");
                     }
                 }
                 else
                 {
-                    axHwpCtrl1.MoveToField(text29);
+                    axHwpCtrl1.MoveToField(macroField);
                     axHwpCtrl1.Run("TableCellBlockExtendAbs");
                     axHwpCtrl1.Run("TableDeleteRow");
                 }
             }
-            set_sisu_table(flag9, syear, item4, hakgi, form, weekt, dbpath, Conny);
-            text29 = "##2_";
-            for (int num37 = 0; num37 < array.Length; num37++)
+            set_sisu_table(jimdm, syear, hederyn, hakgi, gsg, weekt, dbpath, Conny);
+            macroField = "##2_";
+            for (int i = 0; i < yuils.Length; i++)
             {
                 try
                 {
-                    string text38 = list3[num37];
+                    string ailsu = list_ailsu[i];
                     // A day type of 1, 4, 5 or 11 is a lesson day and is filled row by row. Any
                     // other type merges the whole day block into one shaded cell and writes the
                     // name of the holiday, event or vacation in it.
-                    if (!(text38 == "1") && !(text38 == "4") && !(text38 == "5") && !(text38 == "11"))
+                    if (!(ailsu == "1") && !(ailsu == "4") && !(ailsu == "5") && !(ailsu == "11"))
                     {
-                        if (text38 == "0" || text38 == "3" || text38 == "7" || text38 == "31" || text38 == "50")
+                        if (ailsu == "0" || ailsu == "3" || ailsu == "7" || ailsu == "31" || ailsu == "50")
                         {
-                            string text39 = text29 + num37 + "0";
-                            haa.Add(text39);
-                            axHwpCtrl1.MoveToField(text39);
+                            string day_fd = macroField + i + "0";
+                            haa.Add(day_fd);
+                            axHwpCtrl1.MoveToField(day_fd);
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
                             axHwpCtrl1.Run("TableRightCell");
                             axHwpCtrl1.Run("TableRightCell");
                             axHwpCtrl1.Run("TableRightCell");
-                            if (flag10)
+                            if (junbimulc)
                             {
                                 axHwpCtrl1.Run("TableRightCell");
                             }
@@ -1347,27 +1347,27 @@ namespace dravalio.schoolmaster.hmake_week
                             set_field_backcolor("", System.Drawing.Color.WhiteSmoke, 0, axHwpCtrl1);
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
                             font_set_cellhap();
-                            string value = "휴업일";
-                            if (text38 == "7")
+                            string keystr = "휴업일";
+                            if (ailsu == "7")
                             {
-                                value = "토요휴업일";
+                                keystr = "토요휴업일";
                             }
                             else
                             {
-                                value = get_hhname(list2[num37], Connsmmd);
+                                keystr = get_hhname(list_adate[i], Connsmmd);
                             }
-                            axHwpCtrl1.PutFieldText(text39, rrnn2(value));
+                            axHwpCtrl1.PutFieldText(day_fd, rrnn2(keystr));
                         }
-                        else if (text38 == "6")
+                        else if (ailsu == "6")
                         {
-                            string text40 = text29 + num37 + "0";
-                            haa.Add(text40);
-                            axHwpCtrl1.MoveToField(text40);
+                            string day_fd = macroField + i + "0";
+                            haa.Add(day_fd);
+                            axHwpCtrl1.MoveToField(day_fd);
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
                             axHwpCtrl1.Run("TableRightCell");
                             axHwpCtrl1.Run("TableRightCell");
                             axHwpCtrl1.Run("TableRightCell");
-                            if (flag10)
+                            if (junbimulc)
                             {
                                 axHwpCtrl1.Run("TableRightCell");
                             }
@@ -1377,20 +1377,20 @@ namespace dravalio.schoolmaster.hmake_week
                             set_field_backcolor("", System.Drawing.Color.WhiteSmoke, 0, axHwpCtrl1);
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
                             font_set_cellhap();
-                            string value2 = "행사일";
-                            value2 = get_hhname(list2[num37], Connsmmd);
-                            axHwpCtrl1.PutFieldText(text40, rrnn2(value2));
+                            string keystr = "행사일";
+                            keystr = get_hhname(list_adate[i], Connsmmd);
+                            axHwpCtrl1.PutFieldText(day_fd, rrnn2(keystr));
                         }
-                        else if (text38 == "9" || text38 == "19")
+                        else if (ailsu == "9" || ailsu == "19")
                         {
-                            string text41 = text29 + num37 + "0";
-                            haa.Add(text41);
-                            axHwpCtrl1.MoveToField(text41);
+                            string day_fd = macroField + i + "0";
+                            haa.Add(day_fd);
+                            axHwpCtrl1.MoveToField(day_fd);
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
                             axHwpCtrl1.Run("TableRightCell");
                             axHwpCtrl1.Run("TableRightCell");
                             axHwpCtrl1.Run("TableRightCell");
-                            if (flag10)
+                            if (junbimulc)
                             {
                                 axHwpCtrl1.Run("TableRightCell");
                             }
@@ -1400,34 +1400,34 @@ namespace dravalio.schoolmaster.hmake_week
                             set_field_backcolor("", System.Drawing.Color.WhiteSmoke, 0, axHwpCtrl1);
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
                             font_set_cellhap();
-                            string value3 = "여름방학";
+                            string keystr = "여름방학";
                             try
                             {
-                                if (text38 == "19")
+                                if (ailsu == "19")
                                 {
-                                    value3 = "학년말방학";
+                                    keystr = "학년말방학";
                                 }
-                                else if (int.Parse(list[num37]) > summer_bang_last_anow)
+                                else if (int.Parse(list_anow[i]) > summer_bang_last_anow)
                                 {
-                                    value3 = "겨울방학";
+                                    keystr = "겨울방학";
                                 }
                             }
                             catch
                             {
-                                value3 = "방학";
+                                keystr = "방학";
                             }
-                            axHwpCtrl1.PutFieldText(text41, rrnn2(value3));
+                            axHwpCtrl1.PutFieldText(day_fd, rrnn2(keystr));
                         }
-                        else if (text38 == "")
+                        else if (ailsu == "")
                         {
-                            string text42 = text29 + num37 + "0";
-                            haa.Add(text42);
-                            axHwpCtrl1.MoveToField(text42);
+                            string day_fd = macroField + i + "0";
+                            haa.Add(day_fd);
+                            axHwpCtrl1.MoveToField(day_fd);
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
                             axHwpCtrl1.Run("TableRightCell");
                             axHwpCtrl1.Run("TableRightCell");
                             axHwpCtrl1.Run("TableRightCell");
-                            if (flag10)
+                            if (junbimulc)
                             {
                                 axHwpCtrl1.Run("TableRightCell");
                             }
@@ -1437,106 +1437,106 @@ namespace dravalio.schoolmaster.hmake_week
                             set_field_backcolor("", System.Drawing.Color.WhiteSmoke, 0, axHwpCtrl1);
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
                             font_set_cellhap();
-                            axHwpCtrl1.PutFieldText(text42, " ");
+                            axHwpCtrl1.PutFieldText(day_fd, " ");
                         }
                         continue;
                     }
                     // With morning activity on, the first row of the day holds that activity, so
                     // it needs one row more than the lesson count. When the total is over 3, the
                     // template's third row is renamed out of the way and the second row is split
-                    // into count2 - 2 rows. For example, 5 lessons plus the morning row gives 6
+                    // into row_count - 2 rows. For example, 5 lessons plus the morning row gives 6
                     // rows: row 1 plus 5 from the split.
-                    int count2 = array3[num37].Count;
-                    if (flag2)
+                    int row_count = subjl[i].Count;
+                    if (junbimulm)
                     {
-                        count2++;
+                        row_count++;
                     }
-                    if (count2 > 3)
+                    if (row_count > 3)
                     {
-                        string text43 = "##2_" + num37 + "2";
+                        string row3_fd = "##2_" + i + "2";
                         // Renaming the third-row fields to a shared throwaway name stops them from
                         // clashing with the "##2_<day>2" names that the split rows receive below.
-                        axHwpCtrl1.RenameField(text43, "@#$345");
-                        axHwpCtrl1.RenameField(text43 + "n", "@#$345");
-                        axHwpCtrl1.RenameField(text43 + "c", "@#$345");
-                        axHwpCtrl1.RenameField(text43 + "p", "@#$345");
-                        string fieldname3 = "##2_" + num37 + "1";
-                        axHwpCtrl1.MoveToField(fieldname3);
+                        axHwpCtrl1.RenameField(row3_fd, "@#$345");
+                        axHwpCtrl1.RenameField(row3_fd + "n", "@#$345");
+                        axHwpCtrl1.RenameField(row3_fd + "c", "@#$345");
+                        axHwpCtrl1.RenameField(row3_fd + "p", "@#$345");
+                        string row2_fd = "##2_" + i + "1";
+                        axHwpCtrl1.MoveToField(row2_fd);
                         axHwpCtrl1.Run("TableCellBlockExtendAbs");
                         axHwpCtrl1.Run("TableRightCell");
                         axHwpCtrl1.Run("TableRightCell");
                         axHwpCtrl1.Run("TableRightCell");
-                        if (flag10)
+                        if (junbimulc)
                         {
                             axHwpCtrl1.Run("TableRightCell");
                         }
-                        seperate_row(count2 - 2);
+                        seperate_row(row_count - 2);
                     }
-                    string text44 = text29 + num37 + "0";
-                    axHwpCtrl1.MoveToField(text44);
-                    int num38 = 0;
-                    if (flag2)
+                    string fd = macroField + i + "0";
+                    axHwpCtrl1.MoveToField(fd);
+                    int shift = 0;
+                    if (junbimulm)
                     {
-                        axHwpCtrl1.PutFieldText(text44, "아침활동");
-                        set_fieldsell_fontsize(text44, 700, oneime: false, axHwpCtrl1);
-                        axHwpCtrl1.PutFieldText(text44 + "n", num37 < list60.Count ? list60[num37] : "");
-                        num38++;
-                        if (flag10)
+                        axHwpCtrl1.PutFieldText(fd, "아침활동");
+                        set_fieldsell_fontsize(fd, 700, oneime: false, axHwpCtrl1);
+                        axHwpCtrl1.PutFieldText(fd + "n", i < junbi_hang.Count ? junbi_hang[i] : "");
+                        shift++;
+                        if (junbimulc)
                         {
-                            axHwpCtrl1.MoveToField(text44 + "n");
+                            axHwpCtrl1.MoveToField(fd + "n");
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
                             axHwpCtrl1.Run("TableRightCell");
                             axHwpCtrl1.Run("TableMergeCell");
-                            axHwpCtrl1.MoveToField(text44);
+                            axHwpCtrl1.MoveToField(fd);
                         }
                         axHwpCtrl1.Run("TableLowerCell");
                     }
-                    for (int num39 = 0; num39 < array3[num37].Count; num39++)
+                    for (int j = 0; j < subjl[i].Count; j++)
                     {
-                        // num38 shifts lesson rows down by one when the morning-activity row takes
+                        // shift moves lesson rows down by one when the morning-activity row takes
                         // slot 0, so field indexes stay in line with the table rows.
-                        text44 = text29 + num37 + (num39 + num38);
-                        haa.Add(text44);
-                        haa1.Add(text44);
-                        string text45 = ch2(array3[num37][num39]);
-                        if ((syear == "1" || syear == "2") && (array3[num37][num39] == "바" || array3[num37][num39] == "슬" || array3[num37][num39] == "즐" || array3[num37][num39] == "통"))
+                        fd = macroField + i + (j + shift);
+                        haa.Add(fd);
+                        haa1.Add(fd);
+                        string value = ch2(subjl[i][j]);
+                        if ((syear == "1" || syear == "2") && (subjl[i][j] == "바" || subjl[i][j] == "슬" || subjl[i][j] == "즐" || subjl[i][j] == "통"))
                         {
-                            text45 = ch_tong2(array6[num37][num39], array3[num37][num39]);
+                            value = ch_tong2(pages[i][j], subjl[i][j]);
                         }
-                        axHwpCtrl1.SetCurFieldName(text44);
-                        axHwpCtrl1.PutFieldText(text44, conv_hakja_subjname(text45, syear, 3));
-                        if (flag10)
+                        axHwpCtrl1.SetCurFieldName(fd);
+                        axHwpCtrl1.PutFieldText(fd, conv_hakja_subjname(value, syear, 3));
+                        if (junbimulc)
                         {
-                            string[] array22 = new string[2] { "", "" };
+                            string[] dan_nae = new string[2] { "", "" };
                             // The unit and content text are split on 'ノ'. When the content part is
                             // empty, the unit text, with the '◈' marker removed, is used as
                             // content.
-                            string[] array23 = array5[num37][num39].Split('ノ');
-                            if (array23.Length >= 2)
+                            string[] nae_split = undrs[i][j].Split('ノ');
+                            if (nae_split.Length >= 2)
                             {
-                                array22[0] = array23[0].Trim();
-                                array22[1] = ((!(array23[1] != "")) ? (weekc + array23[0].Trim().TrimStart('◈')) : (weekc + array23[1].Trim()));
+                                dan_nae[0] = nae_split[0].Trim();
+                                dan_nae[1] = ((!(nae_split[1] != "")) ? (weekc + nae_split[0].Trim().TrimStart('◈')) : (weekc + nae_split[1].Trim()));
                             }
                             axHwpCtrl1.Run("TableRightCell");
-                            axHwpCtrl1.SetCurFieldName(text44 + "nd");
-                            axHwpCtrl1.PutFieldText(text44 + "nd", array22[0]);
+                            axHwpCtrl1.SetCurFieldName(fd + "nd");
+                            axHwpCtrl1.PutFieldText(fd + "nd", dan_nae[0]);
                             axHwpCtrl1.Run("TableRightCell");
-                            axHwpCtrl1.SetCurFieldName(text44 + "n");
-                            axHwpCtrl1.PutFieldText(text44 + "n", array22[1]);
+                            axHwpCtrl1.SetCurFieldName(fd + "n");
+                            axHwpCtrl1.PutFieldText(fd + "n", dan_nae[1]);
                         }
                         else
                         {
                             axHwpCtrl1.Run("TableRightCell");
-                            axHwpCtrl1.SetCurFieldName(text44 + "n");
-                            axHwpCtrl1.PutFieldText(text44 + "n", array5[num37][num39]);
+                            axHwpCtrl1.SetCurFieldName(fd + "n");
+                            axHwpCtrl1.PutFieldText(fd + "n", undrs[i][j]);
                         }
                         axHwpCtrl1.Run("TableRightCell");
-                        axHwpCtrl1.SetCurFieldName(text44 + "c");
-                        axHwpCtrl1.PutFieldText(text44 + "c", array7[num37][num39]);
+                        axHwpCtrl1.SetCurFieldName(fd + "c");
+                        axHwpCtrl1.PutFieldText(fd + "c", chasis[i][j]);
                         axHwpCtrl1.Run("TableRightCell");
-                        axHwpCtrl1.SetCurFieldName(text44 + "p");
-                        axHwpCtrl1.PutFieldText(text44 + "p", array6[num37][num39]);
-                        axHwpCtrl1.MoveToField(text44);
+                        axHwpCtrl1.SetCurFieldName(fd + "p");
+                        axHwpCtrl1.PutFieldText(fd + "p", pages[i][j]);
+                        axHwpCtrl1.MoveToField(fd);
                         axHwpCtrl1.Run("TableLowerCell");
                     }
                 }
@@ -1545,75 +1545,75 @@ namespace dravalio.schoolmaster.hmake_week
                     MessageBox.Show("진도표 데이터 에러 발생");
                 }
             }
-            if (flag6 && item.Count > 0)
+            if (byungjul_view && tt_adj.Count > 0)
             {
-                foreach (string item15 in item)
+                foreach (string cell in tt_adj)
                 {
-                    string fieldname4 = "##2_" + item15 + "n";
-                    axHwpCtrl1.MoveToField(fieldname4);
+                    string field = "##2_" + cell + "n";
+                    axHwpCtrl1.MoveToField(field);
                     set_field_backcolor("", System.Drawing.Color.PeachPuff, 0, axHwpCtrl1);
-                    if (flag10)
+                    if (junbimulc)
                     {
-                        fieldname4 = "##2_" + item15 + "nd";
-                        axHwpCtrl1.MoveToField(fieldname4);
+                        field = "##2_" + cell + "nd";
+                        axHwpCtrl1.MoveToField(field);
                         set_field_backcolor("", System.Drawing.Color.PeachPuff, 0, axHwpCtrl1);
                     }
                 }
             }
-            if (item3.Count > 0)
+            if (tt_dd.Count > 0)
             {
-                foreach (string item16 in item3)
+                foreach (string cell in tt_dd)
                 {
-                    string fieldname5 = "##2_" + item16 + "n";
-                    axHwpCtrl1.MoveToField(fieldname5);
+                    string field = "##2_" + cell + "n";
+                    axHwpCtrl1.MoveToField(field);
                     set_field_backcolor("", 13368830, 0, axHwpCtrl1);
-                    if (flag10)
+                    if (junbimulc)
                     {
-                        fieldname5 = "##2_" + item16 + "nd";
-                        axHwpCtrl1.MoveToField(fieldname5);
+                        field = "##2_" + cell + "nd";
+                        axHwpCtrl1.MoveToField(field);
                         set_field_backcolor("", 13368830, 0, axHwpCtrl1);
                     }
                 }
             }
-            if (item5 && item2.Count > 0)
+            if (hangsa_color && tt_green.Count > 0)
             {
-                foreach (string item17 in item2)
+                foreach (string cell in tt_green)
                 {
-                    string fieldname6 = "##2_" + item17 + "n";
-                    axHwpCtrl1.MoveToField(fieldname6);
+                    string field = "##2_" + cell + "n";
+                    axHwpCtrl1.MoveToField(field);
                     set_field_backcolor("", System.Drawing.Color.LightCyan, 0, axHwpCtrl1);
-                    if (flag10)
+                    if (junbimulc)
                     {
-                        fieldname6 = "##2_" + item17 + "nd";
-                        axHwpCtrl1.MoveToField(fieldname6);
+                        field = "##2_" + cell + "nd";
+                        axHwpCtrl1.MoveToField(field);
                         set_field_backcolor("", System.Drawing.Color.LightCyan, 0, axHwpCtrl1);
                     }
                 }
             }
             if (adjust_height)
             {
-                int num41 = 0;
+                int steps = 0;
                 int pageCount = axHwpCtrl1.PageCount;
                 if (pageCount == 1)
                 {
-                    List<string> list63 = new List<string>();
-                    bool flag15 = false;
+                    List<string> grown = new List<string>();
+                    bool stop_fit = false;
                     // Height fitting grows table rows one step at a time while the document stays
                     // on one page. The first pass and pass 5 use haa1, which also holds header and
                     // extra rows; the other passes use haa, which holds only the day and lesson
                     // cells.
-                    for (int num42 = 0; num42 < adj_max && !flag15; num42++)
+                    for (int pass = 0; pass < adj_max && !stop_fit; pass++)
                     {
-                        List<string> list64 = haa1;
-                        if (num42 >= 1 && num42 != 5)
+                        List<string> pass_fields = haa1;
+                        if (pass >= 1 && pass != 5)
                         {
-                            list64 = haa;
+                            pass_fields = haa;
                         }
-                        for (int num43 = 0; num43 < list64.Count; num43++)
+                        for (int k = 0; k < pass_fields.Count; k++)
                         {
-                            string fieldname7 = list64[num43];
-                            list63.Add(fieldname7);
-                            axHwpCtrl1.MoveToField(fieldname7);
+                            string fd = pass_fields[k];
+                            grown.Add(fd);
+                            axHwpCtrl1.MoveToField(fd);
                             axHwpCtrl1.Run("TableCellBlockExtendAbs");
                             axHwpCtrl1.Run("TableResizeDown");
                             // When a row grows and the page count changes, every row grown so far
@@ -1621,53 +1621,53 @@ namespace dravalio.schoolmaster.hmake_week
                             // original page count. At that point fitting stops for good.
                             if (axHwpCtrl1.PageCount != pageCount)
                             {
-                                int num44 = 0;
-                                for (int num45 = list63.Count - 1; num45 >= 0; num45--)
+                                int shrunk = 0;
+                                for (int q = grown.Count - 1; q >= 0; q--)
                                 {
-                                    axHwpCtrl1.MoveToField(list63[num45]);
+                                    axHwpCtrl1.MoveToField(grown[q]);
                                     axHwpCtrl1.Run("TableCellBlockExtendAbs");
                                     axHwpCtrl1.Run("TableResizeUp");
                                     if (axHwpCtrl1.PageCount != pageCount)
                                     {
                                         continue;
                                     }
-                                    num44++;
-                                    if (num44 >= 4)
+                                    shrunk++;
+                                    if (shrunk >= 4)
                                     {
-                                        flag15 = true;
+                                        stop_fit = true;
                                         break;
                                     }
                                 }
-                                if (flag15)
+                                if (stop_fit)
                                 {
                                     break;
                                 }
                             }
-                            if (text4 != "" && edit_filename == "")
+                            if (progress_text != "" && edit_filename == "")
                             {
-                                text4 += ".";
+                                progress_text += ".";
                                 panel_progress.Refresh();
-                                graphics.DrawString(text4, Font, System.Drawing.Brushes.Black, 5f, 8f);
+                                graphics.DrawString(progress_text, Font, System.Drawing.Brushes.Black, 5f, 8f);
                             }
-                            num41++;
+                            steps++;
                         }
                     }
                 }
                 else
                 {
-                    HWPCONTROLLib.DHwpAction dHwpAction2 = (HWPCONTROLLib.DHwpAction)axHwpCtrl1.CreateAction("PageSetup");
-                    HWPCONTROLLib.DHwpParameterSet dHwpParameterSet2 = (HWPCONTROLLib.DHwpParameterSet)dHwpAction2.CreateSet();
-                    dHwpAction2.GetDefault(dHwpParameterSet2);
-                    dHwpParameterSet2.SetItem("ApplyTo", 3);
-                    HWPCONTROLLib.DHwpParameterSet dHwpParameterSet3 = (HWPCONTROLLib.DHwpParameterSet)dHwpParameterSet2.CreateItemSet("PageDef", "PageDef");
-                    dHwpParameterSet3.SetItem("BottomMargin", 500);
-                    dHwpParameterSet3.SetItem("FooterLen", 0);
-                    dHwpAction2.Execute(dHwpParameterSet2);
+                    HWPCONTROLLib.DHwpAction act = (HWPCONTROLLib.DHwpAction)axHwpCtrl1.CreateAction("PageSetup");
+                    HWPCONTROLLib.DHwpParameterSet pset = (HWPCONTROLLib.DHwpParameterSet)act.CreateSet();
+                    act.GetDefault(pset);
+                    pset.SetItem("ApplyTo", 3);
+                    HWPCONTROLLib.DHwpParameterSet pagedef = (HWPCONTROLLib.DHwpParameterSet)pset.CreateItemSet("PageDef", "PageDef");
+                    pagedef.SetItem("BottomMargin", 500);
+                    pagedef.SetItem("FooterLen", 0);
+                    act.Execute(pset);
                     if (axHwpCtrl1.PageCount > 1)
                     {
-                        dHwpParameterSet3.SetItem("TopMargin", 1000);
-                        dHwpParameterSet3.SetItem("HeaderLen", 0);
-                        dHwpAction2.Execute(dHwpParameterSet2);
+                        pagedef.SetItem("TopMargin", 1000);
+                        pagedef.SetItem("HeaderLen", 0);
+                        act.Execute(pset);
                     }
                     page_margin_edit = true;
                 }
