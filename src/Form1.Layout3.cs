@@ -315,8 +315,7 @@ namespace dravalio.schoolmaster.hmake_week
 			}
 			try
 			{
-				string ini2 = inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color");
-				if (ini2 == "1")
+				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color") == "1")
 				{
 					string[] array9 = inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color_nn").Split(new char[]
 					{
@@ -460,8 +459,7 @@ namespace dravalio.schoolmaster.hmake_week
 				{
 					oleDbDataReader.Read();
 					list2.Add(oleDbDataReader[0].ToString());
-					string item2 = oleDbDataReader[1].ToString();
-					list_ailsu.Add(item2);
+					list_ailsu.Add(oleDbDataReader[1].ToString());
 				}
 				else
 				{
@@ -510,8 +508,7 @@ namespace dravalio.schoolmaster.hmake_week
 				List<string> list54 = new List<string>();
 				for (int l = 0; l < array3.Length; l++)
 				{
-					List<string> list55 = array3[l];
-					foreach (string text12 in list55)
+					foreach (string text12 in array3[l])
 					{
 						string item4 = this.fixsj_subj(text12);
 						if (item4 != "" && !list54.Contains(item4))
@@ -521,8 +518,7 @@ namespace dravalio.schoolmaster.hmake_week
 						}
 					}
 				}
-				simple_hy.Form1 form2 = new simple_hy.Form1(1);
-				list53 = form2.get_yunchasiset(text11.TrimEnd(new char[]
+				list53 = new simple_hy.Form1(1).get_yunchasiset(text11.TrimEnd(new char[]
 				{
 					','
 				}), Connsj);
@@ -963,11 +959,10 @@ namespace dravalio.schoolmaster.hmake_week
 				"#$04",
 				"#$05"
 			};
-			string[] array12 = array11;
 			// These rows are removed from the template before anything is filled in.
-			for (int num10 = 0; num10 < array12.Length; num10++)
+			for (int num10 = 0; num10 < array11.Length; num10++)
 			{
-				string strField = array12[num10];
+				string strField = array11[num10];
 				this.axHwpCtrl1.MoveToField(strField);
 				this.axHwpCtrl1.Run("DeleteLine");
 			}
@@ -1156,8 +1151,7 @@ namespace dravalio.schoolmaster.hmake_week
 					{
 						if (array14[array18[num17]] != array15[array18[num17]])
 						{
-							List<string> list76 = array13[array19[num17]];
-							foreach (string current2 in list76)
+							foreach (string current2 in array13[array19[num17]])
 							{
 								try
 								{
@@ -1241,8 +1235,7 @@ namespace dravalio.schoolmaster.hmake_week
 								// default, so unchanged groups keep the template's formatting.
 								if (list72[num20] != list73[num20])
 								{
-									List<string> list77 = array13[num20];
-									foreach (string current3 in list77)
+									foreach (string current3 in array13[num20])
 									{
 										if (this.axHwpCtrl1.FieldExist(current3))
 										{
@@ -1252,8 +1245,7 @@ namespace dravalio.schoolmaster.hmake_week
 								}
 								if (num20 == 4 && !flag14)
 								{
-									List<string> list78 = array13[num20];
-									foreach (string current4 in list78)
+									foreach (string current4 in array13[num20])
 									{
 										if (current4 != "")
 										{
@@ -1268,8 +1260,7 @@ namespace dravalio.schoolmaster.hmake_week
 								{
 									if (list74[num20] != list75[num20])
 									{
-										List<string> list79 = array13[num20];
-										foreach (string current5 in list79)
+										foreach (string current5 in array13[num20])
 										{
 											if (current5 != "")
 											{
@@ -1317,8 +1308,7 @@ namespace dravalio.schoolmaster.hmake_week
 				{
 					this.axHwpCtrl1.Run("TableLowerCell");
 				}
-				int num23 = 18;
-				for (int num24 = 0; num24 < num23; num24++)
+				for (int num24 = 0; num24 < 18; num24++)
 				{
 					this.axHwpCtrl1.Run("TableResizeCellLeft");
 				}
