@@ -54,18 +54,18 @@ namespace dravalio.schoolmaster.hmake_week
 				return;
 			}
 			Cursor.Current = Cursors.WaitCursor;
-			bool flag = this.applyset_yangsic(dbpath, yangsicmy);
-			g_siilsu_get.Form1 form = new g_siilsu_get.Form1(1);
+			bool hederyn = this.applyset_yangsic(dbpath, yangsicmy);
+			g_siilsu_get.Form1 gsg = new g_siilsu_get.Form1(1);
 			// A weekt that is not an integer throws here, after the wait cursor has already been
 			// set.
-			int num = int.Parse(weekt);
+			int wk = int.Parse(weekt);
 			if (hakgi == "2")
 			{
 				// The value -1 means st2num1 has not been read yet, so it is fetched once and
 				// reused by later calls. It is read only for the second term.
 				if (this.st2num1 == -1)
 				{
-					this.st2num1 = form.banghak2st1(Connsmmd);
+					this.st2num1 = gsg.banghak2st1(Connsmmd);
 				}
 			}
 			Graphics graphics = null;
@@ -75,25 +75,25 @@ namespace dravalio.schoolmaster.hmake_week
 			{
 				graphics = this.panel_progress.CreateGraphics();
 			}
-			string text = "weektable3";
-			bool flag2 = false;
+			string file = "weektable3";
+			bool junbimulbcmy = false;
 			try
 			{
 				// If check2 is "1", or if reading the setting throws, the weektable3 template is
 				// kept. Any other value selects weektable3a.
 				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check2") == "1")
 				{
-					flag2 = true;
+					junbimulbcmy = true;
 				}
 				else
 				{
-					text = "weektable3a";
+					file = "weektable3a";
 				}
 			}
 			catch
 			{
 			}
-			string text2 = "주간학습";
+			string progress_text = "주간학습";
 			if (this.savefilename_many == "")
 			{
 				this.savefilenameonly = string.Concat(new string[]
@@ -108,10 +108,10 @@ namespace dravalio.schoolmaster.hmake_week
 			}
 			this.progressBar1.Value = 0;
 			this.panel_progress.Visible = true;
-			text2 = string.Concat(new string[]
+			progress_text = string.Concat(new string[]
 			{
 				"《 ",
-				text2,
+				progress_text,
 				" 》양식3을 작성하고 있습니다. (",
 				this.week_now.ToString(),
 				"/",
@@ -120,21 +120,21 @@ namespace dravalio.schoolmaster.hmake_week
 			});
 			if (graphics != null)
 			{
-				graphics.DrawString(text2, this.Font, Brushes.Black, 5f, 8f);
+				graphics.DrawString(progress_text, this.Font, Brushes.Black, 5f, 8f);
 			}
 			if (syear == "")
 			{
 				syear = inicls.IniControl.getIni(".\\" + dbpath + "usd.ini", "login", "ayear");
 			}
-			string ini = inicls.IniControl.getIni(".\\smm.ini", "jugan", "bsj");
+			string bsj = inicls.IniControl.getIni(".\\smm.ini", "jugan", "bsj");
 			// The template is copied from hdb2 into hdb only when hdb has no copy, so a copy
 			// already in hdb is never overwritten.
-			string text3 = "hdb\\" + text;
-			if (!File.Exists(Path.GetFullPath(text3)))
+			string file_abs = "hdb\\" + file;
+			if (!File.Exists(Path.GetFullPath(file_abs)))
 			{
-				File.Copy("hdb2\\" + text, text3, true);
+				File.Copy("hdb2\\" + file, file_abs, true);
 			}
-			string[] array = new string[]
+			string[] yuils = new string[]
 			{
 				"월",
 				"화",
@@ -146,7 +146,7 @@ namespace dravalio.schoolmaster.hmake_week
 			// passed. fix_gigan is applied only to five-day weeks.
 			if (inicls.IniControl.getIni(".\\weektable.ini", "weektable", "toyoil") == "6")
 			{
-				array = new string[]
+				yuils = new string[]
 				{
 					"월",
 					"화",
@@ -160,134 +160,134 @@ namespace dravalio.schoolmaster.hmake_week
 			{
 				gigan = this.fix_gigan(gigan, weekt, Conny);
 			}
-			List<string> list2 = new List<string>();
+			List<string> list_adate = new List<string>();
 			List<string> list_ailsu = new List<string>();
-			List<string> list3 = new List<string>();
-			List<string> list4 = new List<string>();
-			List<string> list5 = new List<string>();
-			List<string> list6 = new List<string>();
-			List<string> list7 = new List<string>();
-			List<string> list8 = new List<string>();
+			List<string> gno1 = new List<string>();
+			List<string> gno2 = new List<string>();
+			List<string> gno3 = new List<string>();
+			List<string> gno4 = new List<string>();
+			List<string> gno5 = new List<string>();
+			List<string> gno6 = new List<string>();
 			// Each of these arrays holds one list per weekday. The sixth slot is there for
 			// Saturday, so the day index must stay below 6.
-			List<string>[] array2 = new List<string>[]
+			List<string>[] gnos = new List<string>[]
 			{
-				list3,
-				list4,
-				list5,
-				list6,
-				list7,
-				list8
+				gno1,
+				gno2,
+				gno3,
+				gno4,
+				gno5,
+				gno6
 			};
-			List<string> list9 = new List<string>();
-			List<string> list10 = new List<string>();
-			List<string> list11 = new List<string>();
-			List<string> list12 = new List<string>();
-			List<string> list13 = new List<string>();
-			List<string> list14 = new List<string>();
-			List<string>[] array3 = new List<string>[]
+			List<string> subj1 = new List<string>();
+			List<string> subj2 = new List<string>();
+			List<string> subj3 = new List<string>();
+			List<string> subj4 = new List<string>();
+			List<string> subj5 = new List<string>();
+			List<string> subj6 = new List<string>();
+			List<string>[] subjl = new List<string>[]
 			{
-				list9,
-				list10,
-				list11,
-				list12,
-				list13,
-				list14
+				subj1,
+				subj2,
+				subj3,
+				subj4,
+				subj5,
+				subj6
 			};
-			List<string> list15 = new List<string>();
-			List<string> list16 = new List<string>();
-			List<string> list17 = new List<string>();
-			List<string> list18 = new List<string>();
-			List<string> list19 = new List<string>();
-			List<string> list20 = new List<string>();
-			List<string>[] array4 = new List<string>[]
+			List<string> sano1 = new List<string>();
+			List<string> sano2 = new List<string>();
+			List<string> sano3 = new List<string>();
+			List<string> sano4 = new List<string>();
+			List<string> sano5 = new List<string>();
+			List<string> sano6 = new List<string>();
+			List<string>[] sanos = new List<string>[]
 			{
-				list15,
-				list16,
-				list17,
-				list18,
-				list19,
-				list20
+				sano1,
+				sano2,
+				sano3,
+				sano4,
+				sano5,
+				sano6
 			};
-			List<string> list21 = new List<string>();
-			List<string> list22 = new List<string>();
-			List<string> list23 = new List<string>();
-			List<string> list24 = new List<string>();
-			List<string> list25 = new List<string>();
-			List<string> list26 = new List<string>();
-			List<string>[] array5 = new List<string>[]
+			List<string> page1 = new List<string>();
+			List<string> page2 = new List<string>();
+			List<string> page3 = new List<string>();
+			List<string> page4 = new List<string>();
+			List<string> page5 = new List<string>();
+			List<string> page6 = new List<string>();
+			List<string>[] pages = new List<string>[]
 			{
-				list21,
-				list22,
-				list23,
-				list24,
-				list25,
-				list26
+				page1,
+				page2,
+				page3,
+				page4,
+				page5,
+				page6
 			};
-			List<string> list27 = new List<string>();
-			List<string> list28 = new List<string>();
-			List<string> list29 = new List<string>();
-			List<string> list30 = new List<string>();
-			List<string> list31 = new List<string>();
-			List<string> list32 = new List<string>();
-			List<string>[] array6 = new List<string>[]
+			List<string> undr1 = new List<string>();
+			List<string> undr2 = new List<string>();
+			List<string> undr3 = new List<string>();
+			List<string> undr4 = new List<string>();
+			List<string> undr5 = new List<string>();
+			List<string> undr6 = new List<string>();
+			List<string>[] undrs = new List<string>[]
 			{
-				list27,
-				list28,
-				list29,
-				list30,
-				list31,
-				list32
+				undr1,
+				undr2,
+				undr3,
+				undr4,
+				undr5,
+				undr6
 			};
-			List<string> list39 = new List<string>();
-			List<string> list40 = new List<string>();
-			List<string> list41 = new List<string>();
-			List<string> list42 = new List<string>();
-			List<string> list43 = new List<string>();
-			List<string> list44 = new List<string>();
-			List<string>[] array7 = new List<string>[]
+			List<string> chasi1 = new List<string>();
+			List<string> chasi2 = new List<string>();
+			List<string> chasi3 = new List<string>();
+			List<string> chasi4 = new List<string>();
+			List<string> chasi5 = new List<string>();
+			List<string> chasi6 = new List<string>();
+			List<string>[] chasis = new List<string>[]
 			{
-				list39,
-				list40,
-				list41,
-				list42,
-				list43,
-				list44
+				chasi1,
+				chasi2,
+				chasi3,
+				chasi4,
+				chasi5,
+				chasi6
 			};
-			List<string> list45 = new List<string>();
-			List<string> list46 = new List<string>();
-			List<string> list47 = new List<string>();
-			List<string> list48 = new List<string>();
-			List<string> list49 = new List<string>();
-			List<string> list50 = new List<string>();
-			List<string>[] array8 = new List<string>[]
+			List<string> adj1 = new List<string>();
+			List<string> adj2 = new List<string>();
+			List<string> adj3 = new List<string>();
+			List<string> adj4 = new List<string>();
+			List<string> adj5 = new List<string>();
+			List<string> adj6 = new List<string>();
+			List<string>[] adjs = new List<string>[]
 			{
-				list45,
-				list46,
-				list47,
-				list48,
-				list49,
-				list50
+				adj1,
+				adj2,
+				adj3,
+				adj4,
+				adj5,
+				adj6
 			};
-			bool flag3 = false;
-			string text4 = "0";
-			bool flag4 = false;
-			bool flag5 = false;
-			bool flag6 = false;
-			bool flag7 = false;
-			bool flag8 = false;
-			bool flag9 = false;
-			bool flag10 = false;
-			string text5 = "";
-			bool flag11 = true;
-			List<string> list51 = new List<string>(12);
+			bool junbimulc = false;
+			string bigop = "0";
+			bool junbimulscmy = false;
+			bool junbimulb = false;
+			bool junbimulw = false;
+			bool junbimuls = false;
+			bool byungjul_view = false;
+			bool junbimulcmy = false;
+			bool jimdm = false;
+			string sungchi_x = "";
+			bool hangsa_view = true;
+			List<string> subj_keys = new List<string>(12);
 			bool flag_hangsa = false;
-			List<string> list52 = new List<string>();
+			List<string> jundam_color_arr = new List<string>();
 			try
 			{
 				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check4") == "1")
 				{
-					flag10 = true;
+					jimdm = true;
 				}
 			}
 			catch
@@ -297,7 +297,7 @@ namespace dravalio.schoolmaster.hmake_week
 			{
 				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check1") == "1")
 				{
-					flag9 = true;
+					junbimulcmy = true;
 				}
 			}
 			catch
@@ -307,7 +307,7 @@ namespace dravalio.schoolmaster.hmake_week
 			{
 				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "jujaetong") == "1")
 				{
-					flag8 = true;
+					byungjul_view = true;
 				}
 			}
 			catch
@@ -317,16 +317,16 @@ namespace dravalio.schoolmaster.hmake_week
 			{
 				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color") == "1")
 				{
-					string[] array9 = inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color_nn").Split(new char[]
+					string[] jundam_subjs = inicls.IniControl.getIni(".\\smm.ini", "jugan", "jundam_color_nn").Split(new char[]
 					{
 						','
 					});
-					for (int i = 0; i < array9.Length; i++)
+					for (int i = 0; i < jundam_subjs.Length; i++)
 					{
-						string item = array9[i];
-						if (item != "")
+						string jundam_subj = jundam_subjs[i];
+						if (jundam_subj != "")
 						{
-							list52.Add(item);
+							jundam_color_arr.Add(jundam_subj);
 						}
 					}
 				}
@@ -348,7 +348,7 @@ namespace dravalio.schoolmaster.hmake_week
 			{
 				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "suhview") == "1")
 				{
-					flag7 = true;
+					junbimuls = true;
 				}
 			}
 			catch
@@ -358,7 +358,7 @@ namespace dravalio.schoolmaster.hmake_week
 			{
 				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check3") == "1")
 				{
-					flag6 = true;
+					junbimulw = true;
 				}
 			}
 			catch
@@ -368,7 +368,7 @@ namespace dravalio.schoolmaster.hmake_week
 			{
 				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check8") == "1")
 				{
-					flag5 = true;
+					junbimulb = true;
 				}
 			}
 			catch
@@ -378,7 +378,7 @@ namespace dravalio.schoolmaster.hmake_week
 			{
 				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check9") == "1")
 				{
-					flag4 = true;
+					junbimulscmy = true;
 				}
 			}
 			catch
@@ -386,14 +386,14 @@ namespace dravalio.schoolmaster.hmake_week
 			}
 			if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check5") == "1")
 			{
-				flag3 = true;
+				junbimulc = true;
 			}
 			try
 			{
-				text4 = inicls.IniControl.getIni(".\\sett.ini", "set", "bigop");
-				if (text4 == "error")
+				bigop = inicls.IniControl.getIni(".\\sett.ini", "set", "bigop");
+				if (bigop == "error")
 				{
-					text4 = "0";
+					bigop = "0";
 				}
 			}
 			catch
@@ -403,7 +403,7 @@ namespace dravalio.schoolmaster.hmake_week
 			{
 				if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "viewhangsa") != "1")
 				{
-					flag11 = false;
+					hangsa_view = false;
 				}
 			}
 			catch
@@ -411,537 +411,537 @@ namespace dravalio.schoolmaster.hmake_week
 			}
 			if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "viewsungchi") == "1")
 			{
-				text5 = "1";
+				sungchi_x = "1";
 				if (inicls.IniControl.getIni(".\\printhml.ini", "set", "sungchicode") == "1")
 				{
-					text5 = "2";
+					sungchi_x = "2";
 				}
 			}
-			if (flag8)
+			if (byungjul_view)
 			{
-				form.hangsa_jujaeyonghap_setting(Connsj);
+				gsg.hangsa_jujaeyonghap_setting(Connsj);
 			}
 			// time_table rows with u1 '2' and '1' give the first-term/second-term boundaries for
 			// year_table.ano and huhangsa.huno. The result of Read is not checked, so a missing
 			// row throws.
-			OleDbCommand oleDbCommand = new OleDbCommand("Select st2 From time_table Where u1 = '2'", Conny);
-			OleDbDataReader oleDbDataReader = oleDbCommand.ExecuteReader();
-			oleDbDataReader.Read();
-			string text6 = oleDbDataReader[0].ToString();
-			oleDbDataReader.Close();
-			OleDbCommand oleDbCommand2 = new OleDbCommand("Select st2 From time_table Where u1 = '1'", Conny);
-			oleDbDataReader = oleDbCommand2.ExecuteReader();
-			oleDbDataReader.Read();
-			string text7 = oleDbDataReader[0].ToString();
-			oleDbDataReader.Close();
+			OleDbCommand comd = new OleDbCommand("Select st2 From time_table Where u1 = '2'", Conny);
+			OleDbDataReader odr = comd.ExecuteReader();
+			odr.Read();
+			string st2_2 = odr[0].ToString();
+			odr.Close();
+			OleDbCommand comd2 = new OleDbCommand("Select st2 From time_table Where u1 = '1'", Conny);
+			odr = comd2.ExecuteReader();
+			odr.Read();
+			string st2_1 = odr[0].ToString();
+			odr.Close();
 			// The boundary value is concatenated into the SQL, not passed as a parameter. The
 			// first term takes ano below it, the second takes ano at or above it. An empty
 			// boundary does not split the terms.
-			string text8 = " and ano < " + text6;
+			string sselect = " and ano < " + st2_2;
 			if (hakgi == "2")
 			{
-				text8 = " and ano >= " + text6;
+				sselect = " and ano >= " + st2_2;
 			}
-			if (text6 == "")
+			if (st2_2 == "")
 			{
-				text8 = "";
+				sselect = "";
 			}
-			for (int j = 0; j < array.Length; j++)
+			for (int j = 0; j < yuils.Length; j++)
 			{
-				string text9 = array[j];
-				OleDbCommand oleDbCommand3 = new OleDbCommand("Select adate, ailsu From year_table Where aweekt = ? and aday = ?" + text8 + " order by ano", Conny);
-				oleDbCommand3.Parameters.AddWithValue("?", weekt);
-				oleDbCommand3.Parameters.AddWithValue("?", text9);
-				oleDbDataReader = oleDbCommand3.ExecuteReader();
+				string yuil = yuils[j];
+				OleDbCommand comd3 = new OleDbCommand("Select adate, ailsu From year_table Where aweekt = ? and aday = ?" + sselect + " order by ano", Conny);
+				comd3.Parameters.AddWithValue("?", weekt);
+				comd3.Parameters.AddWithValue("?", yuil);
+				odr = comd3.ExecuteReader();
 				// Only the first date found for a weekday is kept. A day with no rows gets "" in
-				// both lists, so list2 and list_ailsu always line up with the day array.
-				if (oleDbDataReader.HasRows)
+				// both lists, so list_adate and list_ailsu always line up with the day array.
+				if (odr.HasRows)
 				{
-					oleDbDataReader.Read();
-					list2.Add(oleDbDataReader[0].ToString());
-					list_ailsu.Add(oleDbDataReader[1].ToString());
+					odr.Read();
+					list_adate.Add(odr[0].ToString());
+					list_ailsu.Add(odr[1].ToString());
 				}
 				else
 				{
-					list2.Add("");
+					list_adate.Add("");
 					list_ailsu.Add("");
 				}
-				oleDbDataReader.Close();
+				odr.Close();
 			}
-			for (int k = 0; k < list2.Count; k++)
+			for (int k = 0; k < list_adate.Count; k++)
 			{
 				// Only ailsu 1, 5, 4 and 11 are read. Rows with an empty subject are skipped entirely,
-				// which keeps array2, array3 and array4 the same length for each day.
-				OleDbCommand oleDbCommand4 = new OleDbCommand("Select anow, asubj, ailsu From year_table Where adate = ? and ailsu in ('1', '5', '4', '11')" + text8 + " order by ano", Conny);
-				oleDbCommand4.Parameters.AddWithValue("?", list2[k]);
-				oleDbDataReader = oleDbCommand4.ExecuteReader();
-				while (oleDbDataReader.Read())
+				// which keeps gnos, subjl and sanos the same length for each day.
+				OleDbCommand comd4 = new OleDbCommand("Select anow, asubj, ailsu From year_table Where adate = ? and ailsu in ('1', '5', '4', '11')" + sselect + " order by ano", Conny);
+				comd4.Parameters.AddWithValue("?", list_adate[k]);
+				odr = comd4.ExecuteReader();
+				while (odr.Read())
 				{
-					string text10 = oleDbDataReader[1].ToString();
-					string item3 = oleDbDataReader[2].ToString();
-					if (text10 != "")
+					string sasubj = odr[1].ToString();
+					string sano = odr[2].ToString();
+					if (sasubj != "")
 					{
-						array2[k].Add(oleDbDataReader[0].ToString());
-						array3[k].Add(text10);
-						array4[k].Add(item3);
-						// list51 collects each subject key once, in first-seen order. It is later
+						gnos[k].Add(odr[0].ToString());
+						subjl[k].Add(sasubj);
+						sanos[k].Add(sano);
+						// subj_keys collects each subject key once, in first-seen order. It is later
 						// reordered by sort_list_own2.
-						if (!list51.Contains(this.ch3(text10)))
+						if (!subj_keys.Contains(this.ch3(sasubj)))
 						{
-							list51.Add(this.ch3(text10));
+							subj_keys.Add(this.ch3(sasubj));
 						}
 					}
 				}
-				oleDbDataReader.Close();
+				odr.Close();
 			}
-			bool flag12 = false;
+			bool yunchasi_simpleview = false;
 			if (inicls.IniControl.getIni(".\\printhml.ini", "set", "yunchasifix") == "1")
 			{
-				flag12 = true;
+				yunchasi_simpleview = true;
 			}
-			List<string>[] list53 = null;
-			if (flag12)
+			List<string>[] yunchasi_table = null;
+			if (yunchasi_simpleview)
 			{
-				// text11 becomes a comma list of distinct subjects with no trailing comma. For
+				// subjnames becomes a comma list of distinct subjects with no trailing comma. For
 				// example, subjects 국, 수, 국 give "국,수".
-				string text11 = "";
-				List<string> list54 = new List<string>();
-				for (int l = 0; l < array3.Length; l++)
+				string subjnames = "";
+				List<string> list_dist = new List<string>();
+				for (int l = 0; l < subjl.Length; l++)
 				{
-					foreach (string text12 in array3[l])
+					foreach (string asubj in subjl[l])
 					{
-						string item4 = this.fixsj_subj(text12);
-						if (item4 != "" && !list54.Contains(item4))
+						string sj = this.fixsj_subj(asubj);
+						if (sj != "" && !list_dist.Contains(sj))
 						{
-							list54.Add(item4);
-							text11 = text11 + item4 + ",";
+							list_dist.Add(sj);
+							subjnames = subjnames + sj + ",";
 						}
 					}
 				}
-				list53 = new simple_hy.Form1(1).get_yunchasiset(text11.TrimEnd(new char[]
+				yunchasi_table = new simple_hy.Form1(1).get_yunchasiset(subjnames.TrimEnd(new char[]
 				{
 					','
 				}), Connsj);
 			}
-			// The day loop runs over array.Length, not over the six day lists, so the Saturday
+			// The day loop runs over yuils.Length, not over the six day lists, so the Saturday
 			// slot is filled only in six-day mode.
-			for (int m = 0; m < array.Length; m++)
+			for (int m = 0; m < yuils.Length; m++)
 			{
-				for (int n = 0; n < array3[m].Count; n++)
+				for (int n = 0; n < subjl[m].Count; n++)
 				{
-					bool flag13 = false;
+					bool havesay = false;
 					// Rows with ailsu "4" are looked up in table 행. All other rows are looked up
 					// in a table named after the subject text.
-					if (array4[m][n] == "4")
+					if (sanos[m][n] == "4")
 					{
-						OleDbCommand oleDbCommand5 = new OleDbCommand("Select sub, nae, subj, sp_t, sil, sdan, allnae, sgs, sgt, scs, sct From 행 Where sgno = ?", Connsj);
-						oleDbCommand5.Parameters.AddWithValue("?", array2[m][n]);
-						oleDbDataReader = oleDbCommand5.ExecuteReader();
+						OleDbCommand comd5 = new OleDbCommand("Select sub, nae, subj, sp_t, sil, sdan, allnae, sgs, sgt, scs, sct From 행 Where sgno = ?", Connsj);
+						comd5.Parameters.AddWithValue("?", gnos[m][n]);
+						odr = comd5.ExecuteReader();
 						// Only the first matching row is used; the break leaves the loop. Every
-						// hit appends exactly one item to each of array5, array6, array7 and
-						// array8, so all of them stay index-aligned with array2 and array3.
-						while (oleDbDataReader.Read())
+						// hit appends exactly one item to each of pages, undrs, chasis and
+						// adjs, so all of them stay index-aligned with gnos and subjl.
+						while (odr.Read())
 						{
-							string text13 = oleDbDataReader[1].ToString();
-							if (flag12 && text13 != "")
+							string value = odr[1].ToString();
+							if (yunchasi_simpleview && value != "")
 							{
-								string text14 = oleDbDataReader[5].ToString();
-								if (text14 == "")
+								string dan = odr[5].ToString();
+								if (dan == "")
 								{
-									text14 = oleDbDataReader[0].ToString();
+									dan = odr[0].ToString();
 								}
-								text13 = this.get_yunchasi_conv(this.fixsj_subj(oleDbDataReader[2].ToString()), text14, text13, list53);
+								value = this.get_yunchasi_conv(this.fixsj_subj(odr[2].ToString()), dan, value, yunchasi_table);
 							}
 							// If the content is empty, the unit name is used. It gets a ◈ prefix
-							// unless the unit is shown in its own column (flag3).
-							if (text13 == "")
+							// unless the unit is shown in its own column (junbimulc).
+							if (value == "")
 							{
-								if (flag3)
+								if (junbimulc)
 								{
-									text13 = oleDbDataReader[0].ToString();
+									value = odr[0].ToString();
 								}
 								else
 								{
-									text13 = "◈" + oleDbDataReader[0].ToString();
+									value = "◈" + odr[0].ToString();
 								}
 							}
-							string text15 = oleDbDataReader[2].ToString();
+							string subj = odr[2].ToString();
 							// When bsj is "1", 바/슬/즐 lessons are prefixed with their subject in
 							// brackets, e.g. "(슬)" plus the content.
-							if (ini == "1" && (text15 == "바" || text15 == "슬" || text15 == "즐"))
+							if (bsj == "1" && (subj == "바" || subj == "슬" || subj == "즐"))
 							{
-								text13 = "(" + text15 + ")" + text13;
+								value = "(" + subj + ")" + value;
 							}
-							if (flag3)
+							if (junbimulc)
 							{
-								string str = oleDbDataReader[5].ToString();
-								if (str == "")
+								string dan = odr[5].ToString();
+								if (dan == "")
 								{
-									str = "◈" + oleDbDataReader[0].ToString();
+									dan = "◈" + odr[0].ToString();
 								}
-								// In flag3 mode the text is built as unit, a space, weekc2, then
+								// In junbimulc mode the text is built as unit, a space, weekc2, then
 								// content. This text is split on 'ノ' when the fields are filled,
 								// and both parts are read.
-								text13 = str + " " + this.weekc2 + text13;
+								value = dan + " " + this.weekc2 + value;
 							}
-							if (flag4)
+							if (junbimulscmy)
 							{
-								string text16 = oleDbDataReader[3].ToString();
-								if (text16 != "")
+								string sp_t = odr[3].ToString();
+								if (sp_t != "")
 								{
-									text13 = text13 + "【" + text16 + "】";
+									value = value + "【" + sp_t + "】";
 								}
 							}
-							if (text5 != "")
+							if (sungchi_x != "")
 							{
-								text13 += this.get_sungchi_view(oleDbDataReader[6].ToString(), text5);
+								value += this.get_sungchi_view(odr[6].ToString(), sungchi_x);
 							}
 							try
 							{
 								// A nonempty marker is the day index followed by the lesson index.
 								// For example, day 2 and lesson 3 give "23". The marker is tested
 								// only for being nonempty when cells are coloured.
-								if (oleDbDataReader[4].ToString() == "2")
+								if (odr[4].ToString() == "2")
 								{
-									array8[m].Add(m.ToString() + n.ToString());
+									adjs[m].Add(m.ToString() + n.ToString());
 								}
 								else
 								{
-									array8[m].Add("");
+									adjs[m].Add("");
 								}
 							}
 							catch
 							{
-								array8[m].Add("");
+								adjs[m].Add("");
 							}
-							array6[m].Add(text13);
+							undrs[m].Add(value);
 							// Column 4 of the output record is the scs/sct pair joined by a slash,
 							// e.g. "12/15".
-							array7[m].Add(oleDbDataReader[9].ToString() + "/" + oleDbDataReader[10].ToString());
-							string text17 = oleDbDataReader[7].ToString().Trim();
-							string item5;
+							chasis[m].Add(odr[9].ToString() + "/" + odr[10].ToString());
+							string sgs = odr[7].ToString().Trim();
+							string page;
 							// Changche subjects take their page text from gg_cyy2 or gg_cyy, and
 							// sgt is added in brackets when present. Other subjects build it from
 							// sgs/sgt.
-							if (this.is_changche(text15))
+							if (this.is_changche(subj))
 							{
-								if (oleDbDataReader[8].ToString().Trim() != "")
+								if (odr[8].ToString().Trim() != "")
 								{
-									item5 = this.gg_cyy2(text15, syear) + "(" + oleDbDataReader[8].ToString().Trim() + ")";
+									page = this.gg_cyy2(subj, syear) + "(" + odr[8].ToString().Trim() + ")";
 								}
 								else
 								{
-									item5 = this.gg_cyy(text15, syear);
+									page = this.gg_cyy(subj, syear);
 								}
 							}
 							else
 							{
-								item5 = this.ch5_2(text17, oleDbDataReader[8].ToString().Trim());
-								if (item5 == "" && (text15 == "바" || text15 == "슬" || text15 == "즐"))
+								page = this.ch5_2(sgs, odr[8].ToString().Trim());
+								if (page == "" && (subj == "바" || subj == "슬" || subj == "즐"))
 								{
-									item5 = this.fix_basuljul_2string(text15);
+									page = this.fix_basuljul_2string(subj);
 								}
 							}
-							array5[m].Add(item5);
-							flag13 = true;
+							pages[m].Add(page);
+							havesay = true;
 							break;
 						}
-						oleDbDataReader.Close();
+						odr.Close();
 					}
 					else
 					{
-						string text18 = this.fixsj_subj(array3[m][n]).Trim();
-						if (text18 != "")
+						string grpnm = this.fixsj_subj(subjl[m][n]).Trim();
+						if (grpnm != "")
 						{
 							// The table name is the normalised subject text itself. It is
 							// concatenated into the SQL, and only sgno is passed as a parameter.
-							OleDbCommand oleDbCommand6 = new OleDbCommand("Select sdan, ssub, scs, sct, sgs, sgt, sjun, stjun, sp_i, sp_t, ayoung, sp3 From " + text18 + " Where sgno = ?", Connsj);
-							oleDbCommand6.Parameters.AddWithValue("?", array2[m][n]);
-							oleDbDataReader = oleDbCommand6.ExecuteReader();
-							while (oleDbDataReader.Read())
+							OleDbCommand comd6 = new OleDbCommand("Select sdan, ssub, scs, sct, sgs, sgt, sjun, stjun, sp_i, sp_t, ayoung, sp3 From " + grpnm + " Where sgno = ?", Connsj);
+							comd6.Parameters.AddWithValue("?", gnos[m][n]);
+							odr = comd6.ExecuteReader();
+							while (odr.Read())
 							{
-								string text19 = oleDbDataReader[1].ToString();
-								if (flag12 && text19 != "")
+								string value = odr[1].ToString();
+								if (yunchasi_simpleview && value != "")
 								{
-									text19 = this.get_yunchasi_conv(text18, oleDbDataReader[0].ToString(), text19, list53);
+									value = this.get_yunchasi_conv(grpnm, odr[0].ToString(), value, yunchasi_table);
 								}
-								if (ini == "1" && (text18 == "통" || text18 == "바" || text18 == "슬" || text18 == "즐"))
+								if (bsj == "1" && (grpnm == "통" || grpnm == "바" || grpnm == "슬" || grpnm == "즐"))
 								{
-									text19 = "(" + oleDbDataReader[10].ToString() + ")" + text19;
+									value = "(" + odr[10].ToString() + ")" + value;
 								}
-								if (flag3)
+								if (junbimulc)
 								{
-									string text20 = oleDbDataReader[0].ToString();
+									string dan = odr[0].ToString();
 									// bigop "1" puts stjun before the unit number, "2" puts it
 									// after, and "0" or a failed read leaves it out.
-									if (text4 == "1")
+									if (bigop == "1")
 									{
-										text20 = oleDbDataReader[7].ToString() + text20;
+										dan = odr[7].ToString() + dan;
 									}
-									else if (text4 == "2")
+									else if (bigop == "2")
 									{
-										text20 += oleDbDataReader[7].ToString();
+										dan += odr[7].ToString();
 									}
-									text19 = text20 + " " + this.weekc2 + text19;
+									value = dan + " " + this.weekc2 + value;
 								}
-								if (flag4)
+								if (junbimulscmy)
 								{
-									string text21 = oleDbDataReader[9].ToString();
-									if (text21 != "")
+									string sp_t = odr[9].ToString();
+									if (sp_t != "")
 									{
-										text19 = text19 + "【" + text21 + "】";
+										value = value + "【" + sp_t + "】";
 									}
 								}
-								if (text5 != "")
+								if (sungchi_x != "")
 								{
-									text19 += this.get_sungchi_view(oleDbDataReader[11].ToString(), text5);
+									value += this.get_sungchi_view(odr[11].ToString(), sungchi_x);
 								}
-								array6[m].Add(text19);
-								string text22 = oleDbDataReader[4].ToString().Trim();
+								undrs[m].Add(value);
+								string sgs = odr[4].ToString().Trim();
 								// Subjects whose first character is 창 use ch_an2 for the page
 								// text. All others use ch5_2.
-								if (text18[0].ToString() == "창")
+								if (grpnm[0].ToString() == "창")
 								{
-									array5[m].Add(this.ch_an2(text22, oleDbDataReader[5].ToString().Trim()));
+									pages[m].Add(this.ch_an2(sgs, odr[5].ToString().Trim()));
 								}
 								else
 								{
-									array5[m].Add(this.ch5_2(text22, oleDbDataReader[5].ToString().Trim()));
+									pages[m].Add(this.ch5_2(sgs, odr[5].ToString().Trim()));
 								}
-								array7[m].Add(oleDbDataReader[2].ToString() + "/" + oleDbDataReader[3].ToString());
+								chasis[m].Add(odr[2].ToString() + "/" + odr[3].ToString());
 								try
 								{
-									if (oleDbDataReader[8].ToString() != "")
+									if (odr[8].ToString() != "")
 									{
-										array8[m].Add(m.ToString() + n.ToString());
+										adjs[m].Add(m.ToString() + n.ToString());
 									}
 									else
 									{
-										array8[m].Add("");
+										adjs[m].Add("");
 									}
 								}
 								catch
 								{
-									array8[m].Add("");
+									adjs[m].Add("");
 								}
-								flag13 = true;
+								havesay = true;
 								break;
 							}
-							oleDbDataReader.Close();
+							odr.Close();
 						}
 					}
 					// When no row is found, the lesson is shown as 못찾음 with empty pages. The
 					// placeholders keep the four lists aligned.
-					if (!flag13)
+					if (!havesay)
 					{
-						array6[m].Add("못찾음");
-						array5[m].Add("");
-						array7[m].Add("");
-						array8[m].Add("");
+						undrs[m].Add("못찾음");
+						pages[m].Add("");
+						chasis[m].Add("");
+						adjs[m].Add("");
 					}
 				}
 			}
-			string text23 = "";
-			if (flag11)
+			string hangsa = "";
+			if (hangsa_view)
 			{
 				// huha codes 4 and 6 are written with ◈, and code 4 also gets its period in 교시.
 				// The other listed codes are written with ◉. The term boundary is again
 				// concatenated into the SQL.
-				string cmdText = "Select shmd, nayoung, yuil, huyear, huha, huchasi From huhangsa Where huno < " + text7 + " and huweek = ? and huha in ('4', '6', '3', '0', '50', '31') order by huno";
+				string cmdText = "Select shmd, nayoung, yuil, huyear, huha, huchasi From huhangsa Where huno < " + st2_1 + " and huweek = ? and huha in ('4', '6', '3', '0', '50', '31') order by huno";
 				if (hakgi == "2")
 				{
-					cmdText = "Select shmd, nayoung, yuil, huyear, huha, huchasi From huhangsa Where huno >= " + text7 + " and huweek = ? and huha in ('4', '6', '3', '0', '50', '31') order by huno";
+					cmdText = "Select shmd, nayoung, yuil, huyear, huha, huchasi From huhangsa Where huno >= " + st2_1 + " and huweek = ? and huha in ('4', '6', '3', '0', '50', '31') order by huno";
 				}
 				// An empty boundary does not split the terms.
-				if (text7 == "")
+				if (st2_1 == "")
 				{
 					cmdText = "Select shmd, nayoung, yuil, huyear, huha, huchasi From huhangsa Where huweek = ? and huha in ('4', '6', '3', '0', '50', '31') order by huno";
 				}
-				OleDbCommand oleDbCommand7 = new OleDbCommand(cmdText, Connsmmd);
-				oleDbCommand7.Parameters.AddWithValue("?", weekt);
-				OleDbDataReader oleDbDataReader2 = oleDbCommand7.ExecuteReader();
-				while (oleDbDataReader2.Read())
+				OleDbCommand comd7 = new OleDbCommand(cmdText, Connsmmd);
+				comd7.Parameters.AddWithValue("?", weekt);
+				OleDbDataReader odr2 = comd7.ExecuteReader();
+				while (odr2.Read())
 				{
 					// The year is matched with string Contains, so an huyear value that holds
 					// several grades matches any of them.
-					if (oleDbDataReader2[3].ToString().Contains(syear))
+					if (odr2[3].ToString().Contains(syear))
 					{
-						if (oleDbDataReader2[4].ToString() == "4")
+						if (odr2[4].ToString() == "4")
 						{
-							text23 = string.Concat(new string[]
+							hangsa = string.Concat(new string[]
 							{
-								text23,
+								hangsa,
 								"◈",
-								oleDbDataReader2[0].ToString(),
+								odr2[0].ToString(),
 								"(",
-								oleDbDataReader2[2].ToString(),
+								odr2[2].ToString(),
 								") ",
-								oleDbDataReader2[1].ToString(),
+								odr2[1].ToString(),
 								"(",
-								this.fix_chasi_p1(oleDbDataReader2[5].ToString()),
+								this.fix_chasi_p1(odr2[5].ToString()),
 								"교시), "
 							});
 						}
-						else if (oleDbDataReader2[4].ToString() == "6")
+						else if (odr2[4].ToString() == "6")
 						{
-							text23 = string.Concat(new string[]
+							hangsa = string.Concat(new string[]
 							{
-								text23,
+								hangsa,
 								"◈",
-								oleDbDataReader2[0].ToString(),
+								odr2[0].ToString(),
 								"(",
-								oleDbDataReader2[2].ToString(),
+								odr2[2].ToString(),
 								") ",
-								oleDbDataReader2[1].ToString(),
+								odr2[1].ToString(),
 								", "
 							});
 						}
 						else
 						{
-							text23 = string.Concat(new string[]
+							hangsa = string.Concat(new string[]
 							{
-								text23,
+								hangsa,
 								"◉",
-								oleDbDataReader2[0].ToString(),
+								odr2[0].ToString(),
 								"(",
-								oleDbDataReader2[2].ToString(),
+								odr2[2].ToString(),
 								") ",
-								oleDbDataReader2[1].ToString(),
+								odr2[1].ToString(),
 								", "
 							});
 						}
 					}
 				}
-				oleDbDataReader2.Close();
-				if (text23 != "")
+				odr2.Close();
+				if (hangsa != "")
 				{
 					// This removes the trailing ", " left by the last event. For example, "◈a(월)
 					// b, " becomes "◈a(월) b".
-					text23 = text23.Trim().TrimEnd(new char[]
+					hangsa = hangsa.Trim().TrimEnd(new char[]
 					{
 						','
 					});
 				}
 			}
-			List<string> list56 = new List<string>(14);
-			List<int> list57 = new List<int>(14);
-			string ini3 = inicls.IniControl.getIni(".\\orid.ini", "subjlong", syear);
+			List<string> records = new List<string>(14);
+			List<int> subj_counts = new List<int>(14);
+			string subjlong = inicls.IniControl.getIni(".\\orid.ini", "subjlong", syear);
 			if (syear == "1" || syear == "2")
 			{
 				// For grades 1 and 2, the integrated book name is placed before 바생/슬생/즐생, and 통합
 				// after them, in the subject order list.
-				ini3 = ini3.Replace("바생,슬생,즐생", this.tonghap_bookname + ",바생,슬생,즐생,통합");
+				subjlong = subjlong.Replace("바생,슬생,즐생", this.tonghap_bookname + ",바생,슬생,즐생,통합");
 			}
 			// A and B are appended so these keys sort after every configured subject.
-			ini3 += ",A,B";
-			string[] array10 = ini3.Split(new char[]
+			subjlong += ",A,B";
+			string[] subj_order = subjlong.Split(new char[]
 			{
 				','
 			});
-			List<string> list58 = new List<string>(array10);
-			form.sort_list_own2(list51, array10);
-			for (int num4 = 0; num4 < array.Length; num4++)
+			List<string> subj_order_list = new List<string>(subj_order);
+			gsg.sort_list_own2(subj_keys, subj_order);
+			for (int i = 0; i < yuils.Length; i++)
 			{
-				string a = list_ailsu[num4];
-				if (a == "1" || a == "4" || a == "5" || a == "11")
+				string ailsu = list_ailsu[i];
+				if (ailsu == "1" || ailsu == "4" || ailsu == "5" || ailsu == "11")
 				{
-					for (int num5 = 0; num5 < array3[num4].Count; num5++)
+					for (int j = 0; j < subjl[i].Count; j++)
 					{
-						string key = this.ch3(array3[num4][num5]);
-						string text24 = this.fix_tohap_subj(key, array5[num4][num5]);
+						string key = this.ch3(subjl[i][j]);
+						string sj = this.fix_tohap_subj(key, pages[i][j]);
 						// Subjects that are not in the order list are left out of the table
 						// completely.
-						int num6 = list58.IndexOf(text24);
-						if (num6 >= 0)
+						int idx = subj_order_list.IndexOf(sj);
+						if (idx >= 0)
 						{
-							string text25 = this.conv_4sgno(array2[num4][num5]);
+							string sgno = this.conv_4sgno(gnos[i][j]);
 							// Each record starts with the subject's order index, so sorting groups
 							// lessons by subject in the configured order. The fields are separated
 							// by レ in this order: index, subject, sgno, text, scs/sct, pages,
 							// marker, raw subject.
-							string item6 = string.Concat(new string[]
+							string rec = string.Concat(new string[]
 							{
-								this.conv_2num(num6.ToString()),
+								this.conv_2num(idx.ToString()),
 								"レ",
-								text24,
+								sj,
 								"レ",
-								text25,
+								sgno,
 								"レ",
-								array6[num4][num5],
+								undrs[i][j],
 								"レ",
-								array7[num4][num5],
+								chasis[i][j],
 								"レ",
-								array5[num4][num5],
+								pages[i][j],
 								"レ",
-								array8[num4][num5],
+								adjs[i][j],
 								"レ",
-								array3[num4][num5]
+								subjl[i][j]
 							});
-							list56.Add(item6);
+							records.Add(rec);
 						}
 					}
 				}
 			}
-			list56.Sort();
-			List<string> list59 = new List<string>();
-			// Because the records are sorted, each subject's lessons are consecutive. list59 gets
-			// the subjects in table order, and list57 gets how many lessons each has.
-			for (int num7 = 0; num7 < list56.Count; num7++)
+			records.Sort();
+			List<string> subj_rows = new List<string>();
+			// Because the records are sorted, each subject's lessons are consecutive. subj_rows gets
+			// the subjects in table order, and subj_counts gets how many lessons each has.
+			for (int i = 0; i < records.Count; i++)
 			{
-				string text26 = list56[num7].Split(new char[]
+				string sj = records[i].Split(new char[]
 				{
 					'レ'
 				})[1];
-				int num8 = list59.IndexOf(text26);
-				if (num8 == -1)
+				int idx = subj_rows.IndexOf(sj);
+				if (idx == -1)
 				{
-					list59.Add(text26);
-					list57.Add(1);
+					subj_rows.Add(sj);
+					subj_counts.Add(1);
 				}
 				else
 				{
-					list57[num8] = list57[num8] + 1;
+					subj_counts[idx] = subj_counts[idx] + 1;
 				}
 			}
-			string text27 = "";
+			string path = "";
 			if (this.testfile != "")
 			{
-				text27 = this.testfile;
+				path = this.testfile;
 				this.axHwpCtrl1.RegisterModule("FilePathCheckDLL", this.modulename);
-				this.axHwpCtrl1.Open(text27);
+				this.axHwpCtrl1.Open(path);
 			}
 			else
 			{
-				string fileName = Path.GetFileName(text);
-				string text28 = "";
+				string fileName = Path.GetFileName(file);
+				string hdb_dir = "";
 				// A bare template name is read from hdb. A name that already contains a path is
 				// used as is.
-				if (fileName == text)
+				if (fileName == file)
 				{
-					text28 = "hdb\\";
+					hdb_dir = "hdb\\";
 				}
-				string text29 = "bin2\\";
+				string bin_dir = "bin2\\";
 				// The template is copied to the first unused name among up to 200 numbered files
 				// in bin2, so several documents can be open at once. If all 200 names exist,
-				// text27 is left empty and nothing is opened.
-				for (int num9 = 0; num9 < 200; num9++)
+				// path is left empty and nothing is opened.
+				for (int p = 0; p < 200; p++)
 				{
-					text27 = text29 + fileName + num9.ToString();
-					if (!File.Exists(Path.GetFullPath(text27)))
+					path = bin_dir + fileName + p.ToString();
+					if (!File.Exists(Path.GetFullPath(path)))
 					{
-						File.Copy(text28 + text, text27, true);
+						File.Copy(hdb_dir + file, path, true);
 						break;
 					}
-					text27 = "";
+					path = "";
 				}
-				if (text27 == "")
+				if (path == "")
 				{
 					return;
 				}
 				this.axHwpCtrl1.RegisterModule("FilePathCheckDLL", this.modulename);
-				this.axHwpCtrl1.Open(text27);
+				this.axHwpCtrl1.Open(path);
 			}
-			string[] array11 = new string[]
+			string[] del_fields = new string[]
 			{
 				"##2_0000n",
 				"##2_0000p",
@@ -960,202 +960,202 @@ namespace dravalio.schoolmaster.hmake_week
 				"#$05"
 			};
 			// These rows are removed from the template before anything is filled in.
-			for (int num10 = 0; num10 < array11.Length; num10++)
+			for (int i = 0; i < del_fields.Length; i++)
 			{
-				string strField = array11[num10];
+				string strField = del_fields[i];
 				this.axHwpCtrl1.MoveToField(strField);
 				this.axHwpCtrl1.Run("DeleteLine");
 			}
-			if (flag)
+			if (hederyn)
 			{
-				List<string> list60 = new List<string>();
-				List<string> list61 = new List<string>();
-				List<string> list62 = new List<string>();
-				List<string> list63 = new List<string>();
-				List<string> list64 = new List<string>();
-				List<string> list65 = new List<string>();
-				List<string> list66 = new List<string>();
-				List<string> list67 = new List<string>();
-				List<string> list68 = new List<string>();
-				List<string> list69 = new List<string>();
-				List<string> list70 = new List<string>();
-				List<string> list71 = new List<string>();
+				List<string> bookmark_title = new List<string>();
+				List<string> bookmark_head = new List<string>();
+				List<string> bookmark_rowhead = new List<string>();
+				List<string> bookmark_subj = new List<string>();
+				List<string> bookmark_nae = new List<string>();
+				List<string> bookmark_page = new List<string>();
+				List<string> bookmark_info = new List<string>();
+				List<string> bookmark_junbi = new List<string>();
+				List<string> bookmark_g2 = new List<string>();
+				List<string> bookmark_g3 = new List<string>();
+				List<string> bookmark_g4 = new List<string>();
+				List<string> bookmark_chasi = new List<string>();
 				// Text cells are left in the template's alignment unless weekset item 12 is
 				// "Justify". In that case, every non-c field in group 4 is justified.
-				bool flag14 = true;
-				list60.Add("##02");
-				list61.Add("0_0");
-				list61.Add("##2_0n");
-				list61.Add("##2_0c");
-				list61.Add("##2_0p");
-				list61.Add("##2_0j");
-				for (int num11 = 0; num11 <= 12; num11++)
+				bool keep_align = true;
+				bookmark_title.Add("##02");
+				bookmark_head.Add("0_0");
+				bookmark_head.Add("##2_0n");
+				bookmark_head.Add("##2_0c");
+				bookmark_head.Add("##2_0p");
+				bookmark_head.Add("##2_0j");
+				for (int i = 0; i <= 12; i++)
 				{
-					list62.Add("#$" + this.conv_2num(num11.ToString()));
+					bookmark_rowhead.Add("#$" + this.conv_2num(i.ToString()));
 				}
-				list62.Add("#$0s1");
-				if (flag5)
+				bookmark_rowhead.Add("#$0s1");
+				if (junbimulb)
 				{
-					list62.Add("#$0s2");
+					bookmark_rowhead.Add("#$0s2");
 				}
-				if (flag6)
+				if (junbimulw)
 				{
-					list62.Add("#$0s3");
+					bookmark_rowhead.Add("#$0s3");
 				}
-				if (flag7)
+				if (junbimuls)
 				{
-					list62.Add("#$0s4");
+					bookmark_rowhead.Add("#$0s4");
 				}
-				if (flag10)
+				if (jimdm)
 				{
-					list62.Add("#$0s5");
+					bookmark_rowhead.Add("#$0s5");
 				}
-				for (int num12 = 0; num12 < 13; num12++)
+				for (int i = 0; i < 13; i++)
 				{
-					for (int num13 = 0; num13 < 2; num13++)
+					for (int j = 0; j < 2; j++)
 					{
-						string str2 = "##2_" + this.conv_2num(num12.ToString()) + this.conv_2num(num13.ToString());
-						list64.Add(str2 + "n");
-						list64.Add(str2 + "c");
-						list71.Add(str2 + "c");
-						list65.Add(str2 + "p");
+						string fd = "##2_" + this.conv_2num(i.ToString()) + this.conv_2num(j.ToString());
+						bookmark_nae.Add(fd + "n");
+						bookmark_nae.Add(fd + "c");
+						bookmark_chasi.Add(fd + "c");
+						bookmark_page.Add(fd + "p");
 					}
 				}
-				list66.Add("##10");
-				list66.Add("##11");
-				for (int num14 = 0; num14 < 11; num14++)
+				bookmark_info.Add("##10");
+				bookmark_info.Add("##11");
+				for (int i = 0; i < 11; i++)
 				{
-					list67.Add("##j_" + this.conv_2num(num14.ToString()));
+					bookmark_junbi.Add("##j_" + this.conv_2num(i.ToString()));
 				}
-				list64.Add("#$g1");
-				list68.Add("#$g2");
-				list69.Add("#$g3");
-				list70.Add("#$g4");
-				// The group order matches the style lists built below. list72/list73 take weekset
+				bookmark_nae.Add("#$g1");
+				bookmark_g2.Add("#$g2");
+				bookmark_g3.Add("#$g3");
+				bookmark_g4.Add("#$g4");
+				// The group order matches the style lists built below. def_font_list/my_font_list take weekset
 				// items 3 to 7, then 7 and 8 again, then four font entries: 5+2+4 = 11 entries,
 				// one for each group.
-				List<string>[] array13 = new List<string>[]
+				List<string>[] bookmarksum = new List<string>[]
 				{
-					list60,
-					list61,
-					list62,
-					list63,
-					list64,
-					list65,
-					list66,
-					list67,
-					list68,
-					list69,
-					list70
+					bookmark_title,
+					bookmark_head,
+					bookmark_rowhead,
+					bookmark_subj,
+					bookmark_nae,
+					bookmark_page,
+					bookmark_info,
+					bookmark_junbi,
+					bookmark_g2,
+					bookmark_g3,
+					bookmark_g4
 				};
-				List<string> list72 = new List<string>(20);
-				List<string> list73 = new List<string>(20);
-				List<string> list74 = new List<string>(20);
-				List<string> list75 = new List<string>(20);
-				string[] array14 = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "weekset").Split(new char[]
+				List<string> def_font_list = new List<string>(20);
+				List<string> my_font_list = new List<string>(20);
+				List<string> def_size_list = new List<string>(20);
+				List<string> my_size_list = new List<string>(20);
+				string[] def_set = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "weekset").Split(new char[]
 				{
 					'ロ'
 				});
-				string[] array15;
+				string[] my_set;
 				if (yangsicmy)
 				{
-					array15 = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "weekset").Split(new char[]
+					my_set = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "weekset").Split(new char[]
 					{
 						'ロ'
 					});
 				}
 				else
 				{
-					array15 = inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "weekset").Split(new char[]
+					my_set = inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "weekset").Split(new char[]
 					{
 						'ロ'
 					});
 				}
-				if (array14.Length >= 13 && array15.Length >= 13)
+				if (def_set.Length >= 13 && my_set.Length >= 13)
 				{
-					if (array15[12] == "Justify")
+					if (my_set[12] == "Justify")
 					{
-						flag14 = false;
+						keep_align = false;
 					}
-					for (int num15 = 3; num15 <= 7; num15++)
+					for (int i = 3; i <= 7; i++)
 					{
-						list72.Add(array14[num15]);
-						list73.Add(array15[num15]);
+						def_font_list.Add(def_set[i]);
+						my_font_list.Add(my_set[i]);
 					}
-					list72.Add(array14[7]);
-					list73.Add(array15[7]);
-					list72.Add(array14[8]);
-					list73.Add(array15[8]);
-					string[] array16 = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "fontset").Split(new char[]
+					def_font_list.Add(def_set[7]);
+					my_font_list.Add(my_set[7]);
+					def_font_list.Add(def_set[8]);
+					my_font_list.Add(my_set[8]);
+					string[] def_fonts = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "fontset").Split(new char[]
 					{
 						'ロ'
 					});
-					string[] array17;
+					string[] my_fonts;
 					if (yangsicmy)
 					{
-						array17 = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "fontset").Split(new char[]
+						my_fonts = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "fontset").Split(new char[]
 						{
 							'ロ'
 						});
 					}
 					else
 					{
-						array17 = inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "fontset").Split(new char[]
+						my_fonts = inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "fontset").Split(new char[]
 						{
 							'ロ'
 						});
 					}
 					// If the font list has fewer than four entries, all four fonts fall back to
 					// weekset item 7.
-					if (array16.Length < 4)
+					if (def_fonts.Length < 4)
 					{
-						array16 = new string[]
+						def_fonts = new string[]
 						{
-							array14[7],
-							array14[7],
-							array14[7],
-							array14[7]
+							def_set[7],
+							def_set[7],
+							def_set[7],
+							def_set[7]
 						};
 					}
-					if (array17.Length < 4)
+					if (my_fonts.Length < 4)
 					{
-						array17 = new string[]
+						my_fonts = new string[]
 						{
-							array15[7],
-							array15[7],
-							array15[7],
-							array15[7]
+							my_set[7],
+							my_set[7],
+							my_set[7],
+							my_set[7]
 						};
 					}
-					for (int num16 = 0; num16 < array16.Length; num16++)
+					for (int i = 0; i < def_fonts.Length; i++)
 					{
-						list72.Add(array16[num16]);
-						list73.Add(array17[num16]);
+						def_font_list.Add(def_fonts[i]);
+						my_font_list.Add(my_fonts[i]);
 					}
 					// weekset items 9, 10 and 11 hold background colours for groups 1, 2 and 3. A
 					// colour is applied only when it differs from the default settings file, and a
 					// value that cannot be parsed is skipped.
-					int[] array18 = new int[]
+					int[] color_idx = new int[]
 					{
 						9,
 						10,
 						11
 					};
-					int[] array19 = new int[]
+					int[] color_groups = new int[]
 					{
 						1,
 						2,
 						3
 					};
-					for (int num17 = 0; num17 < array18.Length; num17++)
+					for (int i = 0; i < color_idx.Length; i++)
 					{
-						if (array14[array18[num17]] != array15[array18[num17]])
+						if (def_set[color_idx[i]] != my_set[color_idx[i]])
 						{
-							foreach (string current2 in array13[array19[num17]])
+							foreach (string fd in bookmarksum[color_groups[i]])
 							{
 								try
 								{
-									this.set_field_backcolor(current2, int.Parse(array15[array18[num17]]), this.axHwpCtrl1);
+									this.set_field_backcolor(fd, int.Parse(my_set[color_idx[i]]), this.axHwpCtrl1);
 								}
 								catch
 								{
@@ -1163,29 +1163,29 @@ namespace dravalio.schoolmaster.hmake_week
 							}
 						}
 					}
-					string[] array20 = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "fontsize").Split(new char[]
+					string[] def_sizes = inicls.IniControl.getIni(".\\weektableini.ini", "weektable", "fontsize").Split(new char[]
 					{
 						'ロ'
 					});
-					string[] array21;
+					string[] my_sizes;
 					if (yangsicmy)
 					{
-						array21 = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "fontsize").Split(new char[]
+						my_sizes = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "fontsize").Split(new char[]
 						{
 							'ロ'
 						});
 					}
 					else
 					{
-						array21 = inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "fontsize").Split(new char[]
+						my_sizes = inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "fontsize").Split(new char[]
 						{
 							'ロ'
 						});
 					}
 					// If the size list has fewer than 11 entries, these default sizes are used.
-					if (array20.Length < 11)
+					if (def_sizes.Length < 11)
 					{
-						array20 = new string[]
+						def_sizes = new string[]
 						{
 							"28",
 							"10",
@@ -1200,9 +1200,9 @@ namespace dravalio.schoolmaster.hmake_week
 							"8"
 						};
 					}
-					if (array21.Length < 11)
+					if (my_sizes.Length < 11)
 					{
-						array21 = new string[]
+						my_sizes = new string[]
 						{
 							"28",
 							"10",
@@ -1217,39 +1217,39 @@ namespace dravalio.schoolmaster.hmake_week
 							"8"
 						};
 					}
-					for (int num18 = 0; num18 < array20.Length; num18++)
+					for (int i = 0; i < def_sizes.Length; i++)
 					{
-						list74.Add(array20[num18]);
-						list75.Add(array21[num18]);
+						def_size_list.Add(def_sizes[i]);
+						my_size_list.Add(my_sizes[i]);
 					}
-					int num19 = array13.Length;
+					int count = bookmarksum.Length;
 					// Styles are applied only when both lists have exactly as many entries as
 					// there are groups.
-					if (list73.Count == num19 && list75.Count == num19)
+					if (my_font_list.Count == count && my_size_list.Count == count)
 					{
 						try
 						{
-							for (int num20 = 0; num20 < array13.Length; num20++)
+							for (int i = 0; i < bookmarksum.Length; i++)
 							{
 								// Fonts are changed only where the user's setting differs from the
 								// default, so unchanged groups keep the template's formatting.
-								if (list72[num20] != list73[num20])
+								if (def_font_list[i] != my_font_list[i])
 								{
-									foreach (string current3 in array13[num20])
+									foreach (string fd in bookmarksum[i])
 									{
-										if (this.axHwpCtrl1.FieldExist(current3))
+										if (this.axHwpCtrl1.FieldExist(fd))
 										{
-											this.set_fieldsell_font(current3, list73[num20], 0, false, false, false, this.axHwpCtrl1);
+											this.set_fieldsell_font(fd, my_font_list[i], 0, false, false, false, this.axHwpCtrl1);
 										}
 									}
 								}
-								if (num20 == 4 && !flag14)
+								if (i == 4 && !keep_align)
 								{
-									foreach (string current4 in array13[num20])
+									foreach (string fd in bookmarksum[i])
 									{
-										if (current4 != "")
+										if (fd != "")
 										{
-											if (!(current4[current4.Length - 1].ToString() == "c") && this.axHwpCtrl1.MoveToField(current4))
+											if (!(fd[fd.Length - 1].ToString() == "c") && this.axHwpCtrl1.MoveToField(fd))
 											{
 												this.axHwpCtrl1.Run("ParagraphShapeAlignJustify");
 											}
@@ -1258,23 +1258,23 @@ namespace dravalio.schoolmaster.hmake_week
 								}
 								try
 								{
-									if (list74[num20] != list75[num20])
+									if (def_size_list[i] != my_size_list[i])
 									{
-										foreach (string current5 in array13[num20])
+										foreach (string fd in bookmarksum[i])
 										{
-											if (current5 != "")
+											if (fd != "")
 											{
 												// The c cells in group 4 take their size from the
 												// next group's entry, not their own.
-												if (num20 == 4 && list71.Contains(current5))
+												if (i == 4 && bookmark_chasi.Contains(fd))
 												{
 													// Appending "00" multiplies the point size by 100;
 													// for example, "9" becomes 900.
-													this.set_fieldsell_fontsize(current5, int.Parse(list75[num20 + 1] + "00"), false, this.axHwpCtrl1);
+													this.set_fieldsell_fontsize(fd, int.Parse(my_size_list[i + 1] + "00"), false, this.axHwpCtrl1);
 												}
 												else
 												{
-													this.set_fieldsell_fontsize(current5, int.Parse(list75[num20] + "00"), false, this.axHwpCtrl1);
+													this.set_fieldsell_fontsize(fd, int.Parse(my_size_list[i] + "00"), false, this.axHwpCtrl1);
 												}
 											}
 										}
@@ -1294,72 +1294,72 @@ namespace dravalio.schoolmaster.hmake_week
 			// When units are shown in their own column, the text column is split in two over 26
 			// rows. The left part is then narrowed 18 steps, and the two header cells are named
 			// and labelled.
-			if (flag3 && this.axHwpCtrl1.MoveToField("##2_0n"))
+			if (junbimulc && this.axHwpCtrl1.MoveToField("##2_0n"))
 			{
 				this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
-				for (int num21 = 0; num21 < 26; num21++)
+				for (int i = 0; i < 26; i++)
 				{
 					this.axHwpCtrl1.Run("TableLowerCell");
 				}
 				this.seperate_col(2, this.axHwpCtrl1);
 				this.axHwpCtrl1.MoveToField("##2_0n");
 				this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
-				for (int num22 = 0; num22 < 26; num22++)
+				for (int i = 0; i < 26; i++)
 				{
 					this.axHwpCtrl1.Run("TableLowerCell");
 				}
-				for (int num24 = 0; num24 < 18; num24++)
+				for (int i = 0; i < 18; i++)
 				{
 					this.axHwpCtrl1.Run("TableResizeCellLeft");
 				}
 				this.axHwpCtrl1.MoveToField("##2_0n");
-				string text30 = "##2_0nd";
-				this.axHwpCtrl1.SetCurFieldName(text30);
-				this.axHwpCtrl1.PutFieldText(text30, "단 원");
+				string fd = "##2_0nd";
+				this.axHwpCtrl1.SetCurFieldName(fd);
+				this.axHwpCtrl1.PutFieldText(fd, "단 원");
 				this.axHwpCtrl1.Run("TableRightCell");
-				text30 = "##2_0n";
-				this.axHwpCtrl1.SetCurFieldName(text30);
-				this.axHwpCtrl1.PutFieldText(text30, "학 습 내 용");
+				fd = "##2_0n";
+				this.axHwpCtrl1.SetCurFieldName(fd);
+				this.axHwpCtrl1.PutFieldText(fd, "학 습 내 용");
 			}
 			this.haa1.Clear();
 			this.haa.Clear();
 			this.haa1.Add("0_0");
-			string[] array22;
+			string[] my_weekset;
 			if (yangsicmy)
 			{
-				array22 = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "weekset").Split(new char[]
+				my_weekset = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "weekset").Split(new char[]
 				{
 					'ロ'
 				});
 			}
 			else
 			{
-				array22 = inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "weekset").Split(new char[]
+				my_weekset = inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "weekset").Split(new char[]
 				{
 					'ロ'
 				});
 			}
-			if (flag)
+			if (hederyn)
 			{
-				if (array22.Length >= 1)
+				if (my_weekset.Length >= 1)
 				{
-					this.axHwpCtrl1.PutFieldText("##02", array22[0]);
+					this.axHwpCtrl1.PutFieldText("##02", my_weekset[0]);
 				}
 				// A weekset with fewer than three items throws inside this try, and no background
 				// is set.
 				try
 				{
 					string filename = "";
-					if (array22[1] == "1")
+					if (my_weekset[1] == "1")
 					{
 						filename = inicls.IniControl.getIni(".\\usd.ini", "login", "user") + "\\wbg";
 						this.axHwpCtrl1.MoveToField("##00");
 						this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 						this.axHwpCtrl1.InsertBackgroundPicture("SelectedCell", filename);
 					}
-					if (array22[2] != "0")
+					if (my_weekset[2] != "0")
 					{
-						filename = "imd\\wbg" + array22[2];
+						filename = "imd\\wbg" + my_weekset[2];
 						this.axHwpCtrl1.MoveToField("##02");
 						this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 						this.axHwpCtrl1.InsertBackgroundPicture("SelectedCell", filename);
@@ -1369,18 +1369,18 @@ namespace dravalio.schoolmaster.hmake_week
 				{
 				}
 			}
-			if (flag9)
+			if (junbimulcmy)
 			{
-				if (flag)
+				if (hederyn)
 				{
-					string[] array23 = new string[]
+					string[] gul_def = new string[]
 					{
 						"담 임",
 						"부 장",
 						"교 감",
 						"교 장"
 					};
-					string[] array24 = new string[]
+					string[] gul_set = new string[]
 					{
 						"담 임",
 						"부 장",
@@ -1389,54 +1389,54 @@ namespace dravalio.schoolmaster.hmake_week
 					};
 					// The sign-off titles default to the four standard titles. gulm sets how many
 					// boxes are shown, and a value that cannot be parsed leaves 4.
-					string ini4 = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "gul");
-					if (ini4 != "error")
+					string gul_ini = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "gul");
+					if (gul_ini != "error")
 					{
-						array24 = ini4.Split(new char[]
+						gul_set = gul_ini.Split(new char[]
 						{
 							'ロ'
 						});
 					}
-					ini4 = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "gulm");
-					int num26 = 4;
-					if (ini4 != "error")
+					gul_ini = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "gulm");
+					int maxgul = 4;
+					if (gul_ini != "error")
 					{
 						try
 						{
-							num26 = int.Parse(ini4);
+							maxgul = int.Parse(gul_ini);
 						}
 						catch
 						{
 						}
 					}
-					bool flag15 = false;
-					for (int num27 = 0; num27 < num26; num27++)
+					bool gul_changed = false;
+					for (int i = 0; i < maxgul; i++)
 					{
-						if (array23[num27] != array24[num27])
+						if (gul_def[i] != gul_set[i])
 						{
-							flag15 = true;
+							gul_changed = true;
 							break;
 						}
 					}
-					// The titles are written only when one of the first num26 of them differs from
+					// The titles are written only when one of the first maxgul of them differs from
 					// the default set.
-					if (flag15)
+					if (gul_changed)
 					{
-						for (int num28 = 0; num28 < num26; num28++)
+						for (int i = 0; i < maxgul; i++)
 						{
-							this.axHwpCtrl1.PutFieldText("##g" + num28.ToString(), array24[num28]);
+							this.axHwpCtrl1.PutFieldText("##g" + i.ToString(), gul_set[i]);
 						}
 					}
 					// Unused boxes are removed first. Their neighbours are then merged and both
 					// rows are spread evenly, so the remaining boxes fill the width.
-					if (num26 < 4)
+					if (maxgul < 4)
 					{
-						if (num26 == 3)
+						if (maxgul == 3)
 						{
 							this.axHwpCtrl1.MoveToField("##g3");
 							this.axHwpCtrl1.Run("DeleteLine");
 						}
-						else if (num26 == 2)
+						else if (maxgul == 2)
 						{
 							this.axHwpCtrl1.MoveToField("##g2");
 							this.axHwpCtrl1.Run("DeleteLine");
@@ -1444,9 +1444,9 @@ namespace dravalio.schoolmaster.hmake_week
 							this.axHwpCtrl1.Run("DeleteLine");
 						}
 					}
-					if (num26 != 4)
+					if (maxgul != 4)
 					{
-						if (num26 == 2)
+						if (maxgul == 2)
 						{
 							this.axHwpCtrl1.MoveToField("##g1");
 							this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
@@ -1459,7 +1459,7 @@ namespace dravalio.schoolmaster.hmake_week
 							this.axHwpCtrl1.Run("TableRightCell");
 							this.axHwpCtrl1.Run("TableMergeCell");
 						}
-						else if (num26 == 3)
+						else if (maxgul == 3)
 						{
 							this.axHwpCtrl1.MoveToField("##g2");
 							this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
@@ -1488,89 +1488,89 @@ namespace dravalio.schoolmaster.hmake_week
 				this.axHwpCtrl1.Run("ParagraphShapeAlignLeft");
 				this.axHwpCtrl1.MoveToField("##01");
 				this.axHwpCtrl1.Run("TableCellBlock");
-				for (int num29 = 0; num29 < 22; num29++)
+				for (int i = 0; i < 22; i++)
 				{
 					this.axHwpCtrl1.Run("TableResizeRight");
 				}
 			}
-			string text32 = inicls.IniControl.getIni(".\\usd.ini", "login", "ahak2");
-			if (text32 == "error")
+			string ahak = inicls.IniControl.getIni(".\\usd.ini", "login", "ahak2");
+			if (ahak == "error")
 			{
-				text32 = inicls.IniControl.getIni(".\\usd.ini", "login", "ahak");
+				ahak = inicls.IniControl.getIni(".\\usd.ini", "login", "ahak");
 			}
 			if (aban == "")
 			{
 				aban = inicls.IniControl.getIni(".\\" + dbpath + "usd.ini", "login", "aban");
 			}
-			string text33 = "";
+			string ntxt = "";
 			if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check6") == "1")
 			{
-				text33 = text32 + "초등학교 ";
+				ntxt = ahak + "초등학교 ";
 			}
 			if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check6a") == "1")
 			{
-				text33 = text33 + syear + "학년 ";
+				ntxt = ntxt + syear + "학년 ";
 			}
 			if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check6b") == "1")
 			{
-				text33 = text33 + aban + "반 ";
+				ntxt = ntxt + aban + "반 ";
 			}
 			if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check_name") == "1")
 			{
-				text33 = text33 + "담임 " + inicls.IniControl.getIni(".\\" + dbpath + "usd.ini", "login", "aname");
+				ntxt = ntxt + "담임 " + inicls.IniControl.getIni(".\\" + dbpath + "usd.ini", "login", "aname");
 			}
-			text33 = text33.Trim();
+			ntxt = ntxt.Trim();
 			// A header that would be empty is given a single space instead.
-			if (text33 == "")
+			if (ntxt == "")
 			{
-				text33 = " ";
+				ntxt = " ";
 			}
 			this.axHwpCtrl1.PutFieldText("##10", gigan);
-			this.axHwpCtrl1.PutFieldText("##11", text33);
-			List<string> list82 = new List<string>();
-			List<string> list83 = new List<string>();
-			List<string> list84 = new List<string>();
-			OleDbCommand oleDbCommand8 = new OleDbCommand("Select naeyoung, hang, bang From junbimul where aweekt= ? and hakgi = ? order by yuil", Conny);
-			oleDbCommand8.Parameters.AddWithValue("?", num);
-			oleDbCommand8.Parameters.AddWithValue("?", hakgi);
-			oleDbDataReader = oleDbCommand8.ExecuteReader();
-			// The supply lists are read in weekday order. list84 is indexed by day below; a day
+			this.axHwpCtrl1.PutFieldText("##11", ntxt);
+			List<string> junbi_hang = new List<string>();
+			List<string> junbi_nae = new List<string>();
+			List<string> junbi_bang = new List<string>();
+			OleDbCommand comd8 = new OleDbCommand("Select naeyoung, hang, bang From junbimul where aweekt= ? and hakgi = ? order by yuil", Conny);
+			comd8.Parameters.AddWithValue("?", wk);
+			comd8.Parameters.AddWithValue("?", hakgi);
+			odr = comd8.ExecuteReader();
+			// The supply lists are read in weekday order. junbi_bang is indexed by day below; a day
 			// without a row gets an empty cell.
-			while (oleDbDataReader.Read())
+			while (odr.Read())
 			{
-				list83.Add(oleDbDataReader[0].ToString());
-				list82.Add(oleDbDataReader[1].ToString());
-				list84.Add(oleDbDataReader[2].ToString());
+				junbi_nae.Add(odr[0].ToString());
+				junbi_hang.Add(odr[1].ToString());
+				junbi_bang.Add(odr[2].ToString());
 			}
-			oleDbDataReader.Close();
-			string text34 = "#$0s2";
-			if (this.axHwpCtrl1.FieldExist(text34))
+			odr.Close();
+			string macroField = "#$0s2";
+			if (this.axHwpCtrl1.FieldExist(macroField))
 			{
-				if (flag5)
+				if (junbimulb)
 				{
 					this.axHwpCtrl1.MoveToField("#$g2");
 					// The supplies row is split into one column per day, with a 요일 heading above
 					// each day's items.
-					this.seperate_col_row(array.Length, 2, this.axHwpCtrl1);
-					this.axHwpCtrl1.MoveToField(text34);
-					for (int num30 = 0; num30 < array.Length; num30++)
+					this.seperate_col_row(yuils.Length, 2, this.axHwpCtrl1);
+					this.axHwpCtrl1.MoveToField(macroField);
+					for (int i = 0; i < yuils.Length; i++)
 					{
 						this.axHwpCtrl1.Run("TableRightCell");
-						string text35 = "##b_y" + num30.ToString();
-						this.axHwpCtrl1.SetCurFieldName(text35);
-						this.axHwpCtrl1.PutFieldText(text35, array[num30] + "요일");
+						string fd = "##b_y" + i.ToString();
+						this.axHwpCtrl1.SetCurFieldName(fd);
+						this.axHwpCtrl1.PutFieldText(fd, yuils[i] + "요일");
 					}
 					this.axHwpCtrl1.MoveToField("##b_y0");
 					this.axHwpCtrl1.Run("TableLowerCell");
-					for (int num31 = 0; num31 < array.Length; num31++)
+					for (int i = 0; i < yuils.Length; i++)
 					{
-						if (num31 != 0)
+						if (i != 0)
 						{
 							this.axHwpCtrl1.Run("TableRightCell");
 						}
-						string text36 = "##b_" + num31.ToString();
-						this.axHwpCtrl1.SetCurFieldName(text36);
-						this.axHwpCtrl1.PutFieldText(text36, num31 < list84.Count ? list84[num31] : "");
+						string fd = "##b_" + i.ToString();
+						this.axHwpCtrl1.SetCurFieldName(fd);
+						this.axHwpCtrl1.PutFieldText(fd, i < junbi_bang.Count ? junbi_bang[i] : "");
 					}
 					// haa1 lists the rows allowed to grow in the first height pass. haa lists the
 					// rows for the later passes.
@@ -1578,265 +1578,265 @@ namespace dravalio.schoolmaster.hmake_week
 				}
 				else
 				{
-					this.axHwpCtrl1.MoveToField(text34);
+					this.axHwpCtrl1.MoveToField(macroField);
 					this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 					this.axHwpCtrl1.Run("TableDeleteRow");
 				}
 			}
-			text34 = "#$0s3";
-			if (this.axHwpCtrl1.FieldExist(text34))
+			macroField = "#$0s3";
+			if (this.axHwpCtrl1.FieldExist(macroField))
 			{
-				if (flag6)
+				if (junbimulw)
 				{
 					string gajungtongsin = this.get_gajungtongsin(hakgi, weekt, Conny);
 					if (gajungtongsin != "")
 					{
 						this.axHwpCtrl1.PutFieldText("#$g3", gajungtongsin);
 					}
-					this.haa.Add(text34);
-					this.haa1.Add(text34);
+					this.haa.Add(macroField);
+					this.haa1.Add(macroField);
 				}
 				else
 				{
-					this.axHwpCtrl1.MoveToField(text34);
+					this.axHwpCtrl1.MoveToField(macroField);
 					this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 					this.axHwpCtrl1.Run("TableDeleteRow");
 				}
 			}
-			text34 = "#$0s4";
-			if (this.axHwpCtrl1.FieldExist(text34))
+			macroField = "#$0s4";
+			if (this.axHwpCtrl1.FieldExist(macroField))
 			{
-				if (flag7)
+				if (junbimuls)
 				{
-					string text37 = "";
-					List<string> list85 = new List<string>();
-					list85 = form.suh_nae(weekt, dbpath);
+					string suhnae = "";
+					List<string> suh_list = new List<string>();
+					suh_list = gsg.suh_nae(weekt, dbpath);
 					// The notice text is fitted to the font size of #$g4. If it comes back empty,
 					// the row is deleted.
 					int fieldfont_size = this.get_fieldfont_size("#$g4", this.axHwpCtrl1);
-					text37 = this.get_suhnae2(list85, fieldfont_size);
-					if (text37 != "")
+					suhnae = this.get_suhnae2(suh_list, fieldfont_size);
+					if (suhnae != "")
 					{
-						this.axHwpCtrl1.MoveToField(text34);
+						this.axHwpCtrl1.MoveToField(macroField);
 						this.axHwpCtrl1.Run("TableRightCell");
-						string text38 = text34 + "1";
-						this.axHwpCtrl1.SetCurFieldName(text38);
-						this.axHwpCtrl1.PutFieldText(text38, text37);
-						this.haa1.Add(text34);
+						string fd = macroField + "1";
+						this.axHwpCtrl1.SetCurFieldName(fd);
+						this.axHwpCtrl1.PutFieldText(fd, suhnae);
+						this.haa1.Add(macroField);
 					}
 					else
 					{
-						this.axHwpCtrl1.MoveToField(text34);
+						this.axHwpCtrl1.MoveToField(macroField);
 						this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 						this.axHwpCtrl1.Run("TableDeleteRow");
 					}
 				}
 				else
 				{
-					this.axHwpCtrl1.MoveToField(text34);
+					this.axHwpCtrl1.MoveToField(macroField);
 					this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 					this.axHwpCtrl1.Run("TableDeleteRow");
 				}
 			}
 			// set_sisu_table is called before the subject rows are filled in.
-			this.set_sisu_table(flag10, syear, flag, hakgi, form, weekt, dbpath, Conny);
-			int num32 = 0;
-			text34 = "#$";
-			for (int num33 = 0; num33 < list57.Count; num33++)
+			this.set_sisu_table(jimdm, syear, hederyn, hakgi, gsg, weekt, dbpath, Conny);
+			int rec_idx = 0;
+			macroField = "#$";
+			for (int i = 0; i < subj_counts.Count; i++)
 			{
-				string text39 = this.conv_2num(num33.ToString());
-				this.axHwpCtrl1.PutFieldText(text34 + text39, this.conv_hakja_subjname(list59[num33], syear, 9));
-				int num34 = list57[num33];
+				string sno = this.conv_2num(i.ToString());
+				this.axHwpCtrl1.PutFieldText(macroField + sno, this.conv_hakja_subjname(subj_rows[i], syear, 9));
+				int lesson_count = subj_counts[i];
 				// The template has two rows per subject. Renaming the second row's fields to
 				// "@#$345" retires those names, so the new rows can reuse them.
-				if (num34 >= 2)
+				if (lesson_count >= 2)
 				{
-					string text40 = "##2_" + text39 + "00n";
-					string text41 = "##2_" + text39 + "01";
-					this.axHwpCtrl1.RenameField(text41, "@#$345");
-					this.axHwpCtrl1.RenameField(text41 + "n", "@#$345");
-					this.axHwpCtrl1.RenameField(text41 + "c", "@#$345");
-					this.axHwpCtrl1.RenameField(text41 + "p", "@#$345");
+					string first_n = "##2_" + sno + "00n";
+					string row2_fd = "##2_" + sno + "01";
+					this.axHwpCtrl1.RenameField(row2_fd, "@#$345");
+					this.axHwpCtrl1.RenameField(row2_fd + "n", "@#$345");
+					this.axHwpCtrl1.RenameField(row2_fd + "c", "@#$345");
+					this.axHwpCtrl1.RenameField(row2_fd + "p", "@#$345");
 					// For more than two lessons, the row is split after moving past the n, c and p
-					// cells (and the nd cell in flag3 mode).
-					if (num34 > 2)
+					// cells (and the nd cell in junbimulc mode).
+					if (lesson_count > 2)
 					{
-						this.axHwpCtrl1.MoveToField(text40);
+						this.axHwpCtrl1.MoveToField(first_n);
 						this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 						this.axHwpCtrl1.Run("TableRightCell");
 						this.axHwpCtrl1.Run("TableRightCell");
-						if (flag3)
+						if (junbimulc)
 						{
 							this.axHwpCtrl1.Run("TableRightCell");
 						}
-						this.seperate_row(num34 - 1);
+						this.seperate_row(lesson_count - 1);
 					}
-					this.axHwpCtrl1.MoveToField(text40);
+					this.axHwpCtrl1.MoveToField(first_n);
 					// Each lesson row gets fields named with the subject index and the lesson
 					// index, e.g. ##2_0301n for the second lesson of the fourth subject. There are
-					// also c and p fields, and an nd field in flag3 mode.
-					for (int num35 = 0; num35 < num34; num35++)
+					// also c and p fields, and an nd field in junbimulc mode.
+					for (int j = 0; j < lesson_count; j++)
 					{
-						string text42 = "##2_" + text39 + this.conv_2num(num35.ToString());
-						if (num35 != 0)
+						string fd = "##2_" + sno + this.conv_2num(j.ToString());
+						if (j != 0)
 						{
-							if (flag3)
+							if (junbimulc)
 							{
 								this.axHwpCtrl1.Run("TableLowerCell");
-								this.axHwpCtrl1.SetCurFieldName(text42 + "nd");
+								this.axHwpCtrl1.SetCurFieldName(fd + "nd");
 								this.axHwpCtrl1.Run("TableRightCell");
-								this.axHwpCtrl1.SetCurFieldName(text42 + "n");
+								this.axHwpCtrl1.SetCurFieldName(fd + "n");
 							}
 							else
 							{
 								this.axHwpCtrl1.Run("TableLowerCell");
-								this.axHwpCtrl1.SetCurFieldName(text42 + "n");
+								this.axHwpCtrl1.SetCurFieldName(fd + "n");
 							}
 							this.axHwpCtrl1.Run("TableRightCell");
-							this.axHwpCtrl1.SetCurFieldName(text42 + "c");
+							this.axHwpCtrl1.SetCurFieldName(fd + "c");
 							this.axHwpCtrl1.Run("TableRightCell");
-							this.axHwpCtrl1.SetCurFieldName(text42 + "p");
-							if (flag3)
+							this.axHwpCtrl1.SetCurFieldName(fd + "p");
+							if (junbimulc)
 							{
-								this.axHwpCtrl1.MoveToField(text42 + "nd");
+								this.axHwpCtrl1.MoveToField(fd + "nd");
 							}
 							else
 							{
-								this.axHwpCtrl1.MoveToField(text42 + "n");
+								this.axHwpCtrl1.MoveToField(fd + "n");
 							}
 						}
-						else if (flag3)
+						else if (junbimulc)
 						{
-							this.axHwpCtrl1.SetCurFieldName(text42 + "nd");
+							this.axHwpCtrl1.SetCurFieldName(fd + "nd");
 							this.axHwpCtrl1.Run("TableRightCell");
-							this.axHwpCtrl1.SetCurFieldName(text42 + "n");
-							this.axHwpCtrl1.MoveToField(text42 + "nd");
+							this.axHwpCtrl1.SetCurFieldName(fd + "n");
+							this.axHwpCtrl1.MoveToField(fd + "nd");
 						}
 					}
 				}
-				else if (num34 == 1)
+				else if (lesson_count == 1)
 				{
 					// A subject with one lesson merges its two template rows in each column.
-					string text43 = "##2_" + text39 + "00n";
-					this.axHwpCtrl1.MoveToField(text43);
+					string fd = "##2_" + sno + "00n";
+					this.axHwpCtrl1.MoveToField(fd);
 					this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 					this.axHwpCtrl1.Run("TableLowerCell");
 					this.axHwpCtrl1.Run("TableMergeCell");
-					if (flag3)
+					if (junbimulc)
 					{
-						this.axHwpCtrl1.MoveToField(text43);
-						this.axHwpCtrl1.SetCurFieldName(text43 + "d");
+						this.axHwpCtrl1.MoveToField(fd);
+						this.axHwpCtrl1.SetCurFieldName(fd + "d");
 						this.axHwpCtrl1.Run("TableRightCell");
 						this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 						this.axHwpCtrl1.Run("TableLowerCell");
 						this.axHwpCtrl1.Run("TableMergeCell");
-						this.axHwpCtrl1.MoveToField(text43 + "d");
+						this.axHwpCtrl1.MoveToField(fd + "d");
 						this.axHwpCtrl1.Run("TableRightCell");
-						this.axHwpCtrl1.SetCurFieldName(text43);
+						this.axHwpCtrl1.SetCurFieldName(fd);
 					}
-					text43 = "##2_" + text39 + "00c";
-					this.axHwpCtrl1.MoveToField(text43);
+					fd = "##2_" + sno + "00c";
+					this.axHwpCtrl1.MoveToField(fd);
 					this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 					this.axHwpCtrl1.Run("TableLowerCell");
 					this.axHwpCtrl1.Run("TableMergeCell");
-					text43 = "##2_" + text39 + "00p";
-					this.axHwpCtrl1.MoveToField(text43);
+					fd = "##2_" + sno + "00p";
+					this.axHwpCtrl1.MoveToField(fd);
 					this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 					this.axHwpCtrl1.Run("TableLowerCell");
 					this.axHwpCtrl1.Run("TableMergeCell");
 				}
-				// num32 walks the sorted records in step. This works because the counts in list57
-				// add up to list56.Count.
-				for (int num36 = 0; num36 < list57[num33]; num36++)
+				// rec_idx walks the sorted records in step. This works because the counts in subj_counts
+				// add up to records.Count.
+				for (int j = 0; j < subj_counts[i]; j++)
 				{
-					string str3 = "##2_" + text39 + this.conv_2num(num36.ToString());
-					string[] array25 = list56[num32].Split(new char[]
+					string fd = "##2_" + sno + this.conv_2num(j.ToString());
+					string[] rec_items = records[rec_idx].Split(new char[]
 					{
 						'レ'
 					});
-					if (flag3)
+					if (junbimulc)
 					{
-						string[] array26 = new string[2];
-						// In flag3 mode the text is split on 'ノ'. Part 0 goes to the unit cell
+						string[] dan_nae = new string[2];
+						// In junbimulc mode the text is split on 'ノ'. Part 0 goes to the unit cell
 						// and part 1 to the content cell. If part 1 is empty or missing (the
 						// 못찾음 text has no 'ノ'), the content cell falls back to the unit without ◈.
-						string[] array27 = array25[3].Split(new char[]
+						string[] nae_split = rec_items[3].Split(new char[]
 						{
 							'ノ'
 						});
-						array26[0] = array27[0].Trim();
-						if (array27.Length > 1 && array27[1] != "")
+						dan_nae[0] = nae_split[0].Trim();
+						if (nae_split.Length > 1 && nae_split[1] != "")
 						{
-							array26[1] = this.weekc + array27[1].Trim();
+							dan_nae[1] = this.weekc + nae_split[1].Trim();
 						}
 						else
 						{
-							array26[1] = this.weekc + array27[0].Trim().TrimStart(new char[]
+							dan_nae[1] = this.weekc + nae_split[0].Trim().TrimStart(new char[]
 							{
 								'◈'
 							});
 						}
-						this.axHwpCtrl1.PutFieldText(str3 + "nd", array26[0]);
-						this.axHwpCtrl1.MoveToField(str3 + "nd");
+						this.axHwpCtrl1.PutFieldText(fd + "nd", dan_nae[0]);
+						this.axHwpCtrl1.MoveToField(fd + "nd");
 						this.axHwpCtrl1.Run("TableRightCell");
-						string text44 = str3 + "n";
-						this.axHwpCtrl1.SetCurFieldName(text44);
-						this.axHwpCtrl1.PutFieldText(text44, array26[1]);
+						string nfield = fd + "n";
+						this.axHwpCtrl1.SetCurFieldName(nfield);
+						this.axHwpCtrl1.PutFieldText(nfield, dan_nae[1]);
 					}
 					else
 					{
-						this.axHwpCtrl1.PutFieldText(str3 + "n", array25[3]);
+						this.axHwpCtrl1.PutFieldText(fd + "n", rec_items[3]);
 					}
-					this.axHwpCtrl1.PutFieldText(str3 + "c", array25[4]);
-					this.axHwpCtrl1.PutFieldText(str3 + "p", array25[5]);
-					num32++;
-					this.haa.Add(str3 + "n");
-					this.haa1.Add(str3 + "n");
+					this.axHwpCtrl1.PutFieldText(fd + "c", rec_items[4]);
+					this.axHwpCtrl1.PutFieldText(fd + "p", rec_items[5]);
+					rec_idx++;
+					this.haa.Add(fd + "n");
+					this.haa1.Add(fd + "n");
 					// The colour checks are applied in order, so a later match overwrites an
 					// earlier colour. The marker is checked first, then the raw subject in the
 					// jundam list, then whether the lesson is an event.
-					if (flag8 && array25[6] != "")
+					if (byungjul_view && rec_items[6] != "")
 					{
-						string fieldName = str3 + "n";
+						string fieldName = fd + "n";
 						if (this.axHwpCtrl1.MoveToField(fieldName))
 						{
 							this.set_field_backcolor("", Color.PeachPuff, 0, this.axHwpCtrl1);
 						}
-						if (flag3)
+						if (junbimulc)
 						{
-							fieldName = str3 + "nd";
+							fieldName = fd + "nd";
 							if (this.axHwpCtrl1.MoveToField(fieldName))
 							{
 								this.set_field_backcolor("", Color.PeachPuff, 0, this.axHwpCtrl1);
 							}
 						}
 					}
-					if (list52.Count > 0 && list52.Contains(array25[7]))
+					if (jundam_color_arr.Count > 0 && jundam_color_arr.Contains(rec_items[7]))
 					{
-						string fieldName = str3 + "n";
+						string fieldName = fd + "n";
 						if (this.axHwpCtrl1.MoveToField(fieldName))
 						{
 							this.set_field_backcolor("", 13368830, 0, this.axHwpCtrl1);
 						}
-						if (flag3)
+						if (junbimulc)
 						{
-							fieldName = str3 + "nd";
+							fieldName = fd + "nd";
 							if (this.axHwpCtrl1.MoveToField(fieldName))
 							{
 								this.set_field_backcolor("", 13368830, 0, this.axHwpCtrl1);
 							}
 						}
 					}
-					if (flag_hangsa && this.is_hangsa_by_sgno(array25[2], Connsj))
+					if (flag_hangsa && this.is_hangsa_by_sgno(rec_items[2], Connsj))
 					{
-						string fieldName = str3 + "n";
+						string fieldName = fd + "n";
 						if (this.axHwpCtrl1.MoveToField(fieldName))
 						{
 							this.set_field_backcolor("", Color.LightCyan, 0, this.axHwpCtrl1);
 						}
-						if (flag3)
+						if (junbimulc)
 						{
-							fieldName = str3 + "nd";
+							fieldName = fd + "nd";
 							if (this.axHwpCtrl1.MoveToField(fieldName))
 							{
 								this.set_field_backcolor("", Color.LightCyan, 0, this.axHwpCtrl1);
@@ -1846,18 +1846,18 @@ namespace dravalio.schoolmaster.hmake_week
 				}
 			}
 			// The template has 13 subject rows; rows not used by a subject are deleted.
-			if (list57.Count < 13)
+			if (subj_counts.Count < 13)
 			{
-				for (int num37 = list57.Count; num37 < 13; num37++)
+				for (int i = subj_counts.Count; i < 13; i++)
 				{
-					this.axHwpCtrl1.MoveToField(text34 + this.conv_2num(num37.ToString()));
+					this.axHwpCtrl1.MoveToField(macroField + this.conv_2num(i.ToString()));
 					this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 					this.axHwpCtrl1.Run("TableDeleteRow");
 				}
 			}
 			// If there are no events, the event row is removed; otherwise it joins the first
 			// height pass.
-			if (text23 == "")
+			if (hangsa == "")
 			{
 				this.axHwpCtrl1.MoveToField("#$g1");
 				this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
@@ -1865,7 +1865,7 @@ namespace dravalio.schoolmaster.hmake_week
 			}
 			else
 			{
-				this.axHwpCtrl1.PutFieldText("#$g1", text23);
+				this.axHwpCtrl1.PutFieldText("#$g1", hangsa);
 				this.haa1.Add("#$g1");
 			}
 			// While the document is one page, each listed row is grown one step. If growing a row
@@ -1877,53 +1877,53 @@ namespace dravalio.schoolmaster.hmake_week
 				int pageCount = this.axHwpCtrl1.PageCount;
 				if (pageCount == 1)
 				{
-					List<string> list86 = new List<string>();
-					bool flag16 = false;
-					for (int num39 = 0; num39 < this.adj_max; num39++)
+					List<string> grown = new List<string>();
+					bool stop_fit = false;
+					for (int pass = 0; pass < this.adj_max; pass++)
 					{
-						List<string> list87 = this.haa1;
-						if (num39 >= 1 && num39 != 5)
+						List<string> pass_fields = this.haa1;
+						if (pass >= 1 && pass != 5)
 						{
-							list87 = this.haa;
+							pass_fields = this.haa;
 						}
-						for (int num40 = 0; num40 < list87.Count; num40++)
+						for (int k = 0; k < pass_fields.Count; k++)
 						{
-							string text45 = list87[num40];
-							list86.Add(text45);
-							this.axHwpCtrl1.MoveToField(text45);
+							string fd = pass_fields[k];
+							grown.Add(fd);
+							this.axHwpCtrl1.MoveToField(fd);
 							this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 							this.axHwpCtrl1.Run("TableResizeDown");
 							if (this.axHwpCtrl1.PageCount != pageCount)
 							{
-								int num41 = 0;
-								for (int num42 = list86.Count - 1; num42 >= 0; num42--)
+								int shrunk = 0;
+								for (int q = grown.Count - 1; q >= 0; q--)
 								{
-									this.axHwpCtrl1.MoveToField(list86[num42]);
+									this.axHwpCtrl1.MoveToField(grown[q]);
 									this.axHwpCtrl1.Run("TableCellBlockExtendAbs");
 									this.axHwpCtrl1.Run("TableResizeUp");
 									if (this.axHwpCtrl1.PageCount == pageCount)
 									{
-										num41++;
-										if (num41 >= 4)
+										shrunk++;
+										if (shrunk >= 4)
 										{
-											flag16 = true;
+											stop_fit = true;
 											break;
 										}
 									}
 								}
-								if (flag16)
+								if (stop_fit)
 								{
 									break;
 								}
 							}
-							if (text2 != "" && this.edit_filename == "")
+							if (progress_text != "" && this.edit_filename == "")
 							{
-								text2 += ".";
+								progress_text += ".";
 								this.panel_progress.Refresh();
-								graphics.DrawString(text2, this.Font, Brushes.Black, 5f, 8f);
+								graphics.DrawString(progress_text, this.Font, Brushes.Black, 5f, 8f);
 							}
 						}
-						if (flag16)
+						if (stop_fit)
 						{
 							break;
 						}
@@ -1934,19 +1934,19 @@ namespace dravalio.schoolmaster.hmake_week
 					// If the document is already longer than one page, the bottom margin is set to
 					// 500 and the footer removed. If it is still too long, the top margin is set
 					// to 1000 and the header removed.
-					DHwpAction dHwpAction2 = (DHwpAction)this.axHwpCtrl1.CreateAction("PageSetup");
-					DHwpParameterSet dispatch2 = (DHwpParameterSet)dHwpAction2.CreateSet();
-					dHwpAction2.GetDefault(dispatch2);
-					dispatch2.SetItem("ApplyTo", 3);
-					DHwpParameterSet dispatch3 = (DHwpParameterSet)dispatch2.CreateItemSet("PageDef", "PageDef");
-					dispatch3.SetItem("BottomMargin", 500);
-					dispatch3.SetItem("FooterLen", 0);
-					dHwpAction2.Execute(dispatch2);
+					DHwpAction act = (DHwpAction)this.axHwpCtrl1.CreateAction("PageSetup");
+					DHwpParameterSet pset = (DHwpParameterSet)act.CreateSet();
+					act.GetDefault(pset);
+					pset.SetItem("ApplyTo", 3);
+					DHwpParameterSet pagedef = (DHwpParameterSet)pset.CreateItemSet("PageDef", "PageDef");
+					pagedef.SetItem("BottomMargin", 500);
+					pagedef.SetItem("FooterLen", 0);
+					act.Execute(pset);
 					if (this.axHwpCtrl1.PageCount > 1)
 					{
-						dispatch3.SetItem("TopMargin", 1000);
-						dispatch3.SetItem("HeaderLen", 0);
-						dHwpAction2.Execute(dispatch2);
+						pagedef.SetItem("TopMargin", 1000);
+						pagedef.SetItem("HeaderLen", 0);
+						act.Execute(pset);
 					}
 					// This flag records that the page margins were changed for this document.
 					this.page_margin_edit = true;
