@@ -81,8 +81,8 @@ namespace dravalio.schoolmaster.hmake_week
             // taken, because the loop breaks straight away.
             if (summer_bang_last_anow == 0 && st2_2 != "")
             {
-                int prev_year = (int.Parse(st2_2) - 1);
-                comd = new OleDbCommand("Select anow From year_table Where ano = " + prev_year.ToString(), Conny);
+                int prev_ano = (int.Parse(st2_2) - 1);
+                comd = new OleDbCommand("Select anow From year_table Where ano = " + prev_ano.ToString(), Conny);
                 odr = comd.ExecuteReader();
                 while (odr.Read())
                 {
@@ -111,14 +111,14 @@ namespace dravalio.schoolmaster.hmake_week
 
             string file_abs = "hdb\\" + file;
             if (!File.Exists(Path.GetFullPath(file_abs))) File.Copy("hdb2\\" + file, file_abs, true);
-            string[] t32 = { "월", "화", "수", "목", "금" };
-            if (IniControl.getIni(@".\weektable.ini", "weektable", "toyoil") == "6") t32 = new string[] { "월", "화", "수", "목", "금", "토" };
+            string[] yuils = { "월", "화", "수", "목", "금" };
+            if (IniControl.getIni(@".\weektable.ini", "weektable", "toyoil") == "6") yuils = new string[] { "월", "화", "수", "목", "금", "토" };
             else gigan = fix_gigan(gigan, weekt, Conny);
 
-            List<string> li1 = new List<string>();
-            List<string> wise = new List<string>();
+            List<string> list_adate = new List<string>();
+            List<string> list_anow = new List<string>();
             bool by_jundam = false;
-            List<string> tsano = new List<string>();
+            List<string> list_ailsu = new List<string>();
             List<string> gno1 = new List<string>();
             List<string> gno2 = new List<string>();
             List<string> gno3 = new List<string>();
@@ -256,41 +256,41 @@ namespace dravalio.schoolmaster.hmake_week
             string cd = " and ano < "+st2_2;
             if (hakgi == "2") cd = " and ano >= " + st2_2;
             if (st2_2 == "") cd = "";
-            foreach (string t31 in t32)
+            foreach (string yuil in yuils)
             {
                 OleDbCommand comd11= new OleDbCommand("Select adate, ailsu, anow From year_table Where aweekt = ? and aday = ?" + cd + " order by ano", Conny);
                 comd11.Parameters.AddWithValue("@aweekt", weekt);
-                comd11.Parameters.AddWithValue("@aday", t31);
+                comd11.Parameters.AddWithValue("@aday", yuil);
                 odr = comd11.ExecuteReader();
                 // Only the first row for each weekday is used. A day with no row still adds "" to
-                // li1 and tsano and "0" to wise. This keeps index i equal to the weekday column
+                // list_adate and list_ailsu and "0" to list_anow. This keeps index i equal to the weekday column
                 // for every later list.
                 if (odr.HasRows)
                 {
                     odr.Read();
-                    li1.Add(odr[0].ToString());
-                    wise.Add(odr[2].ToString());
+                    list_adate.Add(odr[0].ToString());
+                    list_anow.Add(odr[2].ToString());
                     string ailsu = odr[1].ToString();
-                    tsano.Add(ailsu);
+                    list_ailsu.Add(ailsu);
                     // by_jundam only turns on the whole-day merge pass at the end of the method.
                     // That pass handles some of these codes itself.
                     if (ailsu == "0" || ailsu == "3" || ailsu == "7" || ailsu == "31" || ailsu == "50" || ailsu=="6" || ailsu=="9" || ailsu=="19") by_jundam = true;
                 }
                 else
                 {
-                    li1.Add("");
-                    tsano.Add("");
-                    wise.Add("0");
+                    list_adate.Add("");
+                    list_ailsu.Add("");
+                    list_anow.Add("0");
                 }
                 odr.Close();
             }
             
-            for (int i = 0; i < li1.Count; i++)
+            for (int i = 0; i < list_adate.Count; i++)
             {
-                // li1[i] may be "" for a day with no calendar row. The query then matches no dates
+                // list_adate[i] may be "" for a day with no calendar row. The query then matches no dates
                 // and the day stays empty.
                 OleDbCommand comd12 = new OleDbCommand("Select anow, asubj, ailsu From year_table Where adate = ? and ailsu in ('1', '5', '4', '11')" + cd + " order by ano", Conny);
-                comd12.Parameters.AddWithValue("@adate", li1[i]);
+                comd12.Parameters.AddWithValue("@adate", list_adate[i]);
                 odr = comd12.ExecuteReader();
                 while (odr.Read())
                 {
@@ -321,20 +321,20 @@ namespace dravalio.schoolmaster.hmake_week
                 List<string> list_dist = new List<string>();
                 for (int u = 0; u < subjl.Length; u++)
                 {
-                    foreach (string ss31 in subjl[u])
+                    foreach (string asubj in subjl[u])
                     {
-                        string name3 = fixsj_subj(ss31);
-                        if (name3 != "" && !list_dist.Contains(name3))
+                        string sj = fixsj_subj(asubj);
+                        if (sj != "" && !list_dist.Contains(sj))
                         {
-                            list_dist.Add(name3);
-                            subjnames = subjnames + name3 + ",";
+                            list_dist.Add(sj);
+                            subjnames = subjnames + sj + ",";
                         }
                     }
                 }
                 yunchasi_table = new simple_hy.Form1(1).get_yunchasiset(subjnames.TrimEnd(','), Connsj);
             }
             
-            for (int i = 0; i < t32.Length; i++)
+            for (int i = 0; i < yuils.Length; i++)
             {
                 for (int j = 0; j < subjl[i].Count; j++)
                 {
@@ -694,9 +694,9 @@ namespace dravalio.schoolmaster.hmake_week
                         // defaults. The template is assumed to already carry the default look.
                         if (wln[setne[i]] != wln1[setne[i]])
                         {
-                            foreach (string ss31 in bookmarksum[ints[i]])
+                            foreach (string fd in bookmarksum[ints[i]])
                             {
-                                try { set_field_backcolor(ss31, int.Parse(wln1[setne[i]]), axHwpCtrl1); }
+                                try { set_field_backcolor(fd, int.Parse(wln1[setne[i]]), axHwpCtrl1); }
                                 catch { }
                             }
                         }
@@ -718,11 +718,11 @@ namespace dravalio.schoolmaster.hmake_week
                         wl.Add(wln[i]);
                         wl1.Add(wln1[i]);
                     }
-                    int ints2 = bookmarksum.Length;
+                    int count = bookmarksum.Length;
                     // Fonts and sizes are applied only when both lists have exactly 11 entries.
                     // That is 7 from weekset plus 4 from fontset, and 11 from fontsize. Any other
                     // count skips all font and size changes.
-                    if (wle1.Count == ints2 && wl1.Count == ints2)
+                    if (wle1.Count == count && wl1.Count == count)
                     {
                         try
                         {
@@ -730,16 +730,16 @@ namespace dravalio.schoolmaster.hmake_week
                             {
                                 if (wle[i] != wle1[i])
                                 {
-                                    foreach (string ss31 in bookmarksum[i])
+                                    foreach (string fd in bookmarksum[i])
                                     {
-                                        set_fieldsell_font(ss31, wle1[i], 0, false, false, false, axHwpCtrl1);
+                                        set_fieldsell_font(fd, wle1[i], 0, false, false, false, axHwpCtrl1);
                                     }
                                 }
                                 if (i == 4 && m0_m2 == false)
                                 {
-                                    foreach (string ss31 in bookmarksum[i])
+                                    foreach (string fd in bookmarksum[i])
                                     {
-                                        if (axHwpCtrl1.MoveToField(ss31))
+                                        if (axHwpCtrl1.MoveToField(fd))
                                             axHwpCtrl1.Run("ParagraphShapeAlignJustify");
                                     }
                                 }
@@ -747,15 +747,15 @@ namespace dravalio.schoolmaster.hmake_week
                                 {
                                     if (wl[i] != wl1[i])
                                     {
-                                        foreach (string ss31 in bookmarksum[i])
+                                        foreach (string fd in bookmarksum[i])
                                         {
-                                            if (ss31 != "" && ss31 != "#$0m")
+                                            if (fd != "" && fd != "#$0m")
                                             {
                                                 // Appending "00" scales the size: "10" becomes 1000.
                                                 // Period labels in group 2 change only their first
                                                 // line, so the time text under them keeps its size.
-                                                if (i != 2 || !bookmarkListALL.Contains(ss31)) set_fieldsell_fontsize(ss31, int.Parse(wl1[i] + "00"), false, axHwpCtrl1);
-                                                else set_firstline_fontsize(ss31, int.Parse(wl1[i] + "00"), axHwpCtrl1);
+                                                if (i != 2 || !bookmarkListALL.Contains(fd)) set_fieldsell_fontsize(fd, int.Parse(wl1[i] + "00"), false, axHwpCtrl1);
+                                                else set_firstline_fontsize(fd, int.Parse(wl1[i] + "00"), axHwpCtrl1);
                                             }
                                         }
                                     }
@@ -776,13 +776,13 @@ namespace dravalio.schoolmaster.hmake_week
 
             axHwpCtrl1.MoveToField("##2_0");
             axHwpCtrl1.Run("TableCellBlockExtendAbs");
-            // The selection is extended over the header column before it is split into t32.Length
+            // The selection is extended over the header column before it is split into yuils.Length
             // day columns.
             for (int hh = 0; hh < 33; hh++)
             {
                 axHwpCtrl1.Run("TableLowerCell");
             }
-            seperate_col(t32.Length);
+            seperate_col(yuils.Length);
             // The template holds ten period rows. Rows after rows are deleted, so the table keeps
             // only the periods that are used.
             for (int i = rows + 1; i <= 10; i++)
@@ -795,12 +795,12 @@ namespace dravalio.schoolmaster.hmake_week
             axHwpCtrl1.MoveToField("##2_0");
             // Only the first day cell has a field name in the template. The others are named ##2_1
             // and onward as the cursor moves right.
-            axHwpCtrl1.PutFieldText("##2_0", t32[0] + getdd(li1[0]));
-            for (int i = 1; i < t32.Length; i++)
+            axHwpCtrl1.PutFieldText("##2_0", yuils[0] + getdd(list_adate[0]));
+            for (int i = 1; i < yuils.Length; i++)
             {
                 axHwpCtrl1.Run("TableRightCell");
                 axHwpCtrl1.SetCurFieldName("##2_" + i);
-                axHwpCtrl1.PutFieldText("##2_" + i, t32[i] + getdd(li1[i]));
+                axHwpCtrl1.PutFieldText("##2_" + i, yuils[i] + getdd(list_adate[i]));
             }
             haa1.Clear();
             haa.Clear();
@@ -865,29 +865,29 @@ namespace dravalio.schoolmaster.hmake_week
                 }
             }
 
-            string[] wlxn1 = null;
-            if (yangsicmy) wlxn1 = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "weekset").Split('ロ');
-            else wlxn1 = inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "weekset").Split('ロ');
+            string[] my_weekset = null;
+            if (yangsicmy) my_weekset = inicls.IniControl.getIni(".\\weektable.ini", "weektable", "weekset").Split('ロ');
+            else my_weekset = inicls.IniControl.getIni(".\\" + dbpath + "weektable.ini", "weektable", "weekset").Split('ロ');
 
             if (hederyn)
             {
-                if (wlxn1.Length >= 1)
+                if (my_weekset.Length >= 1)
                 {
-                    axHwpCtrl1.PutFieldText("##02", wlxn1[0]);
+                    axHwpCtrl1.PutFieldText("##02", my_weekset[0]);
                 }
                 try
                 {
                     string wgpl = "";
-                    if (wlxn1[1] == "1")
+                    if (my_weekset[1] == "1")
                     {
                         wgpl = inicls.IniControl.getIni(".\\usd.ini", "login", "user") + @"\wbg";
                         axHwpCtrl1.MoveToField("##00");
                         axHwpCtrl1.Run("TableCellBlockExtendAbs");
                         axHwpCtrl1.InsertBackgroundPicture("SelectedCell", wgpl);
                     }
-                    if (wlxn1[2] != "0")
+                    if (my_weekset[2] != "0")
                     {
-                        wgpl = @"imd\wbg" + wlxn1[2];
+                        wgpl = @"imd\wbg" + my_weekset[2];
                         axHwpCtrl1.MoveToField("##02");
                         axHwpCtrl1.Run("TableCellBlockExtendAbs");
                         axHwpCtrl1.InsertBackgroundPicture("SelectedCell", wgpl);
@@ -1018,16 +1018,16 @@ namespace dravalio.schoolmaster.hmake_week
             
             if (stringbox != null && stringbox.Count > 0)
             {
-                DHwpAction hw21 = (DHwpAction)axHwpCtrl1.CreateAction("AllReplace");
-                DHwpParameterSet js21 = (DHwpParameterSet)hw21.CreateSet();
+                DHwpAction act = (DHwpAction)axHwpCtrl1.CreateAction("AllReplace");
+                DHwpParameterSet pset = (DHwpParameterSet)act.CreateSet();
                 for (int hh = 0; hh < stringbox.Count; hh++)
                 {
-                    js21.SetItem("FindString", stringbox[hh]);
-                    js21.SetItem("ReplaceString", stringboxed[hh]);
+                    pset.SetItem("FindString", stringbox[hh]);
+                    pset.SetItem("ReplaceString", stringboxed[hh]);
                     // Each placeholder is replaced across the whole document without any prompts.
-                    js21.SetItem("Direction", 2);
-                    js21.SetItem("IgnoreMessage", 1);
-                    hw21.Execute(js21);
+                    pset.SetItem("Direction", 2);
+                    pset.SetItem("IgnoreMessage", 1);
+                    act.Execute(pset);
                 }
             }
             if (bybyeong)
@@ -1045,21 +1045,20 @@ namespace dravalio.schoolmaster.hmake_week
                     }
                 }
             }
-            List<string> fre7 = new List<string>();
-            List<string> grer7 = new List<string>();
-            List<string> baebun1 = new List<string>();
-            // These rows are ordered by yuil, and fre7, grer7 and baebun1 are indexed by weekday
+            List<string> junbi_hang = new List<string>();
+            List<string> junbi_nae = new List<string>();
+            List<string> junbi_bang = new List<string>();
+            // These rows are ordered by yuil, and junbi_hang, junbi_nae and junbi_bang are indexed by weekday
             // below. A weekday without a row gets an empty cell.
-            string qd43 = "Select naeyoung, hang, bang From junbimul where aweekt= ? and hakgi = ? order by yuil";
-            OleDbCommand comd14 = new OleDbCommand(qd43, Conny);
+            OleDbCommand comd14 = new OleDbCommand("Select naeyoung, hang, bang From junbimul where aweekt= ? and hakgi = ? order by yuil", Conny);
             comd14.Parameters.AddWithValue("@aweekt", wk);
             comd14.Parameters.AddWithValue("@hakgi", hakgi);
             odr = comd14.ExecuteReader();
             while (odr.Read())
             {
-                grer7.Add(odr[0].ToString());
-                fre7.Add(odr[1].ToString());
-                baebun1.Add(odr[2].ToString());
+                junbi_nae.Add(odr[0].ToString());
+                junbi_hang.Add(odr[1].ToString());
+                junbi_bang.Add(odr[2].ToString());
                 
             }
             odr.Close();
@@ -1072,11 +1071,11 @@ namespace dravalio.schoolmaster.hmake_week
                 if (junbimulm)
                 {
                     axHwpCtrl1.MoveToField(macroField);
-                    for (int i = 0; i < t32.Length; i++)
+                    for (int i = 0; i < yuils.Length; i++)
                     {
                         axHwpCtrl1.Run("TableRightCell");
                         axHwpCtrl1.SetCurFieldName("##m_" + i);
-                        axHwpCtrl1.PutFieldText("##m_" + i, i < fre7.Count ? fre7[i] : "");
+                        axHwpCtrl1.PutFieldText("##m_" + i, i < junbi_hang.Count ? junbi_hang[i] : "");
                     }
                 }
                 else
@@ -1093,11 +1092,11 @@ namespace dravalio.schoolmaster.hmake_week
                 if (junbimulbcmy)
                 {
                     axHwpCtrl1.MoveToField(macroField);
-                    for (int i = 0; i < t32.Length; i++)
+                    for (int i = 0; i < yuils.Length; i++)
                     {
                         axHwpCtrl1.Run("TableRightCell");
                         axHwpCtrl1.SetCurFieldName("##j_" + i);
-                        axHwpCtrl1.PutFieldText("##j_" + i, i < grer7.Count ? grer7[i] : "");
+                        axHwpCtrl1.PutFieldText("##j_" + i, i < junbi_nae.Count ? junbi_nae[i] : "");
                     }
                     haa1.Add(macroField);
                 }
@@ -1114,11 +1113,11 @@ namespace dravalio.schoolmaster.hmake_week
                 if (junbimulb)
                 {
                     axHwpCtrl1.MoveToField(macroField);
-                    for (int i = 0; i < t32.Length; i++)
+                    for (int i = 0; i < yuils.Length; i++)
                     {
                         axHwpCtrl1.Run("TableRightCell");
                         axHwpCtrl1.SetCurFieldName("##b_" + i);
-                        axHwpCtrl1.PutFieldText("##b_" + i, i < baebun1.Count ? baebun1[i] : "");
+                        axHwpCtrl1.PutFieldText("##b_" + i, i < junbi_bang.Count ? junbi_bang[i] : "");
                     }
                     haa1.Add(macroField);
                 }
@@ -1170,9 +1169,9 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         axHwpCtrl1.MoveToField(macroField);
                         axHwpCtrl1.Run("TableRightCell");
-                        string filed = macroField + "1";
-                        axHwpCtrl1.SetCurFieldName(filed);
-                        axHwpCtrl1.PutFieldText(filed, suhnae);
+                        string fd = macroField + "1";
+                        axHwpCtrl1.SetCurFieldName(fd);
+                        axHwpCtrl1.PutFieldText(fd, suhnae);
                         haa1.Add(macroField);
                     }
                     else
@@ -1199,9 +1198,9 @@ namespace dravalio.schoolmaster.hmake_week
                     {
                         axHwpCtrl1.MoveToField(macroField);
                         axHwpCtrl1.Run("TableRightCell");
-                        string filed = macroField + "1";
-                        axHwpCtrl1.SetCurFieldName(filed);
-                        axHwpCtrl1.PutFieldText(filed, hhgg);
+                        string fd = macroField + "1";
+                        axHwpCtrl1.SetCurFieldName(fd);
+                        axHwpCtrl1.PutFieldText(fd, hhgg);
                         haa1.Add(macroField);
                     }
                     else
@@ -1237,7 +1236,7 @@ namespace dravalio.schoolmaster.hmake_week
             
             // Each period takes three cells in a column: subject, content ("n") and page ("p").
             // The cursor moves down one cell before each of them.
-            for (int i = 0; i < t32.Length; i++)
+            for (int i = 0; i < yuils.Length; i++)
             {
                 try
                 {
@@ -1392,10 +1391,10 @@ namespace dravalio.schoolmaster.hmake_week
                 // Three cells per period, so merging rows*3 cells below the day header covers the
                 // whole day.
                 int maxrow = rows * 3;
-                for (int i = 0; i < t32.Length; i++)
+                for (int i = 0; i < yuils.Length; i++)
                 {
                     fields = "##2_";
-                    string ss = tsano[i];
+                    string ss = list_ailsu[i];
                     // Codes 0, 3, 7, 31 and 50 name the day with its holiday text. Code 7 always
                     // gets 토요휴업일, and the others take the name from get_hhname.
                     if (ss == "0" || ss == "3" || ss == "7" || ss == "31" || ss == "50")
@@ -1416,7 +1415,7 @@ namespace dravalio.schoolmaster.hmake_week
                         font_set_cellhap();
                         string keystr = "휴업일";
                         if (ss == "7") keystr = "토요휴업일";
-                        else keystr = get_hhname(li1[i], Connsmmd);
+                        else keystr = get_hhname(list_adate[i], Connsmmd);
                         axHwpCtrl1.PutFieldText(fields, rrnn(keystr));
                     }
                     else if (ss == "6")
@@ -1436,7 +1435,7 @@ namespace dravalio.schoolmaster.hmake_week
                         axHwpCtrl1.Run("TableCellBlockExtendAbs");
                         font_set_cellhap();
                         string keystr = "행사일";
-                        keystr = get_hhname(li1[i], Connsmmd);
+                        keystr = get_hhname(list_adate[i], Connsmmd);
                         axHwpCtrl1.PutFieldText(fields, rrnn(keystr));
                     }
                     else if (ss == "9" || ss=="19")
@@ -1459,10 +1458,10 @@ namespace dravalio.schoolmaster.hmake_week
                         try
                         {
                             // A vacation counts as winter when its anow is above the last anow
-                            // recorded for the summer vacation. A wise value that cannot be parsed
+                            // recorded for the summer vacation. A list_anow value that cannot be parsed
                             // gives the plain 방학 label.
                             if (ss == "19") keystr = "학년말방학";
-                            else if (int.Parse(wise[i]) > summer_bang_last_anow) keystr = "겨울방학";
+                            else if (int.Parse(list_anow[i]) > summer_bang_last_anow) keystr = "겨울방학";
                         }
                         catch { keystr = "방학"; }
                         axHwpCtrl1.PutFieldText(fields, rrnn(keystr));

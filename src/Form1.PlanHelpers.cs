@@ -330,7 +330,7 @@ namespace dravalio.schoolmaster.hmake_week
         /// </summary>
         private void set_dban_timetable(string syear, string weekt, string hakgi, AxHwpCtrl axHwpCtrl)
         {
-            string[] t32 = { "월", "화", "수", "목", "금", "토" };
+            string[] yuils = { "월", "화", "수", "목", "금", "토" };
             int dd = 5;
             if (inicls.IniControl.getIni(".\\weektable.ini", "weektable", "toyoil") == "6") dd = 6;
             OleDbConnection Conny = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + week_dbpath + "year_table.mdb");
@@ -347,7 +347,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 comd = new OleDbCommand("Select achasi From year_table Where aweekt = ? and aday = ? and asubj = '동'" + cd + " order by ano", Conny);
                 comd.Parameters.AddWithValue("?", weekt);
-                comd.Parameters.AddWithValue("?", t32[i]);
+                comd.Parameters.AddWithValue("?", yuils[i]);
                 comd.Parameters.AddWithValue("?", st2);
                 odr = comd.ExecuteReader();
                 string cc = "";
