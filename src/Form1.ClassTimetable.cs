@@ -606,35 +606,6 @@ namespace dravalio.schoolmaster.hmake_week
             ((DHwpParameterSet)dhwpParameterSet.CreateItemSet("Cell", "Cell")).SetItem("LineWrap", jj);
             axHwpCtrl.CellShape = dhwpParameterSet;
         }
-
-        public void weektable3d(string syear, string aban, string hakgi, string weekt, string gigan, bool adjust_height, string dbpath, string savefilename, bool yangsicmy)
-        {
-            // Only sm_md.mdb is checked. The other two files are opened unchecked.
-            if (!File.Exists(dbpath + "sm_md.mdb"))
-            {
-                return;
-            }
-            // dbpath is joined as is, so it must end with a separator. Example: "C:\db\" with term
-            // "1" opens "C:\db\sj1.mdb".
-            var oleDbConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb");
-            var oleDbConnection2 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb");
-            var oleDbConnection3 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb");
-            try
-            {
-                oleDbConnection2.Open();
-                oleDbConnection3.Open();
-                oleDbConnection.Open();
-                // All three connections are open before the overload runs and closed after it
-                // returns or throws.
-                weektable3d(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, oleDbConnection, oleDbConnection2, oleDbConnection3);
-            }
-            finally
-            {
-                oleDbConnection.Close();
-                oleDbConnection2.Close();
-                oleDbConnection3.Close();
-            }
-        }
     }
 
 }
