@@ -19,23 +19,23 @@ namespace dravalio.schoolmaster.hmake_week
             }
             // dbpath is joined as is, so it must end with a separator. Example: "C:\db\" with term
             // "1" opens "C:\db\sj1.mdb".
-            var oleDbConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb");
-            var oleDbConnection2 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb");
-            var oleDbConnection3 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb");
+            var Connsj = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb");
+            var Conny = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb");
+            var Connsmmd = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb");
             try
             {
-                oleDbConnection2.Open();
-                oleDbConnection3.Open();
-                oleDbConnection.Open();
+                Conny.Open();
+                Connsmmd.Open();
+                Connsj.Open();
                 // All three connections are open before the overload runs and closed after it
                 // returns or throws.
-                weektable3d(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, oleDbConnection, oleDbConnection2, oleDbConnection3);
+                weektable3d(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, Connsj, Conny, Connsmmd);
             }
             finally
             {
-                oleDbConnection.Close();
-                oleDbConnection2.Close();
-                oleDbConnection3.Close();
+                Connsj.Close();
+                Conny.Close();
+                Connsmmd.Close();
             }
         }
 

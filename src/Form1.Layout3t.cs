@@ -24,26 +24,26 @@ namespace dravalio.schoolmaster.hmake_week
                 return;
             }
             // The term store is chosen by hakgi, so hakgi "1" opens sj1.mdb.
-            string text = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb";
-            string text2 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb";
-            string text3 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb";
-            OleDbConnection oleDbConnection = new OleDbConnection(text2);
-            OleDbConnection oleDbConnection2 = new OleDbConnection(text3);
-            OleDbConnection oleDbConnection3 = new OleDbConnection(text);
+            string connstr_sj = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb";
+            string connstr_y = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb";
+            string connstr_smmd = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb";
+            OleDbConnection Conny = new OleDbConnection(connstr_y);
+            OleDbConnection Connsmmd = new OleDbConnection(connstr_smmd);
+            OleDbConnection Connsj = new OleDbConnection(connstr_sj);
             try
             {
-                oleDbConnection.Open();
-                oleDbConnection2.Open();
-                oleDbConnection3.Open();
-                weektable3t(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, oleDbConnection3, oleDbConnection, oleDbConnection2);
+                Conny.Open();
+                Connsmmd.Open();
+                Connsj.Open();
+                weektable3t(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, Connsj, Conny, Connsmmd);
             }
             finally
             {
                 // The closes also run when an Open or the overload throws, so no connection is
                 // left open.
-                oleDbConnection3.Close();
-                oleDbConnection.Close();
-                oleDbConnection2.Close();
+                Connsj.Close();
+                Conny.Close();
+                Connsmmd.Close();
             }
         }
 
