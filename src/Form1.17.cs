@@ -205,7 +205,7 @@ namespace dravalio.schoolmaster.hmake_week
                 // 2학기 시작(st2)이 비어 있으면 학기를 나누지 않는다
                 if (st2s == "") inhakgi = true;
                 if (hakgiman && !inhakgi) continue;
-                string sj = ch2(fixsj_subj(odr[0].ToString()));
+                string sj = subj_shortname(fixsj_subj(odr[0].ToString()));
                 if (!subj.Contains(sj))
                 {
                     subj.Add(sj);

@@ -27,7 +27,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 return (syear == "1" || syear == "2") ? "안전한생활" : "안전교육";
             }
-            return subj == "창" ? "창의적 체험활동" : ch4(subj);
+            return subj == "창" ? "창의적 체험활동" : changche_name(subj);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace dravalio.schoolmaster.hmake_week
         /// </summary>
         private string conv_dd_young(string asubj)
         {
-            return ch2(asubj.Trim());
+            return subj_shortname(asubj.Trim());
         }
     }
 }

@@ -416,7 +416,7 @@ namespace dravalio.schoolmaster.hmake_week
                                 // character cannot fail. Names starting with 창 use ch_an for the
                                 // page text; all others use ch5.
                                 if(grpnm[0].ToString()=="창") cjl = ch_an(odr[4].ToString().Trim(), odr[5].ToString().Trim());
-                                else cjl = ch5(odr[4].ToString().Trim(), odr[5].ToString().Trim());
+                                else cjl = page_text(odr[4].ToString().Trim(), odr[5].ToString().Trim());
                                 pages[i].Add(cjl);
                                 if (byungjul_view)
                                 {
@@ -1221,7 +1221,7 @@ namespace dravalio.schoolmaster.hmake_week
 
                     for (int j = 0; j < subjl[i].Count; j++)
                     {
-                        string value = ch1(subjl[i][j]);
+                        string value = subj_fullname(subjl[i][j]);
                         if (syear == "1" || syear == "2")
                         {
                             if (subjl[i][j] == "바" || subjl[i][j] == "슬" || subjl[i][j] == "즐" || subjl[i][j] == "통")
@@ -1390,7 +1390,7 @@ namespace dravalio.schoolmaster.hmake_week
                         string keystr = "휴업일";
                         if (ss == "7") keystr = "토요휴업일";
                         else keystr = get_hhname(li1[i], Connsmmd);
-                        axHwpCtrl1.PutFieldText(fields, rrnn(keystr));
+                        axHwpCtrl1.PutFieldText(fields, vertical_text(keystr));
                     }
                     else if (ss == "6")
                     {
@@ -1410,7 +1410,7 @@ namespace dravalio.schoolmaster.hmake_week
                         font_set_cellhap();
                         string keystr = "행사일";
                         keystr = get_hhname(li1[i], Connsmmd);
-                        axHwpCtrl1.PutFieldText(fields, rrnn(keystr));
+                        axHwpCtrl1.PutFieldText(fields, vertical_text(keystr));
                     }
                     else if (ss == "9" || ss=="19")
                     {
@@ -1438,7 +1438,7 @@ namespace dravalio.schoolmaster.hmake_week
                             else if (int.Parse(wise[i]) > summer_bang_last_anow) keystr = "겨울방학";
                         }
                         catch { keystr = "방학"; }
-                        axHwpCtrl1.PutFieldText(fields, rrnn(keystr));
+                        axHwpCtrl1.PutFieldText(fields, vertical_text(keystr));
                     }
                     else if (ss == "")
                     {

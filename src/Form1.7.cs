@@ -573,7 +573,7 @@ namespace dravalio.schoolmaster.hmake_week
                             }
                             else
                             {
-                                array6[l].Add(ch5_2(text16, oleDbDataReader[5].ToString().Trim()));
+                                array6[l].Add(page_text2(text16, oleDbDataReader[5].ToString().Trim()));
                             }
                             array7[l].Add(oleDbDataReader[2].ToString() + "/" + oleDbDataReader[3]);
                             if (flag6)
@@ -1336,7 +1336,7 @@ namespace dravalio.schoolmaster.hmake_week
                             {
                                 value = get_hhname(list2[num37], Connsmmd);
                             }
-                            axHwpCtrl1.PutFieldText(text39, rrnn2(value));
+                            axHwpCtrl1.PutFieldText(text39, spaced_text(value));
                         }
                         else if (text38 == "6")
                         {
@@ -1359,7 +1359,7 @@ namespace dravalio.schoolmaster.hmake_week
                             font_set_cellhap();
                             string value2 = "행사일";
                             value2 = get_hhname(list2[num37], Connsmmd);
-                            axHwpCtrl1.PutFieldText(text40, rrnn2(value2));
+                            axHwpCtrl1.PutFieldText(text40, spaced_text(value2));
                         }
                         else if (text38 == "9" || text38 == "19")
                         {
@@ -1396,7 +1396,7 @@ namespace dravalio.schoolmaster.hmake_week
                             {
                                 value3 = "방학";
                             }
-                            axHwpCtrl1.PutFieldText(text41, rrnn2(value3));
+                            axHwpCtrl1.PutFieldText(text41, spaced_text(value3));
                         }
                         else if (text38 == "")
                         {
@@ -1479,7 +1479,7 @@ namespace dravalio.schoolmaster.hmake_week
                         text44 = text29 + num37 + num40;
                         haa.Add(text44);
                         haa1.Add(text44);
-                        string text45 = ch2(array3[num37][num39]);
+                        string text45 = subj_shortname(array3[num37][num39]);
                         if ((syear == "1" || syear == "2") && (array3[num37][num39] == "바" || array3[num37][num39] == "슬" || array3[num37][num39] == "즐" || array3[num37][num39] == "통"))
                         {
                             text45 = ch_tong2(array6[num37][num39], array3[num37][num39]);

@@ -455,9 +455,9 @@ namespace dravalio.schoolmaster.hmake_week
 						array4[k].Add(item3);
 						// list51 collects each subject key once, in first-seen order. It is later
 						// reordered by sort_list_own2.
-						if (!list51.Contains(this.ch3(text10)))
+						if (!list51.Contains(this.subj_groupname(text10)))
 						{
-							list51.Add(this.ch3(text10));
+							list51.Add(this.subj_groupname(text10));
 						}
 					}
 				}
@@ -607,7 +607,7 @@ namespace dravalio.schoolmaster.hmake_week
 							}
 							else
 							{
-								item5 = this.ch5_2(text17, oleDbDataReader[8].ToString().Trim());
+								item5 = this.page_text2(text17, oleDbDataReader[8].ToString().Trim());
 								if (item5 == "" && (text15 == "바" || text15 == "슬" || text15 == "즐"))
 								{
 									item5 = this.fix_basuljul_2string(text15);
@@ -677,7 +677,7 @@ namespace dravalio.schoolmaster.hmake_week
 								}
 								else
 								{
-									array5[m].Add(this.ch5_2(text22, oleDbDataReader[5].ToString().Trim()));
+									array5[m].Add(this.page_text2(text22, oleDbDataReader[5].ToString().Trim()));
 								}
 								array7[m].Add(oleDbDataReader[2].ToString() + "/" + oleDbDataReader[3].ToString());
 								try
@@ -818,7 +818,7 @@ namespace dravalio.schoolmaster.hmake_week
 				{
 					for (int num5 = 0; num5 < array3[num4].Count; num5++)
 					{
-						string key = this.ch3(array3[num4][num5]);
+						string key = this.subj_groupname(array3[num4][num5]);
 						string text24 = this.fix_tohap_subj(key, array5[num4][num5]);
 						// Subjects that are not in the order list are left out of the table
 						// completely.

@@ -249,7 +249,7 @@ namespace dravalio.schoolmaster.hmake_week
 
 
 
-        private string rrnn(string nn)
+        private string vertical_text(string nn)
         {
             if (nn == "")
                 return "";
@@ -269,7 +269,7 @@ namespace dravalio.schoolmaster.hmake_week
             return tmmp.TrimEnd('\n').TrimEnd('\r').TrimEnd('\n').TrimEnd('\r');
         }
 
-        private string rrnn2(string nn)
+        private string spaced_text(string nn)
         {
             if (nn == "")
                 return "";
@@ -288,7 +288,7 @@ namespace dravalio.schoolmaster.hmake_week
         }
 
 
-        private string ch1(string aa)
+        private string subj_fullname(string aa)
         {
             string kk = "";
             switch (aa)
@@ -360,7 +360,7 @@ namespace dravalio.schoolmaster.hmake_week
             return kk;
         }
 
-        private string ch2(string aa)
+        private string subj_shortname(string aa)
         {
             string kk = "";
             switch (aa)
@@ -431,7 +431,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
             return kk;
         }
-        private string ch3(string aa)
+        private string subj_groupname(string aa)
         {
             string kk = "";
             switch (aa)
@@ -502,7 +502,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
             return kk;
         }
-        private string ch(string aa)
+        private string subj_fullname_area(string aa)
         {
             string kk = "";
             switch (aa)
@@ -576,7 +576,7 @@ namespace dravalio.schoolmaster.hmake_week
         /// <summary>
         /// Only creative-activity abbreviations are mapped; any other value gives "".
         /// </summary>
-        private string ch4(string aa)
+        private string changche_name(string aa)
         {
             string kk = "";
             switch (aa)
@@ -602,7 +602,7 @@ namespace dravalio.schoolmaster.hmake_week
 
 
         /// <param name="aa">1면혹은 1~2</param>
-        private string ch5(string aa, string bb)
+        private string page_text(string aa, string bb)
         {
             string zz = "";
 
@@ -628,7 +628,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
             return zz;
         }
-        private string ch5_2(string aa, string bb)
+        private string page_text2(string aa, string bb)
         {
             string zz = "";
 
@@ -851,7 +851,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
             else
             {
-                return ch5(p1, p2);
+                return page_text(p1, p2);
             }
         }
         private string get_h_page2(string p1, string p2, string subj, string syear)
@@ -869,7 +869,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
             else
             {
-                return ch5_2(p1, p2);
+                return page_text2(p1, p2);
             }
         }
 

@@ -371,9 +371,9 @@ namespace dravalio.schoolmaster.hmake_week
                         kindLists[d].Add(kind);
                         // Collects the distinct short subject names. They are sorted into the
                         // configured order below.
-                        if (subjects.IndexOf(ch3(subj)) == -1)
+                        if (subjects.IndexOf(subj_groupname(subj)) == -1)
                         {
-                            subjects.Add(ch3(subj));
+                            subjects.Add(subj_groupname(subj));
                         }
                     }
                 }
@@ -510,7 +510,7 @@ namespace dravalio.schoolmaster.hmake_week
                             }
                             else
                             {
-                                pages = ch5_2(pageStart, reader[8].ToString().Trim());
+                                pages = page_text2(pageStart, reader[8].ToString().Trim());
                                 if (pages == "" && (subjCode == "바" || subjCode == "슬" || subjCode == "즐"))
                                 {
                                     pages = fix_basuljul_2string(subjCode);
@@ -581,7 +581,7 @@ namespace dravalio.schoolmaster.hmake_week
                                 }
                                 else
                                 {
-                                    pageLists[d].Add(ch5_2(pageStart, reader[5].ToString().Trim()));
+                                    pageLists[d].Add(page_text2(pageStart, reader[5].ToString().Trim()));
                                 }
                                 lessonLists[d].Add(reader[2].ToString() + "/" + reader[3].ToString());
                                 try
@@ -686,7 +686,7 @@ namespace dravalio.schoolmaster.hmake_week
                 }
                 for (int l = 0; l < subjLists[d].Count; l++)
                 {
-                    string subjShort = ch3(subjLists[d][l]);
+                    string subjShort = subj_groupname(subjLists[d][l]);
                     string subjName = fix_tohap_subj(subjShort, pageLists[d][l]);
                     int order = subjOrderList.IndexOf(subjName);
                     // Subjects that are not in the order list are dropped without notice.

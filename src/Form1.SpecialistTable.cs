@@ -263,7 +263,7 @@ namespace dravalio.schoolmaster.hmake_week
                                 axHwpCtrl.PutFieldText(fieldname, recarr[cn]);
                                 // When source column 1 is filled for a row whose type is not "1",
                                 // "5", "4" or "j", this cell and the cells to its right are merged
-                                // into one coloured cell holding rrnn2 of source column 4. The
+                                // into one coloured cell holding spaced_text of source column 4. The
                                 // block moves right cell_colnum-2 times, so from template column 1
                                 // with cell_colnum 6 it covers columns 1 to 5. The break leaves
                                 // the rest of the row unnamed, and later steps that look up those
@@ -287,7 +287,7 @@ namespace dravalio.schoolmaster.hmake_week
                                         axHwpCtrl.Run("TableCellBlockExtendAbs");
                                         font_set_cellhap(1000);
 
-                                        axHwpCtrl.PutFieldText(fieldname, this.rrnn2(recarr[4]));
+                                        axHwpCtrl.PutFieldText(fieldname, this.spaced_text(recarr[4]));
 
                                         break;
                                     }
