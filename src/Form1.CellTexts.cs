@@ -26,8 +26,8 @@ namespace dravalio.schoolmaster.hmake_week
             if (!this.page_margin_edit)
                 return;
 
-            HWPCONTROLLib.DHwpAction g_hwp_action = (HWPCONTROLLib.DHwpAction)(object)axHwpCtrl1.CreateAction("PageSetup");
-            HWPCONTROLLib.DHwpParameterSet g_hwp_pset = (HWPCONTROLLib.DHwpParameterSet)(object)g_hwp_action.CreateSet();
+            HWPCONTROLLib.DHwpAction g_hwp_action = (HWPCONTROLLib.DHwpAction)axHwpCtrl1.CreateAction("PageSetup");
+            HWPCONTROLLib.DHwpParameterSet g_hwp_pset = (HWPCONTROLLib.DHwpParameterSet)g_hwp_action.CreateSet();
 
 
             // Starts from the current page settings, so only the margins and lengths set below are
@@ -37,7 +37,7 @@ namespace dravalio.schoolmaster.hmake_week
             // 적용대상 - 0: 현재 구역, 1: 문서전체, 3: 본문 아래/윗부분
             g_hwp_pset.SetItem("ApplyTo", 3);
             // 페이지 설정 세트아이템 생성
-            HWPCONTROLLib.DHwpParameterSet g_hwp_pageset_item = (HWPCONTROLLib.DHwpParameterSet)(object)g_hwp_pset.CreateItemSet("PageDef", "PageDef");
+            HWPCONTROLLib.DHwpParameterSet g_hwp_pageset_item = (HWPCONTROLLib.DHwpParameterSet)g_hwp_pset.CreateItemSet("PageDef", "PageDef");
 
             // Values are HWP units; 1417 and 2835 are about 5 mm and 10 mm at 283.46 units per mm.
             g_hwp_pageset_item.SetItem("BottomMargin", 1417);
