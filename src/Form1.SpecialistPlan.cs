@@ -60,19 +60,19 @@ namespace dravalio.schoolmaster.hmake_week
                 File.Copy(@"hdb2\" + form_name_download, dfilename, true); //없으면 2번에서 복사
             }
 
-            bool pastchk = false;
+            bool junbiadd = false;
             bool vbase = false;
             bool jujaetong = false;
             bool suhview = false;
-            bool hsisuview = false;
-            bool attachbun = false;
+            bool gulview = false;
+            bool sisuview = false;
             // Every ini flag starts as false and is set to true only for the exact value "1". A
             // read that fails leaves the flag false.
             try
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check4") == "1")
                 {
-                    attachbun = true;
+                    sisuview = true;
                 }
             }
             catch
@@ -83,7 +83,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check1") == "1")
                 {
-                    hsisuview = true;
+                    gulview = true;
                 }
             }
             catch
@@ -115,7 +115,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 if (inicls.IniControl.getIni(".\\smm.ini", "jugan", "check2") == "1")
                 {
-                    pastchk = true;
+                    junbiadd = true;
                 }
             }
             catch    // 위의 조건이 오류가 발생했을때의 실행될 문장
@@ -203,7 +203,7 @@ namespace dravalio.schoolmaster.hmake_week
                 this.axHwpCtrl1.PutFieldText("##02", shn2[0]);
 			}
 
-            if (hsisuview == true)
+            if (gulview == true)
             {
                 if (hchk == true)
                 {
@@ -230,9 +230,9 @@ namespace dravalio.schoolmaster.hmake_week
                     bool gulchanged = false;
                     // The ini value gulm must lie between 0 and 4, and gul must hold at least gulm
                     // entries split by 'ロ'. Both dfat and fatinput are indexed up to fatm.
-                    for (int x400 = 0; x400 < fatm; x400++)
+                    for (int i = 0; i < fatm; i++)
                     {
-                        if (dfat[x400] != fatinput[x400])
+                        if (dfat[i] != fatinput[i])
                         {
                             gulchanged = true;
                             break;
@@ -243,9 +243,9 @@ namespace dravalio.schoolmaster.hmake_week
                     // in place.
                     if (gulchanged == true)
                     {
-                        for (int x400 = 0; x400 < fatm; x400++)
+                        for (int i = 0; i < fatm; i++)
                         {
-                            this.axHwpCtrl1.PutFieldText ("##g" + x400.ToString(), fatinput[x400]);
+                            this.axHwpCtrl1.PutFieldText ("##g" + i.ToString(), fatinput[i]);
                         }
                     }
 
@@ -312,7 +312,7 @@ namespace dravalio.schoolmaster.hmake_week
             }
             else
             {
-                // Without the hours view, the approval box is removed, ##00 is aligned left, and
+                // Without gulview, the approval box is removed, ##00 is aligned left, and
                 // ##01 is widened by 22 resize steps to take up the freed space.
                 if (this.axHwpCtrl1.MoveToField ("##g0"))
                 {
@@ -409,7 +409,7 @@ namespace dravalio.schoolmaster.hmake_week
             replacestring_buncode = "#$0s5";
             if (this.axHwpCtrl1.FieldExist(replacestring_buncode))
             {
-                if (attachbun == true)
+                if (sisuview == true)
                 {
                     List<string> subjlist1 = new List<string>();
                     List<int> jungsilist1 = new List<int>();
@@ -475,45 +475,45 @@ namespace dravalio.schoolmaster.hmake_week
                     }
 
 
-                    string tmpstr100;
-                    string tmpstr2 = "#$si0";
-                    string tmpstr3 = "#$si1";
-                    string tmpstr4 = "#$si2";
+                    string cellname;
+                    string prev_si0 = "#$si0";
+                    string prev_si1 = "#$si1";
+                    string prev_si2 = "#$si2";
                     // Each hour cell is reached by moving to the previously named cell and
                     // stepping one cell right. That cell is then given the next name, forming a
                     // chain such as #$si0, #$si00, #$si01. The order of names must therefore
                     // follow the column order.
                     for (int pp = 0; pp < subjlist1.Count; pp++)
                     {
-                        this.axHwpCtrl1.MoveToField(tmpstr2);
-                        tmpstr100 = "#$si0" + pp.ToString();
+                        this.axHwpCtrl1.MoveToField(prev_si0);
+                        cellname = "#$si0" + pp.ToString();
                         this.axHwpCtrl1.Run("TableRightCell");
-                        this.axHwpCtrl1.SetCurFieldName(tmpstr100);
-                        this.axHwpCtrl1.PutFieldText(tmpstr100, jungsilist1[pp].ToString());
-                        tmpstr2 = tmpstr100;
+                        this.axHwpCtrl1.SetCurFieldName(cellname);
+                        this.axHwpCtrl1.PutFieldText(cellname, jungsilist1[pp].ToString());
+                        prev_si0 = cellname;
 
-                        this.axHwpCtrl1.MoveToField(tmpstr3);
-                        tmpstr100 = "#$si1" + pp.ToString();
+                        this.axHwpCtrl1.MoveToField(prev_si1);
+                        cellname = "#$si1" + pp.ToString();
                         this.axHwpCtrl1.Run("TableRightCell");
-                        this.axHwpCtrl1.SetCurFieldName(tmpstr100);
-                        this.axHwpCtrl1.PutFieldText(tmpstr100, sunglist1[pp].ToString());
-                        tmpstr3 = tmpstr100;
+                        this.axHwpCtrl1.SetCurFieldName(cellname);
+                        this.axHwpCtrl1.PutFieldText(cellname, sunglist1[pp].ToString());
+                        prev_si1 = cellname;
 
-                        this.axHwpCtrl1.MoveToField(tmpstr4);
-                        tmpstr100 = "#$si2" + pp.ToString();
+                        this.axHwpCtrl1.MoveToField(prev_si2);
+                        cellname = "#$si2" + pp.ToString();
                         this.axHwpCtrl1.Run("TableRightCell");
-                        this.axHwpCtrl1.SetCurFieldName(tmpstr100);
-                        this.axHwpCtrl1.PutFieldText(tmpstr100, chaelist1[pp].ToString());
-                        tmpstr4 = tmpstr100;
+                        this.axHwpCtrl1.SetCurFieldName(cellname);
+                        this.axHwpCtrl1.PutFieldText(cellname, chaelist1[pp].ToString());
+                        prev_si2 = cellname;
                     }
 
                     // The totals cover only the subjects that passed the filter above.
-                    tmpstr100 = "#$s_t1";
-                    this.axHwpCtrl1.PutFieldText(tmpstr100, ijungsi.ToString());
-                    tmpstr100 = "#$s_t2";
-                    this.axHwpCtrl1.PutFieldText(tmpstr100, isung.ToString());
-                    tmpstr100 = "#$s_t3";
-                    this.axHwpCtrl1.PutFieldText(tmpstr100, iyein.ToString());
+                    cellname = "#$s_t1";
+                    this.axHwpCtrl1.PutFieldText(cellname, ijungsi.ToString());
+                    cellname = "#$s_t2";
+                    this.axHwpCtrl1.PutFieldText(cellname, isung.ToString());
+                    cellname = "#$s_t3";
+                    this.axHwpCtrl1.PutFieldText(cellname, iyein.ToString());
 
 
                 }
@@ -599,7 +599,7 @@ namespace dravalio.schoolmaster.hmake_week
                     }
                     // Each "(" in the date gets a line break before it, so "11/4(월)" becomes
                     // "11/4", a break, then "(월)".
-                    string joinbody = bt[0].Replace("(", "\r\n(") + "も" + bt[1] + "も" + jfix_sub(bt[2]) + "も" + bt[3] + "も" + yuchabunby + "も" + bt[5] + "も" + jfix_page(bt[6].Trim(), bt[7].Trim()) + "も" + jfix_bigo(bt[9], bt[8], pastchk);
+                    string joinbody = bt[0].Replace("(", "\r\n(") + "も" + bt[1] + "も" + jfix_sub(bt[2]) + "も" + bt[3] + "も" + yuchabunby + "も" + bt[5] + "も" + jfix_page(bt[6].Trim(), bt[7].Trim()) + "も" + jfix_bigo(bt[9], bt[8], junbiadd);
                     tablewr.Add(joinbody);
 
 
