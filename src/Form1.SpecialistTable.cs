@@ -50,7 +50,7 @@ namespace dravalio.schoolmaster.hmake_week
                         Repset.SetItem("FindString", st_old[i]);
                         Repset.SetItem("ReplaceString", st_new[i]);
                         Repset.SetItem("Direction", 2);
-                        Repset.SetItem("IgnoreMessage", (int)1);
+                        Repset.SetItem("IgnoreMessage", 1);
 
                         actReplace.Execute(Repset);
                     }
@@ -775,7 +775,7 @@ namespace dravalio.schoolmaster.hmake_week
                         Repset.SetItem("FindString", st_old2[i]);
                         Repset.SetItem("ReplaceString", st_new2[i]);
                         Repset.SetItem("Direction", 2);
-                        Repset.SetItem("IgnoreMessage", (int)1);
+                        Repset.SetItem("IgnoreMessage", 1);
 
                         actReplace.Execute(Repset);
                     }
@@ -1345,7 +1345,7 @@ namespace dravalio.schoolmaster.hmake_week
                             // 0 and 16777215 (0xFFFFFF) remove the fill, and any other number
                             // fills with that colour. A colour that is not a number leaves the
                             // fill unchanged.
-                            if (cx == (int)0 || cx == (int)16777215)
+                            if (cx == 0 || cx == 16777215)
                             {
                                 DHwpAction act = (DHwpAction)axHwpCtrl.CreateAction("CellFill");
                                 item = (DHwpParameterSet)act.CreateSet();
