@@ -666,7 +666,7 @@ namespace dravalio.schoolmaster.hmake_week
                                     if (axHwpCtrl.PageCount != oldpagenum)
                                     {
                                         // 오버되었다.
-                                        int x3x = 0;
+                                        int backcount = 0;
                                         for (int zz = cells.Count - 1; zz >= 0; zz--)
                                         {
                                             axHwpCtrl.MoveToField(cells[zz]);
@@ -675,8 +675,8 @@ namespace dravalio.schoolmaster.hmake_week
                                             if (axHwpCtrl.PageCount == oldpagenum)
                                             {
                                                 // 빠져나왔다.
-                                                x3x++;
-                                                if (x3x >= 0)
+                                                backcount++;
+                                                if (backcount >= 0)
                                                 {
                                                     pageover = true;
                                                     break;
