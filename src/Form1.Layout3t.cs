@@ -343,8 +343,7 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     reader.Read();
                     dates.Add(reader[0].ToString());
-                    string dayKind = reader[1].ToString();
-                    dayKinds.Add(dayKind);
+                    dayKinds.Add(reader[1].ToString());
                 }
                 else
                 {
@@ -995,8 +994,7 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     axHwpCtrl1.Run("TableLowerCell");
                 }
-                int resizeCount = 18;
-                for (int n = 0; n < resizeCount; n++)
+                for (int n = 0; n < 18; n++)
                 {
                     axHwpCtrl1.Run("TableResizeCellLeft");
                 }
