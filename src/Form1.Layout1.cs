@@ -441,9 +441,9 @@ namespace dravalio.schoolmaster.hmake_week
                                 string cjl = "";
                                 // grpnm is known to be non-empty here, so taking its first
                                 // character cannot fail. Names starting with 창 use ch_an for the
-                                // page text; all others use ch5.
+                                // page text; all others use page_text.
                                 if(grpnm[0].ToString()=="창") cjl = ch_an(odr[4].ToString().Trim(), odr[5].ToString().Trim());
-                                else cjl = ch5(odr[4].ToString().Trim(), odr[5].ToString().Trim());
+                                else cjl = page_text(odr[4].ToString().Trim(), odr[5].ToString().Trim());
                                 pages[i].Add(cjl);
                                 if (byungjul_view)
                                 {
@@ -1247,7 +1247,7 @@ namespace dravalio.schoolmaster.hmake_week
 
                     for (int j = 0; j < subjl[i].Count; j++)
                     {
-                        string value = ch1(subjl[i][j]);
+                        string value = subj_fullname(subjl[i][j]);
                         if (syear == "1" || syear == "2")
                         {
                             if (subjl[i][j] == "바" || subjl[i][j] == "슬" || subjl[i][j] == "즐" || subjl[i][j] == "통")
@@ -1416,7 +1416,7 @@ namespace dravalio.schoolmaster.hmake_week
                         string keystr = "휴업일";
                         if (ss == "7") keystr = "토요휴업일";
                         else keystr = get_hhname(list_adate[i], Connsmmd);
-                        axHwpCtrl1.PutFieldText(fields, rrnn(keystr));
+                        axHwpCtrl1.PutFieldText(fields, vertical_text(keystr));
                     }
                     else if (ss == "6")
                     {
@@ -1436,7 +1436,7 @@ namespace dravalio.schoolmaster.hmake_week
                         font_set_cellhap();
                         string keystr = "행사일";
                         keystr = get_hhname(list_adate[i], Connsmmd);
-                        axHwpCtrl1.PutFieldText(fields, rrnn(keystr));
+                        axHwpCtrl1.PutFieldText(fields, vertical_text(keystr));
                     }
                     else if (ss == "9" || ss=="19")
                     {
@@ -1464,7 +1464,7 @@ namespace dravalio.schoolmaster.hmake_week
                             else if (int.Parse(list_anow[i]) > summer_bang_last_anow) keystr = "겨울방학";
                         }
                         catch { keystr = "방학"; }
-                        axHwpCtrl1.PutFieldText(fields, rrnn(keystr));
+                        axHwpCtrl1.PutFieldText(fields, vertical_text(keystr));
                     }
                     else if (ss == "")
                     {

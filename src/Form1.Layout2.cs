@@ -598,7 +598,7 @@ namespace dravalio.schoolmaster.hmake_week
                             }
                             else
                             {
-                                pages[l].Add(ch5_2(sgs, odr[5].ToString().Trim()));
+                                pages[l].Add(page_text2(sgs, odr[5].ToString().Trim()));
                             }
                             chasis[l].Add(odr[2].ToString() + "/" + odr[3]);
                             if (byungjul_view)
@@ -1356,7 +1356,7 @@ namespace dravalio.schoolmaster.hmake_week
                             {
                                 keystr = get_hhname(list_adate[i], Connsmmd);
                             }
-                            axHwpCtrl1.PutFieldText(day_fd, rrnn2(keystr));
+                            axHwpCtrl1.PutFieldText(day_fd, spaced_text(keystr));
                         }
                         else if (ailsu == "6")
                         {
@@ -1379,7 +1379,7 @@ namespace dravalio.schoolmaster.hmake_week
                             font_set_cellhap();
                             string keystr = "행사일";
                             keystr = get_hhname(list_adate[i], Connsmmd);
-                            axHwpCtrl1.PutFieldText(day_fd, rrnn2(keystr));
+                            axHwpCtrl1.PutFieldText(day_fd, spaced_text(keystr));
                         }
                         else if (ailsu == "9" || ailsu == "19")
                         {
@@ -1416,7 +1416,7 @@ namespace dravalio.schoolmaster.hmake_week
                             {
                                 keystr = "방학";
                             }
-                            axHwpCtrl1.PutFieldText(day_fd, rrnn2(keystr));
+                            axHwpCtrl1.PutFieldText(day_fd, spaced_text(keystr));
                         }
                         else if (ailsu == "")
                         {
@@ -1498,7 +1498,7 @@ namespace dravalio.schoolmaster.hmake_week
                         fd = macroField + i + (j + shift);
                         haa.Add(fd);
                         haa1.Add(fd);
-                        string value = ch2(subjl[i][j]);
+                        string value = subj_shortname(subjl[i][j]);
                         if ((syear == "1" || syear == "2") && (subjl[i][j] == "바" || subjl[i][j] == "슬" || subjl[i][j] == "즐" || subjl[i][j] == "통"))
                         {
                             value = ch_tong2(pages[i][j], subjl[i][j]);

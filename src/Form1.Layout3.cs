@@ -486,9 +486,9 @@ namespace dravalio.schoolmaster.hmake_week
 						sanos[k].Add(sano);
 						// subj_keys collects each subject key once, in first-seen order. It is later
 						// reordered by sort_list_own2.
-						if (!subj_keys.Contains(this.ch3(sasubj)))
+						if (!subj_keys.Contains(this.subj_groupname(sasubj)))
 						{
-							subj_keys.Add(this.ch3(sasubj));
+							subj_keys.Add(this.subj_groupname(sasubj));
 						}
 					}
 				}
@@ -636,7 +636,7 @@ namespace dravalio.schoolmaster.hmake_week
 							}
 							else
 							{
-								page = this.ch5_2(sgs, odr[8].ToString().Trim());
+								page = this.page_text2(sgs, odr[8].ToString().Trim());
 								if (page == "" && (subj == "바" || subj == "슬" || subj == "즐"))
 								{
 									page = this.fix_basuljul_2string(subj);
@@ -699,14 +699,14 @@ namespace dravalio.schoolmaster.hmake_week
 								undrs[m].Add(value);
 								string sgs = odr[4].ToString().Trim();
 								// Subjects whose first character is 창 use ch_an2 for the page
-								// text. All others use ch5_2.
+								// text. All others use page_text2.
 								if (grpnm[0].ToString() == "창")
 								{
 									pages[m].Add(this.ch_an2(sgs, odr[5].ToString().Trim()));
 								}
 								else
 								{
-									pages[m].Add(this.ch5_2(sgs, odr[5].ToString().Trim()));
+									pages[m].Add(this.page_text2(sgs, odr[5].ToString().Trim()));
 								}
 								chasis[m].Add(odr[2].ToString() + "/" + odr[3].ToString());
 								try
@@ -847,7 +847,7 @@ namespace dravalio.schoolmaster.hmake_week
 				{
 					for (int j = 0; j < subjl[i].Count; j++)
 					{
-						string key = this.ch3(subjl[i][j]);
+						string key = this.subj_groupname(subjl[i][j]);
 						string sj = this.fix_tohap_subj(key, pages[i][j]);
 						// Subjects that are not in the order list are left out of the table
 						// completely.

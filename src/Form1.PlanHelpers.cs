@@ -178,7 +178,7 @@ namespace dravalio.schoolmaster.hmake_week
                 // 2학기 시작(st2)이 비어 있으면 학기를 나누지 않는다
                 if (st2s == "") inhakgi = true;
                 if (hakgiman && !inhakgi) continue;
-                string sj = ch2(fixsj_subj(odr[0].ToString()));
+                string sj = subj_shortname(fixsj_subj(odr[0].ToString()));
                 if (!subj.Contains(sj))
                 {
                     subj.Add(sj);
@@ -379,7 +379,7 @@ namespace dravalio.schoolmaster.hmake_week
             {
                 return (syear == "1" || syear == "2") ? "안전한생활" : "안전교육";
             }
-            return subj == "창" ? "창의적 체험활동" : ch4(subj);
+            return subj == "창" ? "창의적 체험활동" : changche_name(subj);
         }
 
         /// <summary>
@@ -467,7 +467,7 @@ namespace dravalio.schoolmaster.hmake_week
         /// </summary>
         private string conv_dd_young(string asubj)
         {
-            return ch2(asubj.Trim());
+            return subj_shortname(asubj.Trim());
         }
     }
 }

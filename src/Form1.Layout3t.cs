@@ -11,6 +11,43 @@ namespace dravalio.schoolmaster.hmake_week
     public sealed partial class Form1 : Form
     {
         /// <summary>
+        /// Opens the three Jet databases under dbpath and hands them to the overload that builds
+        /// the timetable. dbpath is joined directly to file names, so it must end with a path
+        /// separator.
+        /// </summary>
+        public void weektable3t(string syear, string aban, string hakgi, string weekt, string gigan, bool adjust_height, string dbpath, string savefilename, bool yangsicmy)
+        {
+            // Only sm_md.mdb is checked; if it is absent the method returns silently without
+            // producing a document.
+            if (!File.Exists(dbpath + "sm_md.mdb"))
+            {
+                return;
+            }
+            // The term store is chosen by hakgi, so hakgi "1" opens sj1.mdb.
+            string connstr_sj = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb";
+            string connstr_y = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb";
+            string connstr_smmd = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb";
+            OleDbConnection Conny = new OleDbConnection(connstr_y);
+            OleDbConnection Connsmmd = new OleDbConnection(connstr_smmd);
+            OleDbConnection Connsj = new OleDbConnection(connstr_sj);
+            try
+            {
+                Conny.Open();
+                Connsmmd.Open();
+                Connsj.Open();
+                weektable3t(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, Connsj, Conny, Connsmmd);
+            }
+            finally
+            {
+                // The closes also run when an Open or the overload throws, so no connection is
+                // left open.
+                Connsj.Close();
+                Conny.Close();
+                Connsmmd.Close();
+            }
+        }
+
+        /// <summary>
         /// Builds one week's lesson plan for a class into the word processor control: reads the
         /// timetable, lessons, events and preparation items, fills the template table grouped by
         /// subject, applies fonts, colours and sizes, then optionally shrinks rows so the table
@@ -306,8 +343,7 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     reader.Read();
                     dates.Add(reader[0].ToString());
-                    string dayKind = reader[1].ToString();
-                    dayKinds.Add(dayKind);
+                    dayKinds.Add(reader[1].ToString());
                 }
                 else
                 {
@@ -334,9 +370,9 @@ namespace dravalio.schoolmaster.hmake_week
                         kindLists[d].Add(kind);
                         // Collects the distinct short subject names. They are sorted into the
                         // configured order below.
-                        if (subjects.IndexOf(ch3(subj)) == -1)
+                        if (subjects.IndexOf(subj_groupname(subj)) == -1)
                         {
-                            subjects.Add(ch3(subj));
+                            subjects.Add(subj_groupname(subj));
                         }
                     }
                 }
@@ -473,7 +509,7 @@ namespace dravalio.schoolmaster.hmake_week
                             }
                             else
                             {
-                                pages = ch5_2(pageStart, reader[8].ToString().Trim());
+                                pages = page_text2(pageStart, reader[8].ToString().Trim());
                                 if (pages == "" && (subjCode == "바" || subjCode == "슬" || subjCode == "즐"))
                                 {
                                     pages = fix_basuljul_2string(subjCode);
@@ -544,7 +580,7 @@ namespace dravalio.schoolmaster.hmake_week
                                 }
                                 else
                                 {
-                                    pageLists[d].Add(ch5_2(pageStart, reader[5].ToString().Trim()));
+                                    pageLists[d].Add(page_text2(pageStart, reader[5].ToString().Trim()));
                                 }
                                 lessonLists[d].Add(reader[2].ToString() + "/" + reader[3].ToString());
                                 try
@@ -649,7 +685,7 @@ namespace dravalio.schoolmaster.hmake_week
                 }
                 for (int l = 0; l < subjLists[d].Count; l++)
                 {
-                    string subjShort = ch3(subjLists[d][l]);
+                    string subjShort = subj_groupname(subjLists[d][l]);
                     string subjName = fix_tohap_subj(subjShort, pageLists[d][l]);
                     int order = subjOrderList.IndexOf(subjName);
                     // Subjects that are not in the order list are dropped without notice.
@@ -958,8 +994,7 @@ namespace dravalio.schoolmaster.hmake_week
                 {
                     axHwpCtrl1.Run("TableLowerCell");
                 }
-                int resizeCount = 18;
-                for (int n = 0; n < resizeCount; n++)
+                for (int n = 0; n < 18; n++)
                 {
                     axHwpCtrl1.Run("TableResizeCellLeft");
                 }

@@ -50,7 +50,7 @@ namespace dravalio.schoolmaster.hmake_week
                         Repset.SetItem("FindString", st_old[i]);
                         Repset.SetItem("ReplaceString", st_new[i]);
                         Repset.SetItem("Direction", 2);
-                        Repset.SetItem("IgnoreMessage", (int)1);
+                        Repset.SetItem("IgnoreMessage", 1);
 
                         actReplace.Execute(Repset);
                     }
@@ -263,7 +263,7 @@ namespace dravalio.schoolmaster.hmake_week
                                 axHwpCtrl.PutFieldText(fieldname, recarr[cn]);
                                 // When source column 1 is filled for a row whose type is not "1",
                                 // "5", "4" or "j", this cell and the cells to its right are merged
-                                // into one coloured cell holding rrnn2 of source column 4. The
+                                // into one coloured cell holding spaced_text of source column 4. The
                                 // block moves right cell_colnum-2 times, so from template column 1
                                 // with cell_colnum 6 it covers columns 1 to 5. The break leaves
                                 // the rest of the row unnamed, and later steps that look up those
@@ -287,7 +287,7 @@ namespace dravalio.schoolmaster.hmake_week
                                         axHwpCtrl.Run("TableCellBlockExtendAbs");
                                         font_set_cellhap(1000);
 
-                                        axHwpCtrl.PutFieldText(fieldname, this.rrnn2(recarr[4]));
+                                        axHwpCtrl.PutFieldText(fieldname, this.spaced_text(recarr[4]));
 
                                         break;
                                     }
@@ -666,7 +666,7 @@ namespace dravalio.schoolmaster.hmake_week
                                     if (axHwpCtrl.PageCount != oldpagenum)
                                     {
                                         // 오버되었다.
-                                        int x3x = 0;
+                                        int backcount = 0;
                                         for (int zz = cells.Count - 1; zz >= 0; zz--)
                                         {
                                             axHwpCtrl.MoveToField(cells[zz]);
@@ -675,8 +675,8 @@ namespace dravalio.schoolmaster.hmake_week
                                             if (axHwpCtrl.PageCount == oldpagenum)
                                             {
                                                 // 빠져나왔다.
-                                                x3x++;
-                                                if (x3x >= 0)
+                                                backcount++;
+                                                if (backcount >= 0)
                                                 {
                                                     pageover = true;
                                                     break;
@@ -775,7 +775,7 @@ namespace dravalio.schoolmaster.hmake_week
                         Repset.SetItem("FindString", st_old2[i]);
                         Repset.SetItem("ReplaceString", st_new2[i]);
                         Repset.SetItem("Direction", 2);
-                        Repset.SetItem("IgnoreMessage", (int)1);
+                        Repset.SetItem("IgnoreMessage", 1);
 
                         actReplace.Execute(Repset);
                     }
@@ -1345,7 +1345,7 @@ namespace dravalio.schoolmaster.hmake_week
                             // 0 and 16777215 (0xFFFFFF) remove the fill, and any other number
                             // fills with that colour. A colour that is not a number leaves the
                             // fill unchanged.
-                            if (cx == (int)0 || cx == (int)16777215)
+                            if (cx == 0 || cx == 16777215)
                             {
                                 DHwpAction act = (DHwpAction)axHwpCtrl.CreateAction("CellFill");
                                 item = (DHwpParameterSet)act.CreateSet();
