@@ -13,125 +13,13 @@ using dravalio.schoolmaster.db_out_in;
 
 namespace dravalio.schoolmaster.hmake_week
 {
+    /// <summary>
+    /// 용지 크기
+    /// </summary>
+    public enum paper_size { A4, A3, A5, A6, B4, B5 }
+
     public sealed partial class Form1 : Form
     {
-        private void show_popup_message(string message, kjuclass.Form1.image_selection icon)
-        {
-            var frminput = new kjuclass.Form1(1, true, message, "확 인", "아니오", "취소", kjuclass.Form1.poptext_aligion._학부모확인)
-            {
-                kju_margin_x = 20,
-                kju_image_view = true,
-                kju_image_size = new System.Drawing.Size(40, 40),
-                kju_image = icon,
-                kju_Parent_location = this.Location,
-                kju_Parent_size = this.Size,
-                kju_X_move = -10
-            };
-            frminput.ShowDialog();
-
-            // A form shown with ShowDialog is not disposed on close, so it is disposed here; its
-            // result is not used.
-            frminput.Dispose();
-        }
-
-        public void start_web_load_thread()
-        {
-            bool loginuserok =
-            new smhamsu.Class1().loginuserok(false);
-
-            // Without a logged-in user, no check runs and the buttons keep their colour.
-            if (loginuserok == false)
-            {
-                return;
-            }
-            try
-            {
-                // Exceptions from the check or Abort are ignored, so a new thread is always
-                // started.
-                if (webthread.IsAlive)
-                {
-                    webthread.Abort();
-                }
-            }
-            catch
-            {
-
-            }
-            webthread = new Thread(loadweb_setlabel);
-            // As a background thread it does not keep the process alive on exit.
-            webthread.IsBackground = true;
-            webthread.Start();
-        }
-        private void loadweb_setlabel()
-        {
-            if (ayear == "")
-            {
-                ayear = IniControl.getIni(".\\usd.ini", "login", "ayear");
-            }
-            // Only a single-character year other than 0 or 7 goes on to query.
-            if (ayear == "0" || ayear == "7" || ayear.Length > 1)
-            {
-                return;
-            }
-
-            string aban = conv_2_isnum(IniControl.getIni(".\\usd.ini", "login", "aban"));
-            string path1 = "jugan/" + week_hakgi + "/";
-            // Example: week_hakgi 1, week_weekt 5, ayear 3 and aban 2 give jugan/1/h_1_5_3_2 and
-            // jugan/1/ga3/gy_1_5.
-            string filename1 = "h_" + week_hakgi + "_" + week_weekt + "_" + ayear + "_" + aban;
-            string path2 = "jugan/" + week_hakgi + "/ga" + ayear + "/";
-            string filename2 = "gy_" + week_hakgi + "_" + week_weekt; 
- 
-            dravalio.schoolmaster.web_hamsu.Form1 fm = new dravalio.schoolmaster.web_hamsu.Form1(1);
-            string exist_flags = "00";
-            // One flag character is expected for each path, the class file first and the grade
-            // file second.
-            exist_flags = fm.file_exist2_withoutlodingform(path1 + filename1, path2 + filename2);
-
-            event_webthred mdelegate =
-                new event_webthred(do_working_threadwork);
-            // Runs on the worker thread, so the UI update is marshalled to the form's thread.
-            this.Invoke(mdelegate, new object[] { exist_flags });
-        }
-        private void do_working_threadwork(string exist_flags)
-        {
-            // Requires at least two characters; a shorter string throws on this UI-thread call,
-            // which has no catch.
-            if (exist_flags[0].ToString() == "1")
-            {
-                button_cloudweek.ForeColor = Color.LightPink; 
-            }
-            if (exist_flags[1].ToString() == "1")
-            {
-                button_gaup.ForeColor = Color.LightPink; 
-                // Failures in the field read, tooltip or sound are swallowed, leaving only the
-                // pink colour.
-                try
-                {
-                    string g3_text = axHwpCtrl1.GetFieldText("#$g3");
-                    // The tooltip and sound come only while field #$g3 of the open document is
-                    // empty.
-                    if (g3_text == "")
-                    {
-                        // Shown 22 pixels below the button for 3000 ms.
-                        this.toolTip1.Show("가정통신 학년공유자료가 있습니다. 클릭해서 내려받기하면 됩니다.",
-                            this.button_gaup, 0, 22, 3000);
-
-                        var mSoundPlayer = new SoundPlayer();
-                        mSoundPlayer.SoundLocation = ".\\soun\\ballon";
-                        mSoundPlayer.Play();
-                    }
-                }
-                catch
-                {
-
-                }
-            }
-        }
-        private void button1_Click(object sender, EventArgs e)
-        {
-
-        }
         /// <summary>
         /// 표너비를 조정하여 100%비율로 만들어준다. 
         /// </summary>

@@ -8,15 +8,8 @@ using HWPCONTROLLib;
 
 namespace dravalio.schoolmaster.hmake_week
 {
-    /// <summary>
-    /// 용지 크기
-    /// </summary>
-    public enum paper_size { A4, A3, A5, A6, B4, B5 }
-
     public sealed partial class Form1 : Form
     {
-        private delegate void event_webthred(string strx);
-
         /// <summary>
         /// 양식(장식) 설정을 쓸지. 쓸 weektable.ini (yangsicmy 이면 .\weektable.ini, 아니면 dbpath 의 것)에 weekset 이 있으면 true.
         /// </summary>

@@ -1259,6 +1259,10 @@ namespace dravalio.schoolmaster.hmake_week
             axHwpCtrl1.Focus();
         }
 
+        private void button1_Click(object sender, EventArgs e)
+        {
+
+        }
         private void button1_Click_1(object sender, EventArgs e)
         {
             hapchigi_hfile("bin", "", "HWP", false, false, true);
