@@ -23,25 +23,25 @@ namespace dravalio.schoolmaster.hmake_week
                 return;
             }
             // The term number picks the file, for example hakgi "1" gives "sj1.mdb".
-            string sjConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb";
-            string yearTableConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb";
-            string mdConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb";
-            System.Data.OleDb.OleDbConnection yearTableConnection = new System.Data.OleDb.OleDbConnection(yearTableConnectionString);
-            System.Data.OleDb.OleDbConnection mdb_connection = new System.Data.OleDb.OleDbConnection(mdConnectionString);
-            System.Data.OleDb.OleDbConnection sjConnection = new System.Data.OleDb.OleDbConnection(sjConnectionString);
+            string connstr_sj = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb";
+            string connstr_y = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb";
+            string connstr_smmd = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb";
+            System.Data.OleDb.OleDbConnection Conny = new System.Data.OleDb.OleDbConnection(connstr_y);
+            System.Data.OleDb.OleDbConnection Connsmmd = new System.Data.OleDb.OleDbConnection(connstr_smmd);
+            System.Data.OleDb.OleDbConnection Connsj = new System.Data.OleDb.OleDbConnection(connstr_sj);
             try
             {
-                yearTableConnection.Open();
-                mdb_connection.Open();
-                sjConnection.Open();
-                this.weektable2(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, sjConnection, yearTableConnection, mdb_connection);
+                Conny.Open();
+                Connsmmd.Open();
+                Connsj.Open();
+                this.weektable2(syear, aban, hakgi, weekt, gigan, adjust_height, dbpath, savefilename, yangsicmy, Connsj, Conny, Connsmmd);
             }
             finally
             {
                 // The connections are closed even if an Open or the overload throws.
-                sjConnection.Close();
-                yearTableConnection.Close();
-                mdb_connection.Close();
+                Connsj.Close();
+                Conny.Close();
+                Connsmmd.Close();
             }
         }
 

@@ -22,24 +22,24 @@ namespace dravalio.schoolmaster.hmake_week
             }
             
             // The timetable database is chosen by term, e.g. hakgi "1" opens sj1.mdb.
-            string conStrDbSj = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb";
-            string conStrYt = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb";
-            string conStrSm = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb";
-            OleDbConnection conYt = new OleDbConnection(conStrYt);
-            OleDbConnection conSm = new OleDbConnection(conStrSm);
-            OleDbConnection conSj = new OleDbConnection(conStrDbSj);
+            string connstr_sj = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sj" + hakgi + ".mdb";
+            string connstr_y = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "year_table.mdb";
+            string connstr_smmd = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + "sm_md.mdb";
+            OleDbConnection Conny = new OleDbConnection(connstr_y);
+            OleDbConnection Connsmmd = new OleDbConnection(connstr_smmd);
+            OleDbConnection Connsj = new OleDbConnection(connstr_sj);
             try {
-                conYt.Open();
-                conSm.Open();
-                conSj.Open();
+                Conny.Open();
+                Connsmmd.Open();
+                Connsj.Open();
                 weektable3(syear, aban, hakgi, weekt, gigan,
                     adjust_height, dbpath, savefilename, yangsicmy, 
-                        conSj, conYt, conSm);
+                        Connsj, Conny, Connsmmd);
             } finally {
                 // If any open or generation step throws, the connections are still closed.
-                conSj.Close();
-                conYt.Close();
-                conSm.Close();
+                Connsj.Close();
+                Conny.Close();
+                Connsmmd.Close();
             }
         } //function 주간창_학급 = weektable3
 
